@@ -1,0 +1,17 @@
+namespace MyopiaControl.Scripts
+{
+    /// <summary>
+    /// GetData reads only totalnum from the stream.
+    /// </summary>
+    public class Model_cmd_peoplechecklist_over : AModel_cmd , IModel_cmd
+    {
+        public System.UInt32 totalnum { get; private set; }
+        public IModel_cmd GetData( DataStream reader )
+        {
+            this.totalnum = reader.ReadInt32();
+            return this;
+        }
+        [UnityEngine.SerializeField]
+        public System.Collections.Generic.List<Model_cmd_peoplechecklist_sucItem> itemList = new System.Collections.Generic.List<Model_cmd_peoplechecklist_sucItem>();
+    }
+}

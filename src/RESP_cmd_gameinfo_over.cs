@@ -1,0 +1,29 @@
+using MyopiaControl.Scripts;
+namespace MyopiaControl.Scripts{
+	public class RESP_cmd_gameinfo_over : TcpResp
+    {
+        public override int GetProtocol()
+        {
+            return 20432;
+
+        }
+
+        /// <summary>
+        /// Shares request 10431 with gameinfo_suc. Both replies answer the same request.
+        /// </summary>
+        public override ushort GetMatchReqProtocol()
+        {
+            return 10431;
+        }
+
+
+        public override void Deserialize(DataStream reader)
+        {
+            base.Deserialize(reader);
+
+            model = new Model_cmd_gameinfo_over().GetData(reader);
+        }
+
+
+    }
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MyopiaControl.Scripts
+{
+    /// <summary>
+    /// Opens and closes the delete panel in response to panel events.
+    /// </summary>
+    public class ToolDeleteLogic : BasePanelLogic
+    {
+        public ToolDeleteLogic() : base(E_LogicName.ToolDeleteLogic)
+        {
+            
+        }
+
+        public static E_LogicSceneType LogicType
+        { 
+            get { return E_LogicSceneType.Hall; }
+        }
+
+        public override void Active()
+        {
+            base.Active();
+            mView = UIPanelManager.ShowPanel(this, ToolDeleteView.PanelName);
+        }
+
+        public override void Init()
+        {
+            base.Init();
+            // These handlers stay registered from Init until Remove, whether or not the panel is
+            // showing.
+            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLDELETE_OPEN,OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLDELETE_CLOSE,OnClose);
+        }
+
+        public override void Remove()
+        {
+            base.Remove();
+            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLDELETE_OPEN,OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLDELETE_CLOSE,OnClose);
+        }
+
+        private void OnOpen(ref EventArguments e)
+        {
+            Active();
+        }
+        
+        private void OnClose(ref EventArguments e)
+        {
+            UIPanelManager.HidePanel(mView, true);
+        }
+    }
+}
