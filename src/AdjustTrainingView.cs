@@ -14,12 +14,12 @@ namespace MyopiaControl.Scripts
 
         private Transform mESignTran;
 
-        private Image mPositiveSign;
+        protected Image mPositiveSign;
         private Button mEndBtn;
         private SubGameSysAdjustTrainingData mSysData;
         private Button spreadBt;
         private List<Sprite> spritesE;
-        private Image eSignImg;
+        protected Image eSignImg;
         #endregion
 
         public AdjustTrainingView()

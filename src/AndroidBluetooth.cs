@@ -1,5 +1,4 @@
 using UnityEngine;
-using XCharts.Runtime;
 
 namespace MyopiaControl.Scripts
 {

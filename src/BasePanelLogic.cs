@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using TableConfig;
 
 
 namespace MyopiaControl.Scripts

@@ -928,7 +928,7 @@ namespace MyopiaControl.Scripts
         void OnSpread()
         {
             SourceManager.Instance.PlayButtonAudio();
-            PanelEventsCenter.sNotifier.DispatchCmd(E_PanelEvent.PANEL_GAMEITEM_OPEN, ConnectedDeviceData);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_GAMEITEM_OPEN, ConnectedDeviceData);
         }
 
 

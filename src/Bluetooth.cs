@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GlobalFunction;
+using static MyopiaControl.Scripts.GlobalFunction;
 using UnityEngine;
 
 namespace MyopiaControl.Scripts

@@ -1,4 +1,3 @@
-using B_Framework;
 using System.Collections.Generic;
 
 		

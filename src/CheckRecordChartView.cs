@@ -1,4 +1,3 @@
-using B_Framework;
 using DG.Tweening;
 using Newtonsoft.Json;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyopiaControl.Scripts.Panels;
 
 namespace MyopiaControl.Scripts
 {

@@ -1,4 +1,4 @@
-using GlobalFunction;
+using static MyopiaControl.Scripts.GlobalFunction;
 using UnityEngine;
 
 namespace MyopiaControl.Scripts

@@ -121,6 +121,11 @@ namespace MyopiaControl.Scripts
             }
         }
 
+        public static void SetText<T>(T note, string content) where T : Text
+        {
+            SetText((Text)note, content);
+        }
+
         /// <summary>
         /// Both the component's enabled flag and interactable are set, so the control stops
         /// receiving events and also shows its disabled look.

@@ -48,7 +48,7 @@ namespace MyopiaControl.Scripts
             if (!mVoiceToggle.isOn && !mKeyboardToggle.isOn)
             {
                 TipPanelParam tipPanelParam = TipPanelParam.Get().Init("提示", "请至少选择一种交互控制方式", "确定", () => { RefreshToggle(); });
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, tipPanelParam);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, tipPanelParam);
             }
         }
 
@@ -99,7 +99,7 @@ namespace MyopiaControl.Scripts
             if (!mVoiceToggle.isOn && !mKeyboardToggle.isOn)
             {
                 TipPanelParam tipPanelParam = TipPanelParam.Get().Init("提示", "请至少选择一种交互控制方式", "确定", () => { RefreshToggle(); });
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, tipPanelParam);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, tipPanelParam);
             }
 
             uint oldVoice = UserManager.Voicecontrol;

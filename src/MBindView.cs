@@ -1,4 +1,3 @@
-using IFUncompressCore;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,9 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using DG.Tweening;
-using StorageDataBaseOption;
-using Network;
-using Hotfix;
 namespace MyopiaControl.Scripts
 {
     /// <summary>
@@ -130,7 +127,7 @@ namespace MyopiaControl.Scripts
         {
             WorkStateingImg.sprite = ResTool.LoadNoInstantiate<Sprite>(GetStateIconPath(mConnectedData.State));
             GameObjectTool.SetText(WorkStateingTx, BluetoothUtil.GetBluetoothStateLanguage(mConnectedData.State));
-            GameObjectTool.SetText(ToolNameTx, Hotfix.BluetoothDataManager.Instance.GetBluetoothDeviceName(mConnectedData.Mac));
+            GameObjectTool.SetText(ToolNameTx, BluetoothDataManager.Instance.GetBluetoothDeviceName(mConnectedData.Mac));
 
             Logger.Log("mConnectedData:" + mConnectedData.Tostring());
             // The player is looked up by pid on every refresh rather than cached, so an unbind or
@@ -301,7 +298,7 @@ namespace MyopiaControl.Scripts
             {
                 if (mConnectedData.State == BLUETOOTH_DEVICE_STATE.GAME_UPDATE)
                 {
-                    UpdateSlider.value = Hotfix.BluetoothDataManager.Instance.GetUpdateProgress(mConnectedData.Mac);
+                    UpdateSlider.value = BluetoothDataManager.Instance.GetUpdateProgress(mConnectedData.Mac);
                 }
             }
         }
@@ -331,11 +328,11 @@ namespace MyopiaControl.Scripts
             {
                 if (mConnectedData.HadPlayerUnit() && mConnectedData.State == BLUETOOTH_DEVICE_STATE.GAME_CHOISE)
                 { //如果设备是 已绑定 并且当前是选择检查或者训练
-                    PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TRAIN_TIME_OPEN, mConnectedData);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TRAIN_TIME_OPEN, mConnectedData);
                 }
                 else
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备准备中，请稍后", "确定", () =>
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备准备中，请稍后", "确定", () =>
                     {
                     }));
 
@@ -348,11 +345,11 @@ namespace MyopiaControl.Scripts
                 {
                     if (mConnectedData.SysData != null)
                     {
-                        PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TRAINING_OPEN, mConnectedData);
+                        PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TRAINING_OPEN, mConnectedData);
                     }
                     else
                     {
-                        PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "参数正在设置中，请稍后", "确定", () =>
+                        PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "参数正在设置中，请稍后", "确定", () =>
                         {
                         }));
                     }
@@ -361,9 +358,9 @@ namespace MyopiaControl.Scripts
                 {
                     TipPanelParam param = TipPanelParam.Get().Init("提示", "请先添加训练用户", "确定", () =>
                     {
-                        PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_CONTROLBIND_OPEN, null);
+                        PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_CONTROLBIND_OPEN, null);
                     });
-                    PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 }
             }
         }
@@ -377,14 +374,14 @@ namespace MyopiaControl.Scripts
             SourceManager.Instance.PlayButtonAudio();
             if (mConnectedData != null && mConnectedData.State == BLUETOOTH_DEVICE_STATE.CONNECTED)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备准备中，请稍后", "确定", () =>
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备准备中，请稍后", "确定", () =>
                 {
                 }));
                 return;
             }
             if (mConnectedData != null && mConnectedData.State == BLUETOOTH_DEVICE_STATE.GAME_UPDATE)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备更新中，请稍后", "确定", () =>
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备更新中，请稍后", "确定", () =>
                 {
                 }));
                 return;
@@ -395,7 +392,7 @@ namespace MyopiaControl.Scripts
                 TipPanelParam param = TipPanelParam.Get().Init("提示", "已添加用户，请勿重复添加", "确定", () =>
                 {
                 });
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 return;
             }
 
@@ -410,7 +407,7 @@ namespace MyopiaControl.Scripts
                     return;
                 }
             }
-            PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_CONTROLBIND_OPEN,
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_CONTROLBIND_OPEN,
                                                      new BindViewParam(BindPlayer));
         }
 
@@ -418,7 +415,7 @@ namespace MyopiaControl.Scripts
         private void BindPlayer(uint pid)
         {
             mConnectedData.SetPid(pid);
-            Hotfix.BluetoothDataManager.Instance.UpdateConnectedDeviceDataPid(mConnectedData.Mac, pid);
+            BluetoothDataManager.Instance.UpdateConnectedDeviceDataPid(mConnectedData.Mac, pid);
             PlayerUnit player = UserManager.GetPlayerUnit(pid);
             if (player != null)
             {
@@ -433,7 +430,7 @@ namespace MyopiaControl.Scripts
             SourceManager.Instance.PlayButtonAudio();
             if (mConnectedData == null)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备运行异常，请退出APP重新运行", "确定", () =>
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备运行异常，请退出APP重新运行", "确定", () =>
                  {
                      GameControl.Instance.AppQuit();
                  }));
@@ -444,13 +441,13 @@ namespace MyopiaControl.Scripts
             // The device counts as disconnected when the manager has no entry for it or the link
             // reports it is not connected.
             bool hadDisConnected2 = false;
-            if (Hotfix.BluetoothDataManager.Instance.GetBluetoothConnectedData(mConnectedData.Mac) == null)
+            if (BluetoothDataManager.Instance.GetBluetoothConnectedData(mConnectedData.Mac) == null)
             {
                 hadDisConnected2 = true;
             }
             else
             {
-                if (!Hotfix.Bluetooth.Instance.IsConnected(mConnectedData.Mac))
+                if (!Bluetooth.Instance.IsConnected(mConnectedData.Mac))
                 {
                     hadDisConnected2 = true;
                 }
@@ -463,19 +460,19 @@ namespace MyopiaControl.Scripts
             Logger.Log(string.Format("OnPlayChangeBt mac:{0}, noConnectedDevice:{1}", mConnectedData.Mac, hadDisConnected2));
             if (hadDisConnected2) //设备已断开连接
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "蓝牙设备断开链接，请确保设备运行正常", "确定", () =>
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "蓝牙设备断开链接，请确保设备运行正常", "确定", () =>
                 {
                     // Confirming drops both the link and the stored entry, so the row leaves on
                     // the next list refresh.
-                    Hotfix.Bluetooth.Instance.Disconnect(mConnectedData.Mac);
-                    Hotfix.BluetoothDataManager.Instance.RemoveBluetoothConnectedData(mConnectedData.Mac);
+                    Bluetooth.Instance.Disconnect(mConnectedData.Mac);
+                    BluetoothDataManager.Instance.RemoveBluetoothConnectedData(mConnectedData.Mac);
                 }));
                 return;
             }
 
             if (mConnectedData != null && mConnectedData.State == BLUETOOTH_DEVICE_STATE.CONNECTED)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备准备中，请稍后", "确定", () =>
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, TipPanelParam.Get().Init("提示", "设备准备中，请稍后", "确定", () =>
                 {
                 }));
                 return;
@@ -487,7 +484,7 @@ namespace MyopiaControl.Scripts
                 TipPanelParam param = TipPanelParam.Get().Init("警告", "请确认训练用户是否正确", "确认", () =>
                 {
                 });
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 return;
 
             }
@@ -518,7 +515,7 @@ namespace MyopiaControl.Scripts
                     }
                     else
                     {
-                        PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_CHECK_CHOISE_OPEN, player);
+                        PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_CHECK_CHOISE_OPEN, player);
                     }
                 }
                 else
@@ -533,9 +530,9 @@ namespace MyopiaControl.Scripts
                         {
                             TipPanelParam param = TipPanelParam.Get().Init("提示", "训练次数不足，请添加训练次数！！", "确认", () =>
                             {
-                                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_RECHARGENUM_OPEN, player);
+                                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_RECHARGENUM_OPEN, player);
                             });
-                            PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                             return;
                         }
 
@@ -544,9 +541,9 @@ namespace MyopiaControl.Scripts
                             Logger.LogError("该用户没有训练项目，请添加");
                             TipPanelParam param = TipPanelParam.Get().Init("提示", "该用户暂无训练项目，请前往添加", "确认", () =>
                             {
-                                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_ADDPROJECT_OPEN, new UserAddProjectViewMod(player, true));
+                                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_ADDPROJECT_OPEN, new UserAddProjectViewMod(player, true));
                             });
-                            PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                             return;
                         }
                         var req = new REQ_cmd_peoplestarttrain_req(mConnectedData.Pid, mConnectedData.Mac);
@@ -569,7 +566,7 @@ namespace MyopiaControl.Scripts
                         {
                             //点击取消
                         });
-                        PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                        PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                     }
                 }
             }
@@ -606,7 +603,7 @@ namespace MyopiaControl.Scripts
                 {
                     //点击取消
                 });
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
             }
             else
             {
@@ -632,7 +629,7 @@ namespace MyopiaControl.Scripts
                    {
                        //点击取消
                    });
-                    PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 }
                 else
                 {
@@ -645,7 +642,7 @@ namespace MyopiaControl.Scripts
                         //点击取消
                     });
 
-                    PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
 
 
                 }

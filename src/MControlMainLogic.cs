@@ -1,10 +1,6 @@
 using System.Collections.Generic;
-using StorageDataBaseOption;
 using UnityEngine;
 using UnityEngine.Networking;
-using AVPro;
-using Hotfix;
-using Network;
 namespace MyopiaControl.Scripts
 {
     /// <summary>
@@ -26,7 +22,7 @@ namespace MyopiaControl.Scripts
         public override void Active()
         {
             base.Active();
-            mView = UIPanelManager.ShowPanel(this, BaseUIPanelInfos.PANEL_USERCONTROL_VIEW, mParam);
+            mView = UIPanelManager.ShowPanel(this, UI_PANEL_NAME.PANEL_USERCONTROL_VIEW, mParam);
             mMControlMainView = mView as MControlMainView;
         }
 
@@ -34,8 +30,8 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.Init();
-            PanelEventsCenter.sNotifier.Regist(BaseUIPanelEvents.PANEL_USERCONTROL_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(BaseUIPanelEvents.PANEL_USERCONTROL_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_USERCONTROL_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_USERCONTROL_CLOSE, OnClose);
         }
 
         public override void InitEvent()
@@ -44,10 +40,10 @@ namespace MyopiaControl.Scripts
             // Turning on the update tick here and off in RemoveEvent keeps per-frame work to while
             // the panel's events are live.
             base.SetIsNeedUpdate(true);
-            Hotfix.Bluetooth_Event.sNotifier.Regist(Hotfix.Bluetooth_EventDefine.BLUETOOTH_ONE_BLUETOOTH_CONNECTED, OnRefreshConnectedDevice);
-            Hotfix.Bluetooth_Event.sNotifier.Regist(Hotfix.Bluetooth_EventDefine.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED, OnRefreshConnectedDevice);
-            Hotfix.Bluetooth_Event.sNotifier.Regist(Hotfix.Bluetooth_EventDefine.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED_WHILE, OnRefreshConnectedDevice);
-            PanelEventsCenter.sNotifier.Regist(BaseUIPanelEvents.PANEL_USERMAIN_REFRESH, OnRefreshConnectedDevice);
+            Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_ONE_BLUETOOTH_CONNECTED, OnRefreshConnectedDevice);
+            Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED, OnRefreshConnectedDevice);
+            Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED_WHILE, OnRefreshConnectedDevice);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_USERMAIN_REFRESH, OnRefreshConnectedDevice);
 
             //state消息修复这个界面上设备的状态
             SQSingleton<InnerNetBridge>.Instance.Regist((int)SubGameEvent.GAME_STATE_CMD, OnRefreshConnectedDevice);
@@ -66,10 +62,10 @@ namespace MyopiaControl.Scripts
         {
             base.RemoveEvent();
             base.SetIsNeedUpdate(false);
-            Hotfix.Bluetooth_Event.sNotifier.Remove(Hotfix.Bluetooth_EventDefine.BLUETOOTH_ONE_BLUETOOTH_CONNECTED, OnRefreshConnectedDevice);
-            Hotfix.Bluetooth_Event.sNotifier.Remove(Hotfix.Bluetooth_EventDefine.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED, OnRefreshConnectedDevice);
-            Hotfix.Bluetooth_Event.sNotifier.Remove(Hotfix.Bluetooth_EventDefine.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED_WHILE, OnRefreshConnectedDevice);
-            PanelEventsCenter.sNotifier.Remove(BaseUIPanelEvents.PANEL_USERMAIN_REFRESH, OnRefreshConnectedDevice);
+            Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_ONE_BLUETOOTH_CONNECTED, OnRefreshConnectedDevice);
+            Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED, OnRefreshConnectedDevice);
+            Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_ONE_BLUETOOTH_DISCONNECTED_WHILE, OnRefreshConnectedDevice);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_USERMAIN_REFRESH, OnRefreshConnectedDevice);
             SQSingleton<InnerNetBridge>.Instance.Remove((int)SubGameEvent.GAME_STATE_CMD, OnRefreshConnectedDevice);
             SQSingleton<InnerNetBridge>.Instance.Remove((int)SubGameEvent.CMD_RESP_CHANGE_UP_PARAM, OnRefreshConnectedDevice);
             SQSingleton<InnerNetBridge>.Instance.Remove((int)SubGameEvent.CMD_RESP_PARAM_CUR, OnRefreshConnectedDevice);
@@ -105,8 +101,8 @@ namespace MyopiaControl.Scripts
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(BaseUIPanelEvents.PANEL_USERCONTROL_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(BaseUIPanelEvents.PANEL_USERCONTROL_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_USERCONTROL_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_USERCONTROL_CLOSE, OnClose);
         }
 
         /// <summary>
@@ -128,10 +124,10 @@ namespace MyopiaControl.Scripts
             PlayerUnit player = null;
             // Each connected mac gets its pid from the local cache, and 0 clears the device's
             // binding.
-            foreach (string key in Hotfix.BluetoothDataManager.Instance.BluetoothConnectedDeviceDataDict.GetMap().Keys)
+            foreach (string key in BluetoothDataManager.Instance.BluetoothConnectedDeviceDataDict.GetMap().Keys)
             {
                 pid = CacheUtil.GetPidByMac(key);//db
-                Hotfix.BluetoothDataManager.Instance.UpdateConnectedDeviceDataPid(key, pid);
+                BluetoothDataManager.Instance.UpdateConnectedDeviceDataPid(key, pid);
                 if (pid > 0)
                 {
                     player = UserManager.GetPlayerUnit(pid);
@@ -190,7 +186,7 @@ namespace MyopiaControl.Scripts
                 TipPanelParam param = TipPanelParam.Get().Init("提示", "数据异常", "确认", () =>
                {
                });
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 return;
             }
         }
@@ -208,7 +204,7 @@ namespace MyopiaControl.Scripts
                 TipPanelParam param = TipPanelParam.Get().Init("提示", "数据异常", "确认", () =>
                {
                });
-                PanelEventsCenter.sNotifier.DispatchCmd(BaseUIPanelEvents.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 return;
             }
         }

@@ -1,5 +1,3 @@
-using MessageCommon;
-using MessagePacker;
 using MyopiaControl;
 using MyopiaControl.Scripts;
 using System;

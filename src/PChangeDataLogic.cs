@@ -21,8 +21,8 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.InitEvent();
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_PCHANGEDATA_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_PCHANGEDATA_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PCHANGEDATA_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PCHANGEDATA_CLOSE, OnClose);
         }
 
         public override void InitEvent()
@@ -38,8 +38,8 @@ namespace MyopiaControl.Scripts
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_PCHANGEDATA_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_PCHANGEDATA_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PCHANGEDATA_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PCHANGEDATA_CLOSE, OnClose);
         }
 
         private void OnUpdateUserName(Resp obj)
@@ -47,9 +47,9 @@ namespace MyopiaControl.Scripts
             Model_Role result = obj.model as Model_Role;
 
             UserManager.ChangeUserName(mPChangeDataView.UserNameInput.text);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.UPDATENAME_PERSON);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.UPDATENAME_PERSON);
             UIPanelManager.HidePanel(mView);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_PERSONMIAN_OPEN);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_PERSONMIAN_OPEN);
         }
 
         private void OnOpen(ref EventArguments e)

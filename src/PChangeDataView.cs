@@ -80,7 +80,7 @@ namespace MyopiaControl.Scripts
         {
             SourceManager.Instance.PlayButtonAudio();
             UIPanelManager.HidePanel(this);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_PERSONMIAN_OPEN);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_PERSONMIAN_OPEN);
         }
     }
 }

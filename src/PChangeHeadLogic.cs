@@ -22,8 +22,8 @@ namespace MyopiaControl.Scripts
         {
             base.Init();
 
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_PCHANGEHEAD_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_PCHANGEHEAD_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PCHANGEHEAD_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PCHANGEHEAD_CLOSE, OnClose);
         }
 
         public override void InitEvent()
@@ -41,8 +41,8 @@ namespace MyopiaControl.Scripts
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_PCHANGEHEAD_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_PCHANGEHEAD_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PCHANGEHEAD_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PCHANGEHEAD_CLOSE, OnClose);
         }
 
         private void OnChangeFace(Resp obj)
@@ -50,8 +50,8 @@ namespace MyopiaControl.Scripts
             Model_Role result = obj.model as Model_Role;
 
             UserManager.ChangeFace(mPChangeHeadView.HeadNum - 1);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_PERSONMIAN_OPEN);
-            PanelEventsCenter.sNotifier.DispatchCmdInt(PanelEventsCenter.CHANGE_HEAD, (int)mPChangeHeadView.HeadNum-1);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_PERSONMIAN_OPEN);
+            PanelEventsCenter.sNotifier.DispatchCmdInt(PanelEvents.CHANGE_HEAD, (int)mPChangeHeadView.HeadNum-1);
             UIPanelManager.HidePanel(mView);
         }
 

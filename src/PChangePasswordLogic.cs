@@ -1,7 +1,6 @@
 using Renci.SshNet;
 using System.Collections.Generic;
 using System.IO.Ports;
-using Unity.Jobs;
 using UnityEngine;
 
 namespace MyopiaControl.Scripts

@@ -23,8 +23,8 @@ namespace MyopiaControl.Scripts
         {
             base.Init();
 
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_PCHANGEPHONE_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_PCHANGEPHONE_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PCHANGEPHONE_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PCHANGEPHONE_CLOSE, OnClose);
         }
 
         public override void InitEvent()
@@ -42,8 +42,8 @@ namespace MyopiaControl.Scripts
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_PCHANGEPHONE_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_PCHANGEPHONE_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PCHANGEPHONE_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PCHANGEPHONE_CLOSE, OnClose);
         }
 
         private void OnTelphoneCodeSuc(Resp resp)

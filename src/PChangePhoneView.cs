@@ -100,20 +100,20 @@ namespace MyopiaControl.Scripts
             {
                 TipPanelParam param =
                     TipPanelParam.Get().Init("提示", "请输正确的验证码", "确认", () => {return; });
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 return;
             }
 
         
             UIPanelManager.HidePanel(this);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_PCHANGENEWPHONE_OPEN);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_PCHANGENEWPHONE_OPEN);
         }
 
         private void OnBackBt()
         {
             SourceManager.Instance.PlayButtonAudio();
             UIPanelManager.HidePanel(this);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_PERSONMIAN_OPEN);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_PERSONMIAN_OPEN);
         }
 
         private void OnFindCodeBt()
@@ -132,7 +132,7 @@ namespace MyopiaControl.Scripts
             {
                 TipPanelParam param =
                     TipPanelParam.Get().Init("提示", "请输入原来的手机号码", "确认", () => { return; });
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 return;
             }
 

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Unity.Jobs;
 using UnityEngine;
 using UnityEngine.UI;
 

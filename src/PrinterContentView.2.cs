@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System.Text.RegularExpressions;
 using System.Text;
-using static cmd_t;
 using Newtonsoft.Json.Linq;
 using System;
 
@@ -99,7 +98,7 @@ namespace MyopiaControl.Scripts
         void OnConnected()
         {
             SourceManager.Instance.PlayButtonAudio();
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_LOADING_OPEN,LoadingParame.Get().Init("正在连接热敏打印机，请稍后",0.5f));
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_LOADING_OPEN,LoadingParame.Get().Init("正在连接热敏打印机，请稍后",0.5f));
             StringBuilder str = new StringBuilder();
             str.Append(m_1_InputField.text);
             str.Append(":");
@@ -179,7 +178,7 @@ namespace MyopiaControl.Scripts
         /// </summary>
         public void PrinterStateChange(int v)   //0连接成功 //1 失败
         {
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_LOADING_CLOSE, null);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_LOADING_CLOSE, null);
             if(v==0)
             {
                 // The panel is destroyed before printing; mPrinterDataJson is still held by this

@@ -35,8 +35,8 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.Init();
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_PJSETTING_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_PJSETTING_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PJSETTING_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_PJSETTING_CLOSE, OnClose);
         }
 
         public override void InitEvent()
@@ -44,20 +44,20 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // The success event reaches the view only while one is held; it is registered in
             // InitEvent and removed in RemoveEvent.
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.EVENT_CHANGE_JP_SUCC, OnChangeJPSucc);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.EVENT_CHANGE_JP_SUCC, OnChangeJPSucc);
         }
 
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_PJSETTING_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_PJSETTING_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PJSETTING_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_PJSETTING_CLOSE, OnClose);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.EVENT_CHANGE_JP_SUCC, OnChangeJPSucc);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.EVENT_CHANGE_JP_SUCC, OnChangeJPSucc);
         }
 
         private void OnChangeJPSucc(ref EventArguments ea)

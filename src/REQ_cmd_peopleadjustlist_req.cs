@@ -1,7 +1,5 @@
 using DG.Tweening;
-using ExcelDataReader;
 using MyopiaControl.Scripts;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using static Fight2d.ST;
 using UnityEngine;
 namespace MyopiaControl.Scripts
 {

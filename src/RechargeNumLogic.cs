@@ -22,14 +22,14 @@ namespace MyopiaControl.Scripts
         {
             base.Init();
 
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_RECHARGENUM_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_RECHARGENUM_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_RECHARGENUM_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_RECHARGENUM_CLOSE, OnClose);
         }
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_RECHARGENUM_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_RECHARGENUM_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_RECHARGENUM_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_RECHARGENUM_CLOSE, OnClose);
         }
         public override void InitEvent()
         {
@@ -58,10 +58,10 @@ namespace MyopiaControl.Scripts
                 // Only after the user confirms the tip is the panel hidden and the top-up record
                 // and user main screens asked to refresh.
                 UIPanelManager.HidePanel(mView, true);
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_RECHARGERECORD_REFRESH, null);
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERMAIN_REFRESH, null);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_RECHARGERECORD_REFRESH, null);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERMAIN_REFRESH, null);
             });
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, param);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
         }
 
         void OnOpen(ref EventArguments e)

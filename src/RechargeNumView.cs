@@ -79,7 +79,7 @@ namespace MyopiaControl.Scripts
                     {
 
                     });
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, param);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
                 }
             }
             else
@@ -88,7 +88,7 @@ namespace MyopiaControl.Scripts
                 {
 
                 });
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_TIP_OPEN, param);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, param);
             }
         }
 

@@ -20,27 +20,27 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.Init();
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_RECHARGERECORD_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_RECHARGERECORD_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_RECHARGERECORD_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_RECHARGERECORD_CLOSE, OnClose);
         }
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_RECHARGERECORD_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_RECHARGERECORD_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_RECHARGERECORD_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_RECHARGERECORD_CLOSE, OnClose);
         }
 
         public override void InitEvent()
         {
             base.InitEvent();
             InnerNetBridge.Instance.Regist((int)CMD.PEOPLERECHARGELIST_SUC, OnChargeListOver);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_RECHARGERECORD_REFRESH, OnRefresh);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_RECHARGERECORD_REFRESH, OnRefresh);
         }
         public override void RemoveEvent()
         {
             base.RemoveEvent();
             InnerNetBridge.Instance.Remove((int)CMD.PEOPLERECHARGELIST_SUC, OnChargeListOver);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_RECHARGERECORD_REFRESH, OnRefresh);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_RECHARGERECORD_REFRESH, OnRefresh);
         }
 
         /// <summary>

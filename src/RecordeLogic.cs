@@ -1,6 +1,5 @@
 using MyopiaControl.Scripts;
 using System.Collections.Generic;
-using static cmd_t;
 
 namespace MyopiaControl.Scripts
 {
@@ -42,14 +41,14 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.Init();
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_USERRECORD_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsCenter.PANEL_USERRECORD_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_USERRECORD_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_USERRECORD_CLOSE, OnClose);
         }
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_USERRECORD_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsCenter.PANEL_USERRECORD_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_USERRECORD_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_USERRECORD_CLOSE, OnClose);
         }
         public override void InitEvent()
         {
@@ -71,7 +70,7 @@ namespace MyopiaControl.Scripts
             if (UserManager.PlayerDic.ContainsKey(peopelId))
             {
                 var player = UserManager.PlayerDic[peopelId];
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERTRIANRECORD_OPEN, player);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERTRIANRECORD_OPEN, player);
             }
                
         }

@@ -1,6 +1,5 @@
 using MyopiaControl.Scripts;
 using UnityEngine.UI;
-using static cmd_t;
 
 namespace MyopiaControl.Scripts
 {
@@ -58,11 +57,11 @@ namespace MyopiaControl.Scripts
             {
                 if (pageIdx == 1)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERCHECKRECORD_OPEN, mPlayer);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERCHECKRECORD_OPEN, mPlayer);
                 }
                 else if (pageIdx == 2)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_RECHARGERECORD_OPEN, mPlayer);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_RECHARGERECORD_OPEN, mPlayer);
                 }
                     
             }
@@ -94,17 +93,17 @@ namespace MyopiaControl.Scripts
             {
                 if (idx == 0)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERTRIANRECORD_OPEN, mPlayer);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERTRIANRECORD_OPEN, mPlayer);
                     mCurPidx = idx;
                 }
                 else if (idx == 1)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERCHECKRECORD_OPEN, mPlayer);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERCHECKRECORD_OPEN, mPlayer);
                     mCurPidx = idx;
                 }
                 else if (idx == 2)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_RECHARGERECORD_OPEN, mPlayer);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_RECHARGERECORD_OPEN, mPlayer);
                     mCurPidx = idx;
                 }
             }
@@ -112,15 +111,15 @@ namespace MyopiaControl.Scripts
             {
                 if (idx == 0)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERTRIANRECORD_CLOSE, null);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERTRIANRECORD_CLOSE, null);
                 }
                 else if (idx == 1)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERCHECKRECORD_CLOSE, null);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERCHECKRECORD_CLOSE, null);
                 }
                 else if (idx == 2)
                 {
-                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_RECHARGERECORD_CLOSE, null);
+                    PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_RECHARGERECORD_CLOSE, null);
                 }
             }
         }
@@ -133,15 +132,15 @@ namespace MyopiaControl.Scripts
             SourceManager.Instance.PlayButtonAudio();
             if (mCurPidx == 0)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERTRIANRECORD_CLOSE, null);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERTRIANRECORD_CLOSE, null);
             }
             else if (mCurPidx == 1)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_USERCHECKRECORD_CLOSE, null);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_USERCHECKRECORD_CLOSE, null);
             }
             else if (mCurPidx == 2)
             {
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsCenter.PANEL_RECHARGERECORD_CLOSE, null);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_RECHARGERECORD_CLOSE, null);
             }
             
             UIPanelManager.HidePanel(this, true);

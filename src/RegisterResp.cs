@@ -1,7 +1,5 @@
 using UnityEngine;
 using MyopiaControl.Scripts;
-using MyopiaControl.Scripts.Net.Resp;
-using XCharts.Runtime;
 
 namespace MyopiaControl.Scripts
 {

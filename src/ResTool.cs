@@ -13,7 +13,7 @@ namespace MyopiaControl.Scripts
         /// <summary>
         /// suffix is ignored, and the path is returned as given.
         /// </summary>
-        public static string GetResPath(string path, string suffix)
+        public static string GetResPath(string path, string suffix = null)
         {
             return path;
         }

@@ -1,4 +1,3 @@
-using MyopiaControl.Scripts.Net;
 
 namespace MyopiaControl.Scripts
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MyopiaControl.Scripts.Panels;
-using UnityEngine.SocialPlatforms;
 
 namespace MyopiaControl.Scripts
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GlobalFunction;
+using static MyopiaControl.Scripts.GlobalFunction;
 using LitJson;
 using UnityEngine;
 
@@ -482,7 +482,7 @@ namespace MyopiaControl.Scripts
                 PanelEventsCenter.sNotifier.DispatchCmd("PANEL_LOADING_CLOSE", null);
                 return;
             }
-            SQSingleton<SubGameCheckDataManager>.Instance.SetData(mod, isChecking: true);
+            SQSingleton<SubGameCheckDataManager>.Instance.SetData(mod, isReconnected: true);
         }
         private void OnTCPGetCheckParamSuc(Resp resp)
         {

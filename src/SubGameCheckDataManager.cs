@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using MyopiaControl.Scripts.Common;
 
 namespace MyopiaControl.Scripts
 {
@@ -71,7 +70,7 @@ namespace MyopiaControl.Scripts
         /// A null mode removes the mac's entry. A non-null mode is added, so the previous value has
         /// to be cleared first.
         /// </summary>
-        public void SetCurBlendInitParam(string mac, Model_cmd_resp_bt_sys_blend_init_param mode)
+        public void SetCurBlendInitParam(string mac, Model_cmd_resp_bt_sys_blend_init_param mode = null)
         {
             Logger.Log(string.Format("SetCurBlendInitParam mac:{0},mode:{1}", mac, mode != null));
             if (mode == null)
@@ -96,7 +95,7 @@ namespace MyopiaControl.Scripts
         /// Same rule as SetCurBlendInitParam: null removes, otherwise the model is added and the
         /// mac must not already be present.
         /// </summary>
-        public void SetBendConfirmParam(string mac, Model_cmd_resp_bt_blend_confirm model)
+        public void SetBendConfirmParam(string mac, Model_cmd_resp_bt_blend_confirm model = null)
         {
             if (model == null)
             {

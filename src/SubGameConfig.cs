@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using MyopiaControl.Scripts.Common;
 
 namespace MyopiaControl.Scripts
 {

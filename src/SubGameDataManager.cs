@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 
-using MyopiaControl.Scripts.Common;
 
 namespace MyopiaControl.Scripts
 {
@@ -23,7 +22,7 @@ namespace MyopiaControl.Scripts
             CurOpenTrainViewMac = mac;
         }
 
-        public void SetCurTrainingUseBTParam(string mac,Model_cmd_resp_bt_sys_cur_param model)
+        public void SetCurTrainingUseBTParam(string mac,Model_cmd_resp_bt_sys_cur_param model = null)
         {
             // Recreates the dictionary if it is null, so that set never throws. The same value for
             // a mac is overwritten.

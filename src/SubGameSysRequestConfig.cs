@@ -530,7 +530,7 @@ namespace MyopiaControl.Scripts
         //英文视标当前方向
         public ushort CurESignDir;
         
-        public SubGameSysBaseData(GAME_TYPE_ENUM gametype, ushort gameID, ushort esignDir)
+        public SubGameSysBaseData(GAME_TYPE_ENUM gametype, ushort gameID = 0, ushort esignDir = 0)
         {
             // The enum is narrowed to ushort. In an unchecked context, a value above 65535 keeps
             // only its low 16 bits.

@@ -87,7 +87,7 @@ namespace MyopiaControl.Scripts
             if (nameText==""||string.IsNullOrEmpty(nameText)||string.IsNullOrWhiteSpace(nameText))
             {
                 TipPanelParam tipParam = TipPanelParam.Get().Init("提示","名字不能为空","确认", (() => { }));
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TIP_OPEN, tipParam);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, tipParam);
                 return;
             }
             if (mParam!=null)
@@ -97,7 +97,7 @@ namespace MyopiaControl.Scripts
                 new REQ_cmd_req_bt_change_devicename(mParam.Mac,nameText).Send();
                 TSingleton<BluetoothDataManager>.Instance.ChangePairedDeviceSelfName(mParam.Mac,"LX"+nameText);
                 // The list is refreshed before this panel hides so it already shows the new name.
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TOOLMAIN_REFRESH,null);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLMAIN_REFRESH,null);
                 UIPanelManager.HidePanel(this,true);
             }
             else
@@ -106,7 +106,7 @@ namespace MyopiaControl.Scripts
                 {
                     UIPanelManager.HidePanel(this,true);
                 }));
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TIP_OPEN, tipParam);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, tipParam);
             }
         }
         

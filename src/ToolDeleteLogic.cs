@@ -29,15 +29,15 @@ namespace MyopiaControl.Scripts
             base.Init();
             // These handlers stay registered from Init until Remove, whether or not the panel is
             // showing.
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLDELETE_OPEN,OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLDELETE_CLOSE,OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TOOLDELETE_OPEN,OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TOOLDELETE_CLOSE,OnClose);
         }
 
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLDELETE_OPEN,OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLDELETE_CLOSE,OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TOOLDELETE_OPEN,OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TOOLDELETE_CLOSE,OnClose);
         }
 
         private void OnOpen(ref EventArguments e)

@@ -60,14 +60,14 @@ namespace MyopiaControl.Scripts
             // The panel hides before the main list is opened, so the two panels never show at the
             // same time.
             UIPanelManager.HidePanel(this, true);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TOOLMAIN_OPEN,null);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLMAIN_OPEN,null);
         }
         
         private void OnCloseBt()
         {
             SourceManager.Instance.PlayButtonAudio();
             UIPanelManager.HidePanel(this, true);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TOOLMAIN_OPEN,null);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLMAIN_OPEN,null);
         }
     }
 }

@@ -75,14 +75,14 @@ namespace MyopiaControl.Scripts
             // The panel hides before the Bluetooth screen is opened, so only one connection screen
             // shows at a time.
             UIPanelManager.HidePanel(this, true);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TOOLBTCONNECT_OPEN,null);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLBTCONNECT_OPEN,null);
         }
         
         private void OnBackBt()
         {
             SourceManager.Instance.PlayButtonAudio();
             UIPanelManager.HidePanel(this, true);
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TOOLMAIN_OPEN,null);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLMAIN_OPEN,null);
         }
         
     }

@@ -32,22 +32,22 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.Init();
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLMAIN_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLMAIN_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TOOLMAIN_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TOOLMAIN_CLOSE, OnClose);
         }
 
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLMAIN_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLMAIN_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TOOLMAIN_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TOOLMAIN_CLOSE, OnClose);
         }
         public override void InitEvent()
         {
             base.InitEvent();
             // Refresh and rename pushes are registered in InitEvent, separately from the open and
             // close handlers registered in Init.
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TOOLMAIN_REFRESH, OnRefresh);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TOOLMAIN_REFRESH, OnRefresh);
             // 15007 is the rename push; it must be removed under the same id in RemoveEvent.
             SQSingleton<InnerNetBridge>.Instance.Regist(15007, OnBtNameChanged);
         }
@@ -55,7 +55,7 @@ namespace MyopiaControl.Scripts
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TOOLMAIN_REFRESH, OnRefresh);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TOOLMAIN_REFRESH, OnRefresh);
             SQSingleton<InnerNetBridge>.Instance.Remove(15007, OnBtNameChanged);
         }
 

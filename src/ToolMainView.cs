@@ -197,7 +197,7 @@ namespace MyopiaControl.Scripts
             // The row's slot index is turned into a list index: slot 2 on page 3 is item 14.
             int realIdx = (int)((curPageNum - 1)*6) + idx;
             BluetoothDeviceSelfNameData bcdd = ShowList[realIdx].Value;
-            PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TOOLCHANGENAME_OPEN,bcdd);
+            PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLCHANGENAME_OPEN,bcdd);
         }
 
         private void OnDelClick(int idx)
@@ -217,7 +217,7 @@ namespace MyopiaControl.Scripts
                 }), (() =>
                 {
                 }));
-                PanelEventsCenter.sNotifier.DispatchCmd(PanelEventsConst.PANEL_TIP_OPEN, tipParam);
+                PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TIP_OPEN, tipParam);
             }
         }
         

@@ -2,13 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Newtonsoft.Json;
-using MyopiaControl.Data;
-using MyopiaControl.Common;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using MyopiaControl.SqliteDataBase;
-using MyopiaControl.Common.Tools;
-using Logger = MyopiaControl.Common.Logger;
 
 namespace MyopiaControl.Scripts
 {

@@ -1,11 +1,6 @@
-using MyopiaControl.Common;
-using MyopiaControl.Data;
-using MyopiaControl.Network;
-using MyopiaControl.SqliteDataBase;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = MyopiaControl.Common.Logger;
 
 namespace MyopiaControl.Scripts
 {

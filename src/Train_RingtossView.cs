@@ -1,7 +1,3 @@
-using MyopiaControl.Common;
-using MyopiaControl.Data;
-using MyopiaControl.Network;
-using MyopiaControl.SqliteDataBase;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;

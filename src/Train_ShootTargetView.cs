@@ -1,12 +1,7 @@
-using MyopiaControl.Common;
-using MyopiaControl.Data;
-using MyopiaControl.Network;
-using MyopiaControl.SqliteDataBase;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = MyopiaControl.Common.Logger;
 
 namespace MyopiaControl.Scripts
 {

@@ -37,32 +37,32 @@ namespace MyopiaControl.Scripts
         public override void Init()
         {
             base.Init();
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TRAINING_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_TRAINING_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TRAINING_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TRAINING_CLOSE, OnClose);
         }
 
         public override void InitEvent()
         {
             base.InitEvent();
-            PanelEventsCenter.sNotifier.Regist(GameEventConst.CHANGE_GAME_SYS_INFO, OnSysGameInfo);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.CHANGE_GAME_SYS_INFO, OnSysGameInfo);
             // 15004 carries speech-recognition results and must be removed under the same id in
             // RemoveEvent.
             SQSingleton<InnerNetBridge>.Instance.Regist(15004, OnEIdentifyResults);
-            Bluetooth_Event.sNotifier.Regist(PanelEventsConst.BLUETOOTH_CONNECTEDME, OnReConnectedMe);
-            Bluetooth_Event.sNotifier.Regist(PanelEventsConst.BLUETOOTH_RECEIVE_B_OTHER_INFO, OnReceiveBOtherInfo);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.PANEL_YSY_VALUE_CHANGE, OnSysYSY);
-            PanelEventsCenter.sNotifier.Regist(PanelEventsConst.RECEIVE_B_BEGIN_CONFIRMED, OnReceiveBeginConfirmed);
+            Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_CONNECTEDME, OnReConnectedMe);
+            Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_RECEIVE_B_OTHER_INFO, OnReceiveBOtherInfo);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_YSY_VALUE_CHANGE, OnSysYSY);
+            PanelEventsCenter.sNotifier.Regist(PanelEvents.RECEIVE_B_BEGIN_CONFIRMED, OnReceiveBeginConfirmed);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            PanelEventsCenter.sNotifier.Remove(GameEventConst.CHANGE_GAME_SYS_INFO, OnSysGameInfo);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.CHANGE_GAME_SYS_INFO, OnSysGameInfo);
             SQSingleton<InnerNetBridge>.Instance.Remove(15004, OnEIdentifyResults);
-            Bluetooth_Event.sNotifier.Remove(PanelEventsConst.BLUETOOTH_CONNECTEDME, OnReConnectedMe);
-            Bluetooth_Event.sNotifier.Remove(PanelEventsConst.BLUETOOTH_RECEIVE_B_OTHER_INFO, OnReceiveBOtherInfo);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_YSY_VALUE_CHANGE, OnSysYSY);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.RECEIVE_B_BEGIN_CONFIRMED, OnReceiveBeginConfirmed);
+            Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_CONNECTEDME, OnReConnectedMe);
+            Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_RECEIVE_B_OTHER_INFO, OnReceiveBOtherInfo);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_YSY_VALUE_CHANGE, OnSysYSY);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.RECEIVE_B_BEGIN_CONFIRMED, OnReceiveBeginConfirmed);
         }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace MyopiaControl.Scripts
         public override void Remove()
         {
             base.Remove();
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TRAINING_OPEN, OnOpen);
-            PanelEventsCenter.sNotifier.Remove(PanelEventsConst.PANEL_TRAINING_CLOSE, OnClose);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TRAINING_OPEN, OnOpen);
+            PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TRAINING_CLOSE, OnClose);
         }
 
         private void OnOpen(ref EventArguments e)

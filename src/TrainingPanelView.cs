@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using FancySpriteFont;
 using DG.Tweening;
 
 namespace MyopiaControl.Scripts

@@ -8,7 +8,6 @@ using LitJson;
 using UnityEngine.EventSystems;
 using System.Linq;
 using Newtonsoft.Json;
-using JALRERA.ETraining.Common.Component;
 using MyopiaControl.Scripts;
 
 namespace MyopiaControl.Scripts
@@ -461,6 +460,11 @@ namespace MyopiaControl.Scripts
             PanelEventsCenter.sNotifier.DispatchCmd("PANEL_OPEN_NOTIFY", panel);
 
             return panel;
+        }
+
+        public static T PopTopPanel<T>(BasePanelLogic logic, string panelName, object param = null) where T : BasePanel
+        {
+            return PopTopPanel(logic, panelName, param) as T;
         }
 
         /// <summary>

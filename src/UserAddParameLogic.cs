@@ -93,7 +93,7 @@ namespace MyopiaControl.Scripts
             //已经在数据库中，用户已经存在
             //弹窗
 
-            Model_cmd_peoplenew_err err = resp.model as Model_cmd_peoplenew_err;
+            Model_cmd_newpeople_err err = resp.model as Model_cmd_newpeople_err;
             // The duplicate-phone message is always shown, whatever the error model holds.
             TipPanelParam param = TipPanelParam.Get().Init("提示", $"已存在该手机号码用户，请使用检索导入数据", "确认", () =>
             {

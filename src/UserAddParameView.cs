@@ -7,7 +7,6 @@ using MyopiaControl.Scripts;
 using UnityEngine;
 using DG.Tweening;
 using SpringGUI;
-using Main;
 
 namespace MyopiaControl.Scripts
 {

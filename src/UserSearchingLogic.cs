@@ -1,4 +1,3 @@
-using XYGameBaseSQ.DataParameter;
 
 namespace MyopiaControl.Scripts
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using XYGameBase;
 using UnityEngine;
 using UnityEngine.UI;
 namespace MyopiaControl.Scripts

@@ -1,0 +1,9 @@
+namespace MyopiaControl.Scripts
+{
+    /// <summary>
+    /// Marks a view behaviour (BaseView).
+    /// </summary>
+    public interface IBaseView
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace MyopiaControl.Scripts
+{
+    public interface IDispose
+    {
+        void Dispose();
+    }
+}

@@ -1,0 +1,9 @@
+namespace MyopiaControl.Scripts
+{
+    /// <summary>
+    /// Marks a panel (BasePanel).
+    /// </summary>
+    public interface IPanel
+    {
+    }
+}
