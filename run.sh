@@ -1,7 +1,15 @@
 #!/usr/bin/env bash
-# Starts the server stand-in, then the Player (the host running the app), which reads commands
-# from standard input. Stops the server when the Player ends.
+# Starts the server stand-in (its console lines go to standard error), then the Player (the host
+# running the app), which reads commands from standard input. Stops the server when the Player ends.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build MyopiaControl.sln -v q -nologo >&2
+exec 3< <(exec dotnet stubs/Server/bin/Debug/net10.0/Server.dll </dev/null 2>&1)
+server=$!
+trap 'kill "$server" 2>/dev/null || true' EXIT
+# Its first line says it listens; the rest follows on standard error.
+read -r line <&3
+echo "[server] $line" >&2
+[[ $line == *listening:* ]] || { sed 's/^/[server] /' <&3 >&2; exit 1; }
+sed -u 's/^/[server] /' <&3 >&2 &
 dotnet stubs/Player/bin/Debug/net10.0/Player.dll

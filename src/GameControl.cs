@@ -68,8 +68,11 @@ namespace MyopiaControl.Scripts
         /// <param name="action"></param>
         public void AddActionToMainThread(Action action)
         {
-            mActionList.Add(action);
-            mIsHadAction = mActionList.Count > 0;
+            lock (mActionList)
+            {
+                mActionList.Add(action);
+                mIsHadAction = mActionList.Count > 0;
+            }
         }
         
         void Update()
@@ -80,8 +83,11 @@ namespace MyopiaControl.Scripts
                 // The action is removed only after it runs. If it throws, it stays at the front
                 // and runs again on the next frame.
                 mActionList[0].Invoke();
-                mActionList.RemoveAt(0);
-                mIsHadAction = mActionList.Count > 0;
+                lock (mActionList)
+                {
+                    mActionList.RemoveAt(0);
+                    mIsHadAction = mActionList.Count > 0;
+                }
 
                 Logger.Log(string.Format("mIsHadAction:{0}", mIsHadAction));
             }

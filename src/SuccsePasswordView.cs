@@ -55,7 +55,7 @@ namespace MyopiaControl.Scripts
         {
             SourceManager.Instance.PlayButtonAudio();
             UIPanelManager.HidePanel(this, true);
-            PanelEventsCenter.sNotifier.DispatchCmd("PANEL_AGAINPASSWORD_VIEW_OPEN", null);
+            PanelEventsCenter.sNotifier.DispatchCmd("PANEL_AGAINPASSWORD_VIEW_OPEN", TcpUserRequest.UserId);
         }
 
         void OnConfirmBt()

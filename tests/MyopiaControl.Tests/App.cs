@@ -1,5 +1,7 @@
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.Json.Nodes;
+using Server;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,6 +22,26 @@ public sealed class App : IDisposable
     private readonly string mOldDirectory;
     public string Folder { get; }
 
+    /// <summary>
+    /// An app that talks to the in-process server: its bundled config names the server's ports, and
+    /// the headset app is already downloaded (AppData/apkB with the served Crc), so the update check
+    /// finds nothing to fetch.
+    /// </summary>
+    public App(ServerHost server, string folder = null) : this(folder, f => UseServer(f, server))
+    {
+    }
+
+    private static void UseServer(string folder, ServerHost server)
+    {
+        var path = Path.Combine(folder, "StreamingAssets", "Configuration.json");
+        var config = JsonNode.Parse(File.ReadAllText(path));
+        config["Url"] = server.Update.Config.Url;
+        config["Config"]["Port"] = server.TcpPort;
+        File.WriteAllText(path, config.ToJsonString());
+        Directory.CreateDirectory(Path.Combine(folder, "AppData"));
+        File.WriteAllBytes(Path.Combine(folder, "AppData", "apkB"), server.Update.ApkB);
+    }
+
     public App(string folder = null, Action<string> prepare = null)
     {
         Folder = folder ?? Directory.CreateTempSubdirectory("myopia-").FullName;
@@ -39,6 +61,7 @@ public sealed class App : IDisposable
         set.Invoke(null, new object[] { "MYOPIA_DATA", Path.Combine(Folder, "data") });
         set.Invoke(null, new object[] { "MYOPIA_STREAMING_ASSETS", streaming });
         set.Invoke(null, new object[] { "MYOPIA_LOG", "none" });
+        set.Invoke(null, new object[] { "MYOPIA_BT_PORT", "0" });
         var hostType = player.GetType("Player.Host");
         mHost = hostType.GetMethod("Start").Invoke(null, null);
         mExecute = hostType.GetMethod("Execute");
@@ -48,6 +71,44 @@ public sealed class App : IDisposable
     public string Do(string command) => (string)mExecute.Invoke(mHost, new object[] { command });
 
     public string Show() => Do("show");
+
+    /// <summary>Runs one Player command that must succeed.</summary>
+    public void Run(string command)
+    {
+        string result = Do(command);
+        if (result != "ok")
+            throw new InvalidOperationException($"{command}: {result}");
+    }
+
+    /// <summary>Fires an app event through its Notifier on the app's main thread (no Player command does).</summary>
+    public void Dispatch(string cmd)
+    {
+        var app = mContext.LoadFromAssemblyName(new AssemblyName("MyopiaControl"));
+        var notifier = app.GetType("MyopiaControl.Scripts.PanelEventsCenter").GetField("sNotifier").GetValue(null);
+        var dispatch = notifier.GetType().GetMethod("DispatchCmd", new[] { typeof(string), typeof(object) });
+        var control = app.GetType("MyopiaControl.Scripts.GameControl").BaseType.GetProperty("Instance").GetValue(null);
+        Action action = () => dispatch.Invoke(notifier, new object[] { cmd, null });
+        control.GetType().GetMethod("AddActionToMainThread").Invoke(control, new object[] { action });
+    }
+
+    public const string Login = "Canvas/AccountPanel(Clone)";
+    public const string Tip = "TopCanvas/TipPanel(Clone)/BgUpFrame";
+
+    /// <summary>Waits for the login panel to be usable (update check done), then logs in.</summary>
+    public void LogIn(string account, string password)
+    {
+        Assert.Contains(Login + "/msk (hidden)", WaitFor(Login + "/msk (hidden)"));
+        Run($"type {Login}/AccountInput {account}");
+        Run($"type {Login}/PasswordInput {password}");
+        Run($"click {Login}/LoginBt");
+    }
+
+    /// <summary>Waits for a tip with the text, then closes it with its first button.</summary>
+    public void ConfirmTip(string content)
+    {
+        Assert.Contains($"{Tip}/ContentText \"{content}\"", WaitFor(content));
+        Run($"click {Tip}/group/SureButton");
+    }
 
     /// <summary>Lets frames run until show contains the text, or the time is up.</summary>
     public string WaitFor(string text, double seconds = 10)
