@@ -1,9 +1,11 @@
 #!/usr/bin/env bash
 # Starts the server stand-in (its console lines go to standard error), then the Player (the host
 # running the app), which reads commands from standard input. Stops the server when the Player ends.
+# The log upload goes to a local SFTP server (stubs/sftp-setup.sh starts it when it can).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build MyopiaControl.sln -v q -nologo >&2
+eval "$(stubs/sftp-setup.sh)"
 exec 3< <(exec dotnet stubs/Server/bin/Debug/net10.0/Server.dll </dev/null 2>&1)
 server=$!
 trap 'kill "$server" 2>/dev/null || true' EXIT

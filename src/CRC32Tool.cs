@@ -5,7 +5,8 @@ namespace MyopiaControl.Scripts
     /// <summary>
     /// Standard CRC-32 (IEEE 802.3: reflected polynomial 0xEDB88320, initial value 0xFFFFFFFF,
     /// final XOR 0xFFFFFFFF) of a file's bytes, as 8 upper-case hex digits with leading zeros.
-    /// The ASCII bytes "123456789" give "CBF43926"; an empty file gives "00000000".
+    /// The ASCII bytes "123456789" give "CBF43926"; an empty file gives "00000000"; a missing file
+    /// gives "" (VersionCtr logs it for an apkA that was never downloaded).
     /// </summary>
     public static class CRC32Tool
     {
@@ -13,6 +14,8 @@ namespace MyopiaControl.Scripts
 
         public static string GetFileCRC32(string path)
         {
+            if (!File.Exists(path))
+                return string.Empty;
             uint crc = 0xFFFFFFFF;
             byte[] buffer = new byte[8192];
             using (FileStream fs = File.OpenRead(path))

@@ -7,7 +7,8 @@ namespace MyopiaControl.Scripts
     /// <summary>
     /// Log upload over SFTP (SSH.NET). The address the caller passes is replaced by the settings
     /// MYOPIA_SFTP_HOST, MYOPIA_SFTP_PORT, MYOPIA_SFTP_USER and MYOPIA_SFTP_PASSWORD (environment
-    /// variables), each when it is set.
+    /// variables), each when it is set; without MYOPIA_SFTP_HOST the host is this machine, so the
+    /// address written in the code is never called.
     /// </summary>
     public class SFTPHelper
     {
@@ -15,7 +16,7 @@ namespace MyopiaControl.Scripts
 
         public SFTPHelper(string host, string port, string user, string password)
         {
-            host = Environment.GetEnvironmentVariable("MYOPIA_SFTP_HOST") ?? host;
+            host = Environment.GetEnvironmentVariable("MYOPIA_SFTP_HOST") ?? "127.0.0.1";
             port = Environment.GetEnvironmentVariable("MYOPIA_SFTP_PORT") ?? port;
             user = Environment.GetEnvironmentVariable("MYOPIA_SFTP_USER") ?? user;
             password = Environment.GetEnvironmentVariable("MYOPIA_SFTP_PASSWORD") ?? password;

@@ -16,6 +16,8 @@
 // OnDisConeectedMeListener(mac). Discovery lists the headsets that have connected before, with
 // bond state BOND_BONDED (12) once Pairing(mac) was called for them, else BOND_NONE (10).
 // SetDiscoverableTimeout makes the tablet discoverable for 120 s; CheckDiscoverable answers it.
+// SendFileByMacToDevice sends 1 KB every 250 ms (about 4 KB/s, a slow Bluetooth link), so the
+// progress it reports can be seen.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -31,7 +33,7 @@ namespace Android
     public partial class Activity
     {
         private const byte BtHello = 1, BtData = 2, BtFileChunk = 3, BtFileEnd = 4;
-        private const int BtFileChunkSize = 4096;
+        private const int BtFileChunkSize = 1024, BtFileChunkPauseMs = 250;
 
         private readonly object mBtLock = new object();
         private readonly object mBtCallbackLock = new object();
@@ -174,7 +176,7 @@ namespace Android
                         return;
                     sent += n;
                     BtCallback("SendProgress", mac, (long)sent, (long)bytes.Length);
-                    Thread.Sleep(20);
+                    Thread.Sleep(BtFileChunkPauseMs);
                 }
                 if (WriteEnvelope(link, BtFileEnd, Array.Empty<byte>()))
                     BtCallback("SendFileOver", mac);

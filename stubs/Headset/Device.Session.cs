@@ -14,8 +14,10 @@
 // after its two answers, blend when all its points are marked (25015), stereo on 25026, NRA/PRA
 // on its second OVER_STEP, eye position after its "sure" answers (25025; 3 per line, lines as the
 // parameters ask). App update: 25009 (15006 GAME_UPDATE), the file, 15026; each 25011 is checked
-// against the CRC-32 of the bytes received: 15011 when equal, else 15009. A lost link ends what
-// was running; the tablet resumes it on reconnect.
+// against the CRC-32 of the bytes received: 15011 when equal, else 15009. It keeps its Version
+// after an update, as nothing it receives names the new one (the tablet offers the update again
+// if it reconnects; run it with --version to act as updated). A lost link ends what was running;
+// the tablet resumes it on reconnect.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

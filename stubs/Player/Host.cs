@@ -63,6 +63,27 @@ namespace Player
             var report = screenshot.transform.Find("ReportViewScreenshot").gameObject.AddComponent<ReportViewScreenshot>();
             report.render = new RenderTexture(1080, 1920, 24);
 
+            // What a prefab carries that the code counts instead of looking up by name: children
+            // and options made here on the cached placeholder asset are copied into every panel
+            // built from it. UserSearchingView shows the SMS code one character per Text under
+            // Bg/codeTxs (6); UserAddParameView picks the sex by index (0 男, 1 女).
+            var searching = Resources.Load<GameObject>("UI/UserManager/SearchingPanel").transform;
+            for (int i = 0; i < 6; i++)
+                searching.Find("Bg/codeTxs/" + i).GetComponent<Text>();
+            Resources.Load<GameObject>("UI/UserManager/AddUserPanel").transform.Find("ScrollView/Viewport/Content/SexDropDown")
+                .GetComponent<Dropdown>().AddOptions(new List<string> { "男", "女" });
+            // RecordeView and CheckRecordChartView take their three tabs as the Toggles under
+            // toggleGroup, in order (training, checks, recharges; accommodation, fusion, stereo);
+            // UserCheckRecordView's type dropdown offers 0 checks, 1 manual entries.
+            var record = Resources.Load<GameObject>("UI/UserManager/RecordPanel").transform;
+            foreach (var tab in new[] { "TrainToggle", "CheckToggle", "RechargeToggle" })
+                record.Find("toggleGroup/" + tab).GetComponent<Toggle>();
+            var chart = Resources.Load<GameObject>("UI/UserManager/CheckRecordChartPanel").transform;
+            foreach (var tab in new[] { "AdjustToggle", "RongheToggle", "3DEyeToggle" })
+                chart.Find("WhiteBgImg/toggleGroup/" + tab).GetComponent<Toggle>();
+            Resources.Load<GameObject>("UI/UserManager/CheckRecordPanel").transform.Find("Top/Type/Dropdown")
+                .GetComponent<Dropdown>().AddOptions(new List<string> { "检查记录", "自检记录" });
+
             var root = new GameObject("GameRoot");
             root.AddComponent<UICanvasManager>();
             root.AddComponent<GameLogic>();

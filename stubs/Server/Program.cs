@@ -2,6 +2,8 @@
 //   dotnet run --project stubs/Server [-- --frames]
 // listens on the ports of src/StreamingAssets/Configuration.json and reads commands:
 //   msg TEXT   push a server message (20003) to every logged-in app
+//   patient ACCOUNT PHONE NAME [training]   put a patient on file for a staff account
+//   records PEOPLEID   file sample training records and checks for a patient
 //   quit       stop
 // --frames adds each frame's bytes in hex to its line. With no console input it runs until killed.
 using System;
@@ -29,8 +31,12 @@ namespace Server
                 }
                 if (line.StartsWith("msg "))
                     host.PushMessage(line.Substring(4).Trim());
+                else if (line.StartsWith("patient "))
+                    Console.WriteLine(host.Store.SeedPatient(line.Substring(8)));
+                else if (line.StartsWith("records "))
+                    Console.WriteLine(host.Store.SeedRecords(line.Substring(8)));
                 else if (line.Length > 0)
-                    Console.WriteLine("commands: msg TEXT, quit");
+                    Console.WriteLine("commands: msg TEXT, patient ACCOUNT PHONE NAME [training], records PEOPLEID, quit");
             }
             Thread.Sleep(Timeout.Infinite);
             return 0;

@@ -40,7 +40,7 @@ namespace Server
                 .Str(staff.HospitalName).Str(staff.RealName).Str(staff.Telphone).Str(staff.UpdateVersion).Str(staff.LastLoginIp)
                 .Str(staff.Account).Str(staff.Password)
                 .U32(staff.VoiceControl).U32(staff.KeyboardControl).U32(staff.ManualEntry)
-                .U32(0) // is_msg: no log upload asked for
+                .U32(staff.IsMsg) // is_msg: not 0 offers the log upload
                 .U32(staff.FuzzyPoint));
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the update source (the HTTP side of the backend): serves the network
 // Configuration.json at the config's Url and the apk files it names, with Content-Length.
 // A small HTTP/1.1 server on a TcpListener: GET and HEAD, one request per connection.
+// MYOPIA_UPDATE_CONFIG (environment) names a config file to serve instead, for console tries.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,13 +65,24 @@ namespace Server
 
         public int Port { get; private set; }
 
-        /// <summary>The bundled config with each apk's Crc filled in.</summary>
+        /// <summary>
+        /// The bundled config with each apk's Crc filled in. To try updates from the console, the
+        /// environment variable MYOPIA_UPDATE_CONFIG may name a config file served in its place
+        /// (ports set as for the bundled one): an empty file serves an empty body, and a Crc it
+        /// gives is served as given.
+        /// </summary>
         internal UpdateSource(ServerHost host, UpdateConfig bundled, int port)
         {
             mHost = host;
-            Config = JsonSerializer.Deserialize<UpdateConfig>(bundled.ToJson());
-            Config.Config.ApkA.Crc = Wire.Crc.Of(ApkA);
-            Config.Config.ApkB.Crc = Wire.Crc.Of(ApkB);
+            string given = Environment.GetEnvironmentVariable("MYOPIA_UPDATE_CONFIG");
+            EmptyConfig = !string.IsNullOrEmpty(given) && new FileInfo(given).Length == 0;
+            Config = string.IsNullOrEmpty(given) || EmptyConfig
+                ? JsonSerializer.Deserialize<UpdateConfig>(bundled.ToJson())
+                : UpdateConfig.Load(given);
+            if (string.IsNullOrEmpty(Config.Config.ApkA.Crc))
+                Config.Config.ApkA.Crc = Wire.Crc.Of(ApkA);
+            if (string.IsNullOrEmpty(Config.Config.ApkB.Crc))
+                Config.Config.ApkB.Crc = Wire.Crc.Of(ApkB);
             Port = port;
         }
 

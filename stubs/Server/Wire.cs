@@ -1,7 +1,8 @@
 // Part of the server and headset stand-ins: the app's wire format written independently of the
 // app's own DataStream/DataHolder, so the two can be checked against each other byte for byte.
-// Frame: u32 total length (counting its own 4 bytes), u16 protocol, u16 sub, u16 version, body,
-// CR LF. Integers and floats are big-endian; a string is a u32 UTF-8 byte count and the bytes.
+// Frame: u32 total length (counting its own 4 bytes), u16 protocol, u16 sub, u16 version, body
+// (the app ends its own frames with CR LF; replies carry none, as list replies are read to the
+// end). Integers and floats are big-endian; a string is a u32 UTF-8 byte count and the bytes.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -31,11 +32,11 @@ namespace Wire
 
         public byte[] ToArray() => mStream.ToArray();
 
-        /// <summary>A whole frame: length prefix, the three header words, the body and CR LF.</summary>
+        /// <summary>A whole frame: length prefix, the three header words and the body.</summary>
         public static byte[] Frame(int protocol, int sub, int version, byte[] body)
         {
             var w = new Writer();
-            w.U32(4 + 6 + body.Length + 2).U16(protocol).U16(sub).U16(version).Raw(body).Raw(new byte[] { 13, 10 });
+            w.U32(4 + 6 + body.Length).U16(protocol).U16(sub).U16(version).Raw(body);
             return w.ToArray();
         }
     }

@@ -25,13 +25,13 @@ public sealed class App : IDisposable
     /// <summary>
     /// An app that talks to the in-process server: its bundled config names the server's ports, and
     /// the headset app is already downloaded (AppData/apkB with the served Crc), so the update check
-    /// finds nothing to fetch.
+    /// finds nothing to fetch; with headsetApp false it is not (a fresh install).
     /// </summary>
-    public App(ServerHost server, string folder = null) : this(folder, f => UseServer(f, server))
+    public App(ServerHost server, string folder = null, bool headsetApp = true) : this(folder, f => UseServer(f, server, headsetApp))
     {
     }
 
-    private static void UseServer(string folder, ServerHost server)
+    private static void UseServer(string folder, ServerHost server, bool headsetApp)
     {
         var path = Path.Combine(folder, "StreamingAssets", "Configuration.json");
         var config = JsonNode.Parse(File.ReadAllText(path));
@@ -39,7 +39,8 @@ public sealed class App : IDisposable
         config["Config"]["Port"] = server.TcpPort;
         File.WriteAllText(path, config.ToJsonString());
         Directory.CreateDirectory(Path.Combine(folder, "AppData"));
-        File.WriteAllBytes(Path.Combine(folder, "AppData", "apkB"), server.Update.ApkB);
+        if (headsetApp)
+            File.WriteAllBytes(Path.Combine(folder, "AppData", "apkB"), server.Update.ApkB);
     }
 
     public App(string folder = null, Action<string> prepare = null)
@@ -89,6 +90,33 @@ public sealed class App : IDisposable
         var control = app.GetType("MyopiaControl.Scripts.GameControl").BaseType.GetProperty("Instance").GetValue(null);
         Action action = () => dispatch.Invoke(notifier, new object[] { cmd, null });
         control.GetType().GetMethod("AddActionToMainThread").Invoke(control, new object[] { action });
+    }
+
+    /// <summary>The port the app's Bluetooth stand-in listens on for headsets; waits for Bluetooth to start (after the update check).</summary>
+    public int BluetoothPort()
+    {
+        var get = mContext.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.StandInSettings").GetMethod("Get");
+        string port = "0";
+        TestServer.Until(() => (port = (string)get.Invoke(null, new object[] { "MYOPIA_BT_PORT", "0" })) != "0", 20);
+        return int.Parse(port);
+    }
+
+    /// <summary>
+    /// Makes the tablet discoverable, as confirming the app's Bluetooth visibility tip would; else
+    /// that tip (every 10 s while no headset is connected) covers the tips a test waits for.
+    /// </summary>
+    public void MakeDiscoverable()
+    {
+        var activity = mContext.LoadFromAssemblyName(new AssemblyName("Android")).GetType("Android.UnityPlayer").GetField("currentActivity").GetValue(null);
+        activity.GetType().GetMethod("SetDiscoverableTimeout").Invoke(activity, null);
+    }
+
+    /// <summary>The app's own log file as written so far.</summary>
+    public string Log()
+    {
+        using var stream = new FileStream(Path.Combine(Folder, "data", "Logs", "MyopiaControl_log.log"),
+            FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+        return new StreamReader(stream).ReadToEnd();
     }
 
     public const string Login = "Canvas/AccountPanel(Clone)";
