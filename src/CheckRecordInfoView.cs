@@ -765,6 +765,9 @@ namespace MyopiaControl.Scripts
             mShiBiaoDropdown.options.Clear();
             mCurOptotypesize.Clear();
             Logger.Log($"OnYanBieChanged eyeside:{eyeside}");
+            // eyeside is the dropdown index; mEyeDictList is keyed by eye code, and mCurEyeside
+            // maps one to the other.
+            eyeside = eyeside >= 0 && eyeside < mCurEyeside.Count ? mEyeside.IndexOf(mCurEyeside[eyeside]) : eyeside;
             if (mEyeDictList.ContainsKey(eyeside))
             {
                 List<int> list = mEyeDictList[eyeside];

@@ -57,7 +57,7 @@ namespace MyopiaControl.Scripts
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Regist(20421, OnGetManualentryt);
+            SQSingleton<InnerNetBridge>.Instance.Remove(20421, OnGetManualentryt);
         }
         
         /// <summary>

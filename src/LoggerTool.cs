@@ -91,11 +91,15 @@ namespace MyopiaControl.Scripts
 
             try
             {
-                m_ThreadRunning = false;
-                m_ManualResetEvent.Set();
-                m_StreamWriter.Close();
-                m_StreamWriter.Dispose();
-                m_StreamWriter = null;
+                // Taken so the writer is not closed while the log thread writes a batch.
+                lock (this)
+                {
+                    m_ThreadRunning = false;
+                    m_ManualResetEvent.Set();
+                    m_StreamWriter.Close();
+                    m_StreamWriter.Dispose();
+                    m_StreamWriter = null;
+                }
             }
             catch (Exception exception)
             {
@@ -165,41 +169,44 @@ namespace MyopiaControl.Scripts
                     break;
                 }
 
-                while (m_ConcurrentQueue.Count > 0 && m_ConcurrentQueue.TryDequeue(out LogData logData))
+                lock (this)
                 {
-                    // If Stop runs mid-batch, the remaining entries stay unwritten.
-                    if (!m_ThreadRunning)
+                    while (m_StreamWriter != null && m_ConcurrentQueue.Count > 0 && m_ConcurrentQueue.TryDequeue(out LogData logData))
                     {
-                        break;
-                    }
-                    if (logData.level == LogType.Log)
-                    {
-                        m_StreamWriter.Write("[Log][" + DateTime.Now.ToString("yyyyMMddHHmmss") + "]" + logData.log);
-                    }
-                    else if (logData.level == LogType.Warning)
-                    {
-                        m_StreamWriter.Write('\n');
-                        m_StreamWriter.Write("[Warning][" + DateTime.Now.ToString("yyyyMMddHHmmss") + "]" + logData.log);
-                        m_StreamWriter.Write('\n');
-                        m_StreamWriter.Write(logData.trace);
-                    }
-                    else
-                    {
-                        m_StreamWriter.Write('\n');
-                        m_StreamWriter.Write("[Error][" + DateTime.Now.ToString("yyyyMMddHHmmss") + "]" + logData.log);
-                        m_StreamWriter.Write('\n');
-                        m_StreamWriter.Write(logData.trace);
+                        // If Stop runs mid-batch, the remaining entries stay unwritten.
+                        if (!m_ThreadRunning)
+                        {
+                            break;
+                        }
+                        if (logData.level == LogType.Log)
+                        {
+                            m_StreamWriter.Write("[Log][" + DateTime.Now.ToString("yyyyMMddHHmmss") + "]" + logData.log);
+                        }
+                        else if (logData.level == LogType.Warning)
+                        {
+                            m_StreamWriter.Write('\n');
+                            m_StreamWriter.Write("[Warning][" + DateTime.Now.ToString("yyyyMMddHHmmss") + "]" + logData.log);
+                            m_StreamWriter.Write('\n');
+                            m_StreamWriter.Write(logData.trace);
+                        }
+                        else
+                        {
+                            m_StreamWriter.Write('\n');
+                            m_StreamWriter.Write("[Error][" + DateTime.Now.ToString("yyyyMMddHHmmss") + "]" + logData.log);
+                            m_StreamWriter.Write('\n');
+                            m_StreamWriter.Write(logData.trace);
 
+                        }
+                        m_StreamWriter.Write("\r\n");
                     }
-                    m_StreamWriter.Write("\r\n");
-                }
 
-                if (m_ThreadRunning)
-                {
-                    m_StreamWriter?.Flush();
-                    // Reset only while running, so the Set from Stop stays signalled and the loop
-                    // can exit.
-                    m_ManualResetEvent?.Reset();
+                    if (m_ThreadRunning)
+                    {
+                        m_StreamWriter?.Flush();
+                        // Reset only while running, so the Set from Stop stays signalled and the loop
+                        // can exit.
+                        m_ManualResetEvent?.Reset();
+                    }
                 }
                 Thread.Sleep(1);
             }
