@@ -56,8 +56,8 @@ namespace MyopiaControl.Scripts
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Regist(15022, this.OnGetSoundComplete);
-            SQSingleton<InnerNetBridge>.Instance.Regist(15021, this.OnChangeSoundComplete);
+            SQSingleton<InnerNetBridge>.Instance.Remove(15022, this.OnGetSoundComplete);
+            SQSingleton<InnerNetBridge>.Instance.Remove(15021, this.OnChangeSoundComplete);
         }
 
         private void OnChangeSoundComplete(Resp resp)

@@ -5,11 +5,13 @@
 // payloads carry the fields of the classes in src/SubGameSysRequestConfig.cs.
 //
 // Handshake: 15000 -> 25000, then 15008 (Version) -> 25008; with no update offered the headset
-// is on its menu (15006 GAME_CHOISE). Training: 25001 -> 15001, 15002; 25002 starts the game
-// (15017 with the parameters, 15012 game type and id, 15006 GAME_PLAYING, 15003 live state each
-// second and after each answer 25012); after SessionSeconds of play (pauses don't count)
-// 15005 carries the results. Checks: 25014 runs the listed checks from CurCheckIndex, each
-// 15017, 15025, 15003 live state, then 15013 with its result; after the last, 15014 with all.
+// is on its menu (15006 GAME_CHOISE). Training: 25001 -> 15001, 15002 (the game played is Game
+// when the list names it, else the first listed); 25002 starts the game (15017 with the
+// parameters, 15012 game type and id, 15006 GAME_PLAYING, 15003 live state each second and after
+// each answer 25012, with it 15027 the wall state for the cube game); after SessionSeconds of
+// play (pauses don't count) 15005 carries the results. Checks: 25014 runs the listed checks
+// from CurCheckIndex, each 15017, 15025, 15003 live state, then 15013 with its result; after
+// the last, 15014 with all.
 // A check step ends as its view ends it: adjust checks after SessionSeconds, simultaneous vision
 // after its two answers, blend when all its points are marked (25015), stereo on 25026, NRA/PRA
 // on its second OVER_STEP, eye position after its "sure" answers (25025; 3 per line, lines as the
@@ -31,6 +33,7 @@ namespace Headset
     {
         private const ushort Playing = 2, Paused = 4, Choice = 5, Updating = 6, Checking = 7;
         private const ushort RunPause = 1, RunResume = 2, RunOver = 3, RunOverStep = 4;
+        private const ushort CubeGame = 7;
         private const ushort AdjustCheck = 4, SimultaneousCheck = 5, BlendCheck = 6, StereoCheck = 7, NraPraCheck = 8, EyePosCheck = 9, AdjustCheckPre = 10;
         private static readonly int[] StereoLevels = { 800, 400, 200, 100, 60, 40, 20 };
 
@@ -328,11 +331,20 @@ namespace Headset
                 Kind = kind,
                 Param = param,
                 ParamJson = json,
-                GameId = games != null && games.Count > 0 ? (ushort)U(games[0].AsObject(), "GameId") : (ushort)0,
+                GameId = PickGame(games),
                 Dominanteye = U(param, "Dominanteye"),
             };
             Send(15001, ("State", (ushort)0));
             Send(15002);
+        }
+
+        /// <summary>The game of the list (25001) the patient picks: Game when listed, else the first.</summary>
+        private ushort PickGame(JsonArray games)
+        {
+            var ids = (games ?? new JsonArray()).Select(g => (ushort)U(g.AsObject(), "GameId")).ToList();
+            if (Game != null && ids.Contains(Game.Value))
+                return Game.Value;
+            return ids.Count > 0 ? ids[0] : (ushort)0;
         }
 
         private void BeginGame()
@@ -345,6 +357,29 @@ namespace Headset
             Send(15012, ("GameType", t.Kind), ("GameId", t.GameId));
             ReportState(Playing);
             SendTrainingState();
+        }
+
+        /// <summary>
+        /// 15027 for the cube game (accommodation game 7), whose view builds its wall and drops
+        /// the next block with its E from this state (src/MyData.cs): with each live state, a
+        /// block over one gap of a ten-column wall.
+        /// </summary>
+        private void SendCubeState()
+        {
+            Training t = mTraining;
+            if (t.Kind != 0 || t.GameId != CubeGame)
+                return;
+            int gap = t.Index % 10;
+            var state = new JsonObject
+            {
+                ["misChangeCurEmptyCube"] = false, ["EyeIndex"] = U(t.Param, "EyeNMT"), ["mColCount"] = 10,
+                ["CubeColorIndex"] = t.Index % 4, ["misCreatCube"] = true, ["misDownMove"] = false, ["mSpeed"] = 1f,
+                ["mBornPostion"] = gap % 6, ["mEmptyPostion"] = new JsonArray(gap), ["mcurEsignPostion"] = gap,
+                ["misDestroyCube"] = false, ["misDestorycol"] = false, ["mESigndirlist"] = new JsonArray((float)t.Dir),
+                ["mDownCubeIndexlist"] = new JsonArray(Enumerable.Range(0, 10).Where(c => c != gap).Select(c => (JsonNode)c).ToArray()),
+                ["mIsCreateNewRow"] = false,
+            };
+            Send(15027, ("OtherInfo", state.ToJsonString()));
         }
 
         /// <summary>15003: the live game state, in the shape the training view for the kind reads.</summary>
@@ -399,6 +434,7 @@ namespace Headset
                     break;
             }
             Send(15003, ("Index", t.Index), ("GameType", t.Kind), ("GameID", t.GameId), ("Orientation", Json(common.ToArray())));
+            SendCubeState();
         }
 
         /// <summary>15005: the results, from the answers and the parameters the game ran with.</summary>

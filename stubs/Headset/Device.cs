@@ -98,6 +98,8 @@ namespace Headset
         /// <summary>Real seconds a training game or a timed check step lasts.</summary>
         public double SessionSeconds { get; set; } = 10;
         public double HeartbeatSeconds { get; set; } = 5;
+        /// <summary>The game the patient picks from the tablet's game list by id; null (or one not listed): the first.</summary>
+        public ushort? Game { get; set; }
         /// <summary>When set, the next file received is damaged before its CRC is taken (then the flag clears).</summary>
         public bool CorruptNextFile { get; set; }
         /// <summary>The state last reported in 15006 (BLUETOOTH_DEVICE_STATE numbers).</summary>

@@ -1,5 +1,5 @@
 // Stand-in for one headset, as a console program:
-//   dotnet run --project stubs/Headset -- NAME MAC [--port N] [--version V] [--session SECONDS] [--heartbeat SECONDS]
+//   dotnet run --project stubs/Headset -- NAME MAC [--port N] [--version V] [--session SECONDS] [--heartbeat SECONDS] [--game ID]
 // It connects to the tablet's Android stand-in (port: --port, else the setting MYOPIA_BT_PORT,
 // else 47020), waiting until the tablet listens, prints each message it gets and sends, and takes
 // typed commands for what happens on the device's side:
@@ -9,7 +9,9 @@
 //   info TEXT     other device info (15027), e.g. a hardware error text or errorclear
 //   corrupt       damage the next app file received, so its CRC check fails
 //   disconnect    drop the link (it stays down)        connect   connect again
-// It reconnects by itself when the tablet closes the link (e.g. the app quits).
+// It reconnects by itself when the tablet closes the link (e.g. the app quits). --game ID picks
+// the game the patient plays from the list the tablet sends with a training item (default: the
+// first listed; the accommodation games are 0 E chart, 1-4, 6 and 7, src/TRAINING_GAME_ID.cs).
 //   quit
 using System;
 using System.Globalization;
@@ -24,7 +26,7 @@ namespace Headset
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: Headset NAME MAC [--port N] [--version V] [--session SECONDS] [--heartbeat SECONDS]");
+                Console.Error.WriteLine("usage: Headset NAME MAC [--port N] [--version V] [--session SECONDS] [--heartbeat SECONDS] [--game ID]");
                 return 2;
             }
             int port = int.Parse(Environment.GetEnvironmentVariable("MYOPIA_BT_PORT") ?? "47020");
@@ -38,6 +40,7 @@ namespace Headset
                     case "--version": device.Version = value; break;
                     case "--session": device.SessionSeconds = double.Parse(value, CultureInfo.InvariantCulture); break;
                     case "--heartbeat": device.HeartbeatSeconds = double.Parse(value, CultureInfo.InvariantCulture); break;
+                    case "--game": device.Game = ushort.Parse(value); break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;

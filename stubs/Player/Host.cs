@@ -433,7 +433,13 @@ namespace Player
         {
             if (!go.TryGetComponent(out Slider slider))
                 return "error: not a slider";
+            // A user moves a slider by dragging it: the drag handlers see it begin and end.
+            var drag = new PointerEventData(EventSystem.current);
+            foreach (var handler in go.GetComponents<IBeginDragHandler>())
+                handler.OnBeginDrag(drag);
             slider.value = float.Parse(value, CultureInfo.InvariantCulture);
+            foreach (var handler in go.GetComponents<IEndDragHandler>())
+                handler.OnEndDrag(drag);
             return "ok";
         }
 

@@ -83,7 +83,15 @@ namespace UnityEngine.UI
 
         public Sprite sprite { get; set; }
 
-        public Material material { get; set; }
+        private static readonly Material sDefaultMaterial = new Material();
+        private Material m_Material;
+
+        /// <summary>As UGUI: the default UI material until one is set.</summary>
+        public Material material
+        {
+            get { return m_Material ?? sDefaultMaterial; }
+            set { m_Material = value; }
+        }
 
         public float fillAmount { get; set; } = 1f;
 
@@ -105,7 +113,7 @@ namespace UnityEngine.UI
             base.CopyWidgetState(source, map);
             var i = (Image)source;
             sprite = i.sprite;
-            material = i.material;
+            m_Material = i.m_Material;
             fillAmount = i.fillAmount;
             type = i.type;
             pixelsPerUnitMultiplier = i.pixelsPerUnitMultiplier;

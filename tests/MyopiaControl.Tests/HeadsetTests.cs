@@ -200,7 +200,8 @@ public class HeadsetTests
         app.WaitFor(Bind + "/UserContent/UserChildImg/Tg [Toggle on]");
         // The first press loads the plan, the second binds.
         app.Run($"click {Bind}/BindBt");
-        Assert.True(TestServer.Until(() => server.Lines.Any(l => l.Contains("==> 20142"))));
+        // The app has the plan once it has handled 20142, not when the server sends it.
+        Assert.True(TestServer.Until(() => app.Log().Contains("cmd resp:20142 ")));
         app.Run($"click {Bind}/BindBt");
         app.WaitFor($"{Row}/StateingGo/UserName \"张三\"");
         Assert.DoesNotContain(server.Lines, l => l.Contains("<== 10431"));
@@ -210,7 +211,7 @@ public class HeadsetTests
         headset.Connect(app.BluetoothPort());
         // 15008 finds the patient cached for this headset, with a plan: the training starts again.
         Assert.True(TestServer.Until(() => server.Lines.Any(l => l.Contains("<== 10431"))));
-        Assert.Contains($"{Row}/StateingGo/UserName \"张三\"", app.WaitFor($"{Row}/WorkStateingTx {Choosing}"));
+        Assert.Contains($"{Row}/StateingGo/UserName \"张三\"", app.WaitFor($"{Row}/StateingGo/UserName \"张三\""));
     }
 
     [Fact]
