@@ -15,11 +15,12 @@ namespace MyopiaControl.Scripts
         }
 
         /// <summary>
-        /// Returns default so the caller can clear its reference with x = x.TryDispose(). It does
-        /// not call Dispose: the callers dispose what they own themselves.
+        /// Disposes obj if it is IDisposable, and returns default so the caller clears its
+        /// reference with x = x.TryDispose().
         /// </summary>
         public static T TryDispose<T>(this T obj)
         {
+            (obj as IDisposable)?.Dispose();
             return default(T);
         }
 
