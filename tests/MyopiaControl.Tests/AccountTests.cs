@@ -70,6 +70,8 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
+        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Run($"toggle {App.Login}/RememberPasswordTg on");
         app.LogIn("doctor01", "abc123");
         app.WaitFor(PatientTab);
         app.Run($"click {Frame}/DownImg/PersonManagerBt");
@@ -79,6 +81,8 @@ public class AccountTests
         var shown = app.WaitFor(App.Login + "/LoginBt");
         Assert.Contains(App.Login + "/msk (hidden)", shown);
         Assert.DoesNotContain(Frame, shown);
+        // The login panel was destroyed on login, so it is built afresh with the remembered account.
+        Assert.Contains(App.Login + "/AccountDropdown [Dropdown 0: *doctor01]", shown);
     }
 
     [Fact]
