@@ -150,7 +150,8 @@ namespace Headset
                     BlendStateChange((ushort)m["State"], (int)m["ModeIndex"], (float)m["JSLMD"]);
                     break;
                 case 25016:
-                    float x = (mCheck?.Step?.Angle ?? 0) / 1.155f * 12;
+                    // The targets' places: apart (red left) while diverging, crossed while converging.
+                    float x = (mCheck?.Step?.Angle ?? 0) / 1.155f * 12 * ((mCheck?.Step?.BlendState ?? 0) < 3 ? 1 : -1);
                     Send(15020, ("GameType", BlendCheck), ("Content", Json(("GameType", BlendCheck), ("RedX", -x), ("BlueX", x))));
                     break;
                 case 25018:
@@ -596,8 +597,10 @@ namespace Headset
                 case BlendCheck:
                     fields.Add(("speed", (ushort)U(s.Param, "speed")));
                     string[] names = { "fenkaiMOHU", "fenkaiFENLIE", "fenkaiHUIFU", "fucouMOHU", "fucouFENLIE", "fucouHUIFU" };
+                    // Divergence points read negative, as the view's own angle and the check record
+                    // show them (999 unmarked, 1000 out of range stay as they are).
                     for (int k = 0; k < 6; k++)
-                        fields.Add((names[k], s.Marks[k]));
+                        fields.Add((names[k], k < 3 && s.Marks[k] < 999 ? -s.Marks[k] : s.Marks[k]));
                     fields.Add(("curstate", s.BlendState));
                     break;
                 case StereoCheck:
@@ -623,8 +626,9 @@ namespace Headset
                 case AdjustCheck:
                     string[] eyes = { "Right", "Left", "Both" };
                     double segmentMinutes = SessionSeconds / 3 / 60;
+                    // Cycles per minute: a cycle is a plus and a minus lens both read right.
                     for (int eye = 0; eye < 3; eye++)
-                        result.Add(($"{eyes[eye]}AdjustCPM", (uint)Math.Round((s.Correct[eye, 0] + s.Correct[eye, 1]) / segmentMinutes)));
+                        result.Add(($"{eyes[eye]}AdjustCPM", (uint)Math.Round(Math.Min(s.Correct[eye, 0], s.Correct[eye, 1]) / segmentMinutes)));
                     for (int eye = 0; eye < 3; eye++)
                     {
                         string name = eye == 2 ? "Eyes" : eyes[eye];
@@ -641,8 +645,10 @@ namespace Headset
                     result.Add(("Adjusttime", U(p, "GameTotalSecond")));
                     break;
                 case SimultaneousCheck:
-                    // Two objects seen (answered "up") on the first question: simultaneous vision.
-                    result.Add(("exam_tongshishi", s.FirstAnswer == 3 ? 1u : 0u));
+                    // The points seen, as the first answer gave them (SimultaneousCheckView: up 2,
+                    // down 3, left 4, right 5), stored as the index the check record reads
+                    // (0 "2点" ... 3 "5点").
+                    result.Add(("exam_tongshishi", s.FirstAnswer switch { 3 => 0u, 4 => 1u, 1 => 2u, _ => 3u }));
                     break;
                 case BlendCheck:
                     string[] keys = { "exam_rh_divide_MH", "exam_rh_divide_FL", "exam_rh_divide_HF", "exam_rh_fucou_MH", "exam_rh_fucou_FL", "exam_rh_fucou_HF" };

@@ -83,6 +83,14 @@ namespace Player
                 chart.Find("WhiteBgImg/toggleGroup/" + tab).GetComponent<Toggle>();
             Resources.Load<GameObject>("UI/UserManager/CheckRecordPanel").transform.Find("Top/Type/Dropdown")
                 .GetComponent<Dropdown>().AddOptions(new List<string> { "检查记录", "自检记录" });
+            // CheckChoiseView sends the order of the check rows under Content (GetChild 0-5) and of
+            // the eye rows under eyes (their sibling indexes): the rows in the default order, the
+            // eyes right (OD), left (OS), both (OU), as the check upload's defaults number them.
+            var checks = Resources.Load<GameObject>("UI/UserManager/CheckChoisePanel").transform.Find("Scroll View/Viewport/Content");
+            foreach (var row in new[] { "Adjust", "Simultaneousvision", "Blend", "EyePos", "Stereo", "NraPra" })
+                checks.Find(row);
+            foreach (var eye in new[] { "right", "left", "both" })
+                checks.Find("Adjust/AdjustParam/eyes/" + eye);
 
             var root = new GameObject("GameRoot");
             root.AddComponent<UICanvasManager>();
