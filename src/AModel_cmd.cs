@@ -1,7 +1,7 @@
 namespace MyopiaControl.Scripts
 {
     /// <summary>
-    /// Base of the list models. Each subclass implements IModel_cmd.GetData itself.
+    /// Base of the list models. Each subclass has a GetData of its own (see IModel_cmd).
     /// </summary>
     public abstract class AModel_cmd
     {

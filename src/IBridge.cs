@@ -1,15 +1,10 @@
-using System;
-
 namespace MyopiaControl.Scripts
 {
     /// <summary>
-    /// Routes decoded responses to the handlers registered per command number (NetBridge).
+    /// Marks a response router (NetBridge), which routes decoded responses to the handlers
+    /// registered per command number.
     /// </summary>
     public interface IBridge
     {
-        void Invoke(int cmd, Resp stream);
-        void Regist(int cmd, Action<Resp> fn);
-        void Remove(int cmd, Action<Resp> fn);
-        void ClearAll();
     }
 }

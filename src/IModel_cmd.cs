@@ -1,10 +1,10 @@
 namespace MyopiaControl.Scripts
 {
     /// <summary>
-    /// A decoded message payload. GetData reads the fields from the stream and returns the model.
+    /// A decoded message payload. Each model reads its fields from the stream in its own GetData,
+    /// which returns the model.
     /// </summary>
     public interface IModel_cmd
     {
-        IModel_cmd GetData(DataStream reader);
     }
 }

@@ -1,10 +1,9 @@
 namespace MyopiaControl.Scripts
 {
     /// <summary>
-    /// Data that can be filled from text.
+    /// Marks data that can be filled from text (VersionConfig.SetData).
     /// </summary>
     public interface ITxtData
     {
-        ITxtData SetData(string content);
     }
 }

@@ -58,13 +58,8 @@ namespace Android
             return OpenBluetooth();
         }
 
-        public bool CheckBlueToothEnable()
-        {
-            return mBtServer != null;
-        }
-
         /// <summary>Starts the server socket (the adapter being on).</summary>
-        public bool OpenBluetooth()
+        private bool OpenBluetooth()
         {
             lock (mBtLock)
             {
@@ -82,7 +77,7 @@ namespace Android
             }
         }
 
-        public bool CloseBluetooth()
+        private bool CloseBluetooth()
         {
             List<BtLink> links;
             lock (mBtLock)
@@ -116,11 +111,6 @@ namespace Android
                     BtCallback("OnSearchListener", device.name, device.mac, -60, device.status);
                 BtCallback("OnSearchListenerOver");
             }) { IsBackground = true, Name = "bt-discovery" }.Start();
-            return true;
-        }
-
-        public bool StopDiscovery()
-        {
             return true;
         }
 

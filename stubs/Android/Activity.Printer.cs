@@ -36,12 +36,6 @@ namespace Android
             return ok;
         }
 
-        public bool DisconnectedPrinter()
-        {
-            mPrinterMac = null;
-            return true;
-        }
-
         public bool PrinterContent(int printType, string json)
         {
             if (mPrinterMac == null)

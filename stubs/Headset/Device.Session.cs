@@ -36,6 +36,8 @@ namespace Headset
         private const ushort CubeGame = 7;
         private const ushort AdjustCheck = 4, SimultaneousCheck = 5, BlendCheck = 6, StereoCheck = 7, NraPraCheck = 8, EyePosCheck = 9, AdjustCheckPre = 10;
         private static readonly int[] StereoLevels = { 800, 400, 200, 100, 60, 40, 20 };
+        // The blend points as a step starts them: 999, and 1000 for the two break points.
+        private static readonly float[] UnmarkedBlend = { 999, 1000, 999, 999, 1000, 999 };
 
         private readonly Random mRandom = new Random();
         private readonly Dictionary<uint, uint> mSumTime = new Dictionary<uint, uint>();
@@ -86,7 +88,7 @@ namespace Headset
             public bool Sweeping;
             public float Angle, Jslmd;
             public uint Mode, ChoiseMode;
-            public readonly float[] Marks = { 999, 1000, 999, 999, 1000, 999 };
+            public readonly float[] Marks = (float[])UnmarkedBlend.Clone();
             public float[] Move;
             // eye position
             public bool Moving;
@@ -556,8 +558,7 @@ namespace Headset
                     if (s.MoveEnd >= 0 && s.Elapsed >= s.MoveEnd)
                     {
                         s.MoveEnd = -1;
-                        Send(15023, ("State", 1u), ("MoveTime", s.Move[0]), ("RedBeginX", s.Move[1]), ("RedEndX", s.Move[2]),
-                            ("BlueBeginX", s.Move[3]), ("BlueEndX", s.Move[4]));
+                        SendMove(1, s.Move);
                     }
                     break;
                 case EyePosCheck:
@@ -722,7 +723,7 @@ namespace Headset
                     s.BlendState = NextBlendState(s, 0);
                     s.Sweeping = false;
                     s.Angle = 0;
-                    new[] { 999f, 1000f, 999f, 999f, 1000f, 999f }.CopyTo(s.Marks, 0);
+                    UnmarkedBlend.CopyTo(s.Marks, 0);
                     break;
                 case 1:
                     s.Sweeping = mode == 0;
@@ -754,8 +755,14 @@ namespace Headset
             s.Move = new[] { (float)m["MoveTime"], (float)m["RedBeginX"], (float)m["RedEndX"], (float)m["BlueBeginX"], (float)m["BlueEndX"] };
             s.Angle = Math.Min(47, Math.Abs(s.Move[2]) / 12 * 1.155f);
             s.MoveEnd = s.Elapsed + s.Move[0];
-            Send(15023, ("State", 0u), ("MoveTime", s.Move[0]), ("RedBeginX", s.Move[1]), ("RedEndX", s.Move[2]),
-                ("BlueBeginX", s.Move[3]), ("BlueEndX", s.Move[4]));
+            SendMove(0, s.Move);
+        }
+
+        /// <summary>15023: the manual move (time, red and blue begin and end) started (State 0) or done (State 1).</summary>
+        private void SendMove(uint state, float[] move)
+        {
+            Send(15023, ("State", state), ("MoveTime", move[0]), ("RedBeginX", move[1]), ("RedEndX", move[2]),
+                ("BlueBeginX", move[3]), ("BlueEndX", move[4]));
         }
 
         private void EyePosSure()

@@ -9,10 +9,10 @@
 //   info TEXT     other device info (15027), e.g. a hardware error text or errorclear
 //   corrupt       damage the next app file received, so its CRC check fails
 //   disconnect    drop the link (it stays down)        connect   connect again
+//   quit
 // It reconnects by itself when the tablet closes the link (e.g. the app quits). --game ID picks
 // the game the patient plays from the list the tablet sends with a training item (default: the
 // first listed; the accommodation games are 0 E chart, 1-4, 6 and 7, src/TRAINING_GAME_ID.cs).
-//   quit
 using System;
 using System.Globalization;
 using System.Threading;

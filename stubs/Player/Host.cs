@@ -219,7 +219,7 @@ namespace Player
                     case "show":
                         return Invoke(Show);
                     case "click":
-                        return Invoke(() => Click(rest));
+                        return Invoke(() => WithTarget(rest, Click));
                     case "type":
                         return Invoke(() => WithTarget(rest, Type));
                     case "toggle":
@@ -373,8 +373,6 @@ namespace Player
                         value = rest.Substring(i).Trim();
                         break;
                     }
-                    if (i == 0)
-                        break;
                 }
             }
             var go = path == null ? null : Resolve(path);
@@ -385,18 +383,12 @@ namespace Player
             return action(go, value);
         }
 
-        private static string Click(string path)
+        private static string Click(GameObject go, string value)
         {
-            path = path.Trim('"');
-            var go = Resolve(path);
-            if (go == null)
-                return $"error: no object at '{path}'";
-            if (!go.activeInHierarchy)
-                return $"error: '{path}' is hidden";
             if (!go.TryGetComponent(out Button button))
-                return $"error: '{path}' is not a button";
+                return "error: not a button";
             if (!button.interactable || !button.enabled)
-                return $"error: '{path}' is disabled";
+                return "error: button is disabled";
             button.onClick.Invoke();
             return "ok";
         }

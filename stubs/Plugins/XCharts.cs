@@ -31,11 +31,7 @@ namespace XCharts
 
     public class Serie
     {
-        public SerieType type { get; set; }
-
         public string name { get; set; }
-
-        public bool show { get; set; }
 
         public LineType lineType { get; set; }
 
@@ -93,7 +89,7 @@ namespace XCharts
 
         public Serie AddSerie(SerieType type, string serieName = null, bool show = true, bool addToHead = false)
         {
-            var serie = new Serie { type = type, name = serieName, show = show };
+            var serie = new Serie { name = serieName };
             series.list.Insert(addToHead ? 0 : series.list.Count, serie);
             return serie;
         }
@@ -115,7 +111,7 @@ namespace XCharts
             xAxes[0].data.AddRange(chart.xAxes[0].data);
             foreach (Serie s in chart.series.list)
             {
-                Serie copy = AddSerie(s.type, s.name, s.show);
+                Serie copy = AddSerie(SerieType.Line, s.name);
                 copy.lineType = s.lineType;
                 copy.data.AddRange(s.data);
             }

@@ -77,7 +77,13 @@ namespace Server
             config.Url = WithPort(config.Url, HttpPort);
             config.Config.ApkA.ApkDownloadUrl = WithPort(config.Config.ApkA.ApkDownloadUrl, HttpPort);
             config.Config.ApkB.ApkDownloadUrl = WithPort(config.Config.ApkB.ApkDownloadUrl, HttpPort);
-            new Thread(Accept) { IsBackground = true, Name = "tcp" }.Start();
+            Accept(mListener, "tcp", socket =>
+            {
+                var session = new Session(this, socket);
+                lock (mSessions)
+                    mSessions.Add(session);
+                new Thread(session.Run) { IsBackground = true, Name = "session " + session.Address }.Start();
+            });
             mHeartbeat = new Timer(_ => SendHeartbeat(), null, HeartbeatSeconds * 1000, HeartbeatSeconds * 1000);
             Log($"listening: TCP {mAddress}:{TcpPort}, HTTP {config.Url}");
         }
@@ -109,29 +115,29 @@ namespace Server
             Stop();
         }
 
-        private void Accept()
+        /// <summary>On a thread of its own, hands each connection the listener accepts to accepted, until the listener stops.</summary>
+        internal static void Accept(TcpListener listener, string threadName, Action<Socket> accepted)
         {
-            var listener = mListener;
-            while (true)
+            new Thread(() =>
             {
-                Socket socket;
-                try
+                while (true)
                 {
-                    socket = listener.AcceptSocket();
+                    Socket socket;
+                    try
+                    {
+                        socket = listener.AcceptSocket();
+                    }
+                    catch (SocketException)
+                    {
+                        return;
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        return;
+                    }
+                    accepted(socket);
                 }
-                catch (SocketException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                var session = new Session(this, socket);
-                lock (mSessions)
-                    mSessions.Add(session);
-                new Thread(session.Run) { IsBackground = true, Name = "session " + session.Address }.Start();
-            }
+            }) { IsBackground = true, Name = threadName }.Start();
         }
 
         internal void Remove(Session session)

@@ -14,18 +14,14 @@ namespace Server
             uint page = request.Body.U32();
             uint pageSize = request.Body.U32();
             var patients = Store.ListPatients(request.UserId, filter, page, pageSize, out int total);
-            if (patients.Count > 0)
+            var items = new Wire.Writer();
+            foreach (var p in patients)
             {
-                var items = new Wire.Writer();
-                foreach (var p in patients)
-                {
-                    items.U32(request.UserId).U32(p.Peopleid).Str(p.Telphone).Str(p.Realname)
-                        .U32(p.Trainnum).U32(p.Comtimees).U32(p.Trainstatus).U32(p.Checkdays).U32(p.Checkstatus)
-                        .U32(p.Intervalbreaktime).U32(p.Lasttraintime);
-                }
-                Reply(request, 20091, items);
+                items.U32(request.UserId).U32(p.Peopleid).Str(p.Telphone).Str(p.Realname)
+                    .U32(p.Trainnum).U32(p.Comtimees).U32(p.Trainstatus).U32(p.Checkdays).U32(p.Checkstatus)
+                    .U32(p.Intervalbreaktime).U32(p.Lasttraintime);
             }
-            Reply(request, 20092, new Wire.Writer().U32(total));
+            ReplyList(request, 20091, patients.Count, items, 20092, new Wire.Writer().U32(total));
         }
 
         /// <summary>An id not on file is answered with an empty patient of that id.</summary>
@@ -54,14 +50,10 @@ namespace Server
             uint page = request.Body.U32();
             uint pageSize = request.Body.U32();
             var plan = Store.GetPlan(peopleid, page, pageSize, out int total);
-            if (plan.Count > 0)
-            {
-                var items = new Wire.Writer();
-                foreach (var item in plan)
-                    WritePlanItem(items, peopleid, item);
-                Reply(request, 20141, items);
-            }
-            Reply(request, 20142, new Wire.Writer().U32(total).U32(peopleid));
+            var items = new Wire.Writer();
+            foreach (var item in plan)
+                WritePlanItem(items, peopleid, item);
+            ReplyList(request, 20141, plan.Count, items, 20142, new Wire.Writer().U32(total).U32(peopleid));
         }
 
         /// <summary>The running session's items (a patient whose training was under way when the app connected).</summary>
@@ -73,9 +65,7 @@ namespace Server
             var training = Store.GetTrainingPlan(peopleid);
             foreach (var item in training)
                 WritePlanItem(items, peopleid, item);
-            if (training.Length > 0)
-                Reply(request, 20145, items);
-            Reply(request, 20146, new Wire.Writer().U32(training.Length).U32(peopleid));
+            ReplyList(request, 20145, training.Length, items, 20146, new Wire.Writer().U32(training.Length).U32(peopleid));
         }
 
         /// <summary>20102 (szDescribe 1) when the phone is on file, whichever account lists it.</summary>

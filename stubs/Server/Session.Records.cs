@@ -67,11 +67,8 @@ namespace Server
         private void OnPeopleCheckId(Request request)
         {
             uint peopleid = request.Body.U32(), id = request.Body.U32();
-            var p = Store.GetPatient(peopleid) ?? new Patient { Peopleid = peopleid };
             var c = Store.GetCheckRecord(peopleid, id) ?? new CheckRecord { Id = id };
-            var body = new Wire.Writer().U32(request.UserId).U32(peopleid).U32(c.Createtime).Str(p.Realname).Str(p.Sex)
-                .U32(p.Birthday).Str(p.Telphone);
-            WriteEye10(body, p)
+            var body = WritePatientHeader(request, peopleid, c.Createtime)
                 .U32(c.Exam_leftSightParam).U32(c.Exam_rightSightParam).U32(c.Exam_eyesSightParam)
                 .U32(c.Exam_leftperiod).U32(c.Exam_rightperiod).U32(c.Exam_eyesperiod)
                 .U32(c.Exam_leftposcorrectnum).U32(c.Exam_leftnegcorrectnum).U32(c.Exam_rightposcorrectnum)
@@ -86,6 +83,15 @@ namespace Server
                 .Str(PassTimes(c.LeftPosAveResTime, c.LeftNegAveResTime)).Str(PassTimes(c.RightPosAveResTime, c.RightNegAveResTime))
                 .Str(PassTimes(c.BothPosAveResTime, c.BothNegAveResTime));
             Reply(request, 20355, body);
+        }
+
+        /// <summary>What a record's reply starts with: userid, peopleid, the record's time, then the patient's details as they are now (empty for a patient not on file).</summary>
+        private Wire.Writer WritePatientHeader(Request request, uint peopleid, uint createtime)
+        {
+            var p = Store.GetPatient(peopleid) ?? new Patient { Peopleid = peopleid };
+            var body = new Wire.Writer().U32(request.UserId).U32(peopleid).U32(createtime).Str(p.Realname).Str(p.Sex)
+                .U32(p.Birthday).Str(p.Telphone);
+            return WriteEye10(body, p);
         }
 
         private static string PassTimes(string pos, string neg)
@@ -110,11 +116,8 @@ namespace Server
         private void OnManualEntryId(Request request)
         {
             uint peopleid = request.Body.U32(), id = request.Body.U32();
-            var p = Store.GetPatient(peopleid) ?? new Patient { Peopleid = peopleid };
             var e = Store.GetManualEntry(peopleid, id) ?? new ManualEntry { Id = id };
-            var body = new Wire.Writer().U32(request.UserId).U32(peopleid).U32(e.Createtime).Str(p.Realname).Str(p.Sex)
-                .U32(p.Birthday).Str(p.Telphone);
-            WriteEye10(body, p)
+            var body = WritePatientHeader(request, peopleid, e.Createtime)
                 .U32(e.Hirschbeng).U32(e.Covertest).U32(e.Dlp).U32(e.Nlp).U32(e.Aca).U32(e.Bcc).U32(e.Nrapra).U32(e.Amp)
                 .U32(e.Senadjustment).U32(e.Npc).U32(e.Rifr).U32(e.Crfr).U32(e.Worth4)
                 .Str(e.Hirschbengarg).Str(e.Covertestarg).Str(e.Dlparg).Str(e.Nlparg).Str(e.Acaarg).Str(e.Bccarg).Str(e.Nrapraarg)
@@ -192,14 +195,6 @@ namespace Server
             foreach (var c in shown)
                 items.U32(request.UserId).U32(peopleid).U32(c.Createtime).U32(c.Exam_stere);
             ReplyList(request, 20181, shown.Count, items, 20182, new Wire.Writer().U32(total));
-        }
-
-        /// <summary>A list reply: the _suc frame with the items when there are any, then the _over frame.</summary>
-        private void ReplyList(Request request, int sucProtocol, int count, Wire.Writer items, int overProtocol, Wire.Writer over)
-        {
-            if (count > 0)
-                Reply(request, sucProtocol, items);
-            Reply(request, overProtocol, over);
         }
     }
 }

@@ -71,9 +71,7 @@ namespace Server
                 items.U32(request.UserId).U32(peopleid).U32(game.Gameid).U32(game.Type).Str(game.Gamename);
                 count++;
             }
-            if (count > 0)
-                Reply(request, 20431, items);
-            Reply(request, 20432, new Wire.Writer().U32(count));
+            ReplyList(request, 20431, count, items, 20432, new Wire.Writer().U32(count));
         }
 
         /// <summary>A finished item, as the headset's 15005 reported it: filed, then 20221 (Pid, Mac).</summary>
@@ -150,7 +148,11 @@ namespace Server
         private void OnPeopleChangeJP(Request request)
         {
             uint peopleid = request.Body.U32(), jawdis = request.Body.U32(), pupillarydis = request.Body.U32();
-            bool changed = Store.ChangeJawPupil(peopleid, jawdis, pupillarydis);
+            bool changed = Store.ChangePatient(peopleid, p =>
+            {
+                p.Jawdis = jawdis;
+                p.Pupillarydis = pupillarydis;
+            });
             Log($"patient {peopleid} jaw {jawdis}, pupil {pupillarydis}: {(changed ? "stored" : "no such patient")}");
             Reply(request, 20371, new Wire.Writer().U32(request.UserId).U32(peopleid).U32(jawdis).U32(pupillarydis));
         }
@@ -159,7 +161,7 @@ namespace Server
         private void OnPeopleChangeDomEye(Request request)
         {
             uint peopleid = request.Body.U32(), dominanteye = request.Body.U32();
-            bool changed = Store.ChangeDominantEye(peopleid, dominanteye);
+            bool changed = Store.ChangePatient(peopleid, p => p.Dominanteye = dominanteye);
             Log($"patient {peopleid} dominant eye {dominanteye}: {(changed ? "stored" : "no such patient")}");
             Reply(request, 20381, new Wire.Writer().U32(request.UserId).U32(peopleid).U32(dominanteye));
         }
@@ -172,9 +174,7 @@ namespace Server
             var items = new Wire.Writer();
             foreach (var p in progress)
                 items.U32(peopleid).U32(p.Item.Sort).U32(p.Item.Traintype).U32(p.Item.Sumtime).U32(p.Item.EyeNMT).U32(p.Playtime);
-            if (progress.Count > 0)
-                Reply(request, 20451, items);
-            Reply(request, 20452, new Wire.Writer().U32(progress.Count).U32(peopleid));
+            ReplyList(request, 20451, progress.Count, items, 20452, new Wire.Writer().U32(progress.Count).U32(peopleid));
         }
     }
 }

@@ -31,9 +31,7 @@ namespace Server
         public class Request
         {
             public int Protocol;
-            public int Sub;
             public ushort Index;
-            public uint Timestamp;
             public uint UserId;
             public Wire.Reader Body;
         }
@@ -110,11 +108,10 @@ namespace Server
             var request = new Request
             {
                 Protocol = frame.Protocol,
-                Sub = frame.Sub,
                 Index = frame.Body.U16(),
-                Timestamp = frame.Body.U32(),
                 Body = frame.Body,
             };
+            request.Body.U32(); // Timestamp
             if (request.Protocol != 0)
                 LogFrame("<==", request.Protocol, request.Index, frame.Bytes);
             if (!sHandlers.TryGetValue(request.Protocol, out var handler))
@@ -163,6 +160,14 @@ namespace Server
         public void Reply(Request request, int protocol, Wire.Writer body = null, ushort code = 0)
         {
             Send(protocol, request.Index, body, code);
+        }
+
+        /// <summary>A list reply: the _suc frame with the items when there are any, then the _over frame.</summary>
+        private void ReplyList(Request request, int sucProtocol, int count, Wire.Writer items, int overProtocol, Wire.Writer over)
+        {
+            if (count > 0)
+                Reply(request, sucProtocol, items);
+            Reply(request, overProtocol, over);
         }
 
         public void Log(string line)

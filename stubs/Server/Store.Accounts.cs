@@ -1,4 +1,5 @@
-// Part of the backend server stand-in: staff accounts (log in, register, reset a password).
+// Part of the backend server stand-in: staff accounts (log in, register, reset a password) and the
+// changes made to them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,17 +99,23 @@ namespace Server
             }
         }
 
-        public bool ChangePassword(uint id, string password)
+        /// <summary>Applies the change to the account and stamps its UpdateTime; false if there is no such account.</summary>
+        public bool ChangeStaff(uint id, Action<Staff> change)
         {
             lock (Lock)
             {
-                var staff = mStaff.FirstOrDefault(s => s.Id == id);
+                var staff = GetStaff(id);
                 if (staff == null)
                     return false;
-                staff.Password = password;
+                change(staff);
                 staff.UpdateTime = Now;
                 return true;
             }
+        }
+
+        public bool ChangePassword(uint id, string password)
+        {
+            return ChangeStaff(id, s => s.Password = password);
         }
     }
 }

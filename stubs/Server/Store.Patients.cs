@@ -3,6 +3,7 @@
 // lists the patients it added or imported by phone and SMS code. Names follow the wire fields
 // (first letter upper-cased, as the app's PlayerUnit does); records are kept per patient, in
 // lists the records, training and check requests fill and read.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Serialization;
@@ -266,6 +267,19 @@ namespace Server
                 return mPatients.FirstOrDefault(p => p.Peopleid == peopleid);
         }
 
+        /// <summary>Applies the change to the patient; false if no such patient.</summary>
+        public bool ChangePatient(uint peopleid, Action<Patient> change)
+        {
+            lock (Lock)
+            {
+                var p = GetPatient(peopleid);
+                if (p == null)
+                    return false;
+                change(p);
+                return true;
+            }
+        }
+
         /// <summary>
         /// A page (1-based) of the account's patients whose name or phone contains the filter,
         /// newest first, and how many match in all.
@@ -274,11 +288,8 @@ namespace Server
         {
             lock (Lock)
             {
-                var matches = GetStaff(staffId).Patients.AsEnumerable().Reverse()
-                    .Where(p => filter == "" || p.Realname.Contains(filter) || p.Telphone.Contains(filter))
-                    .ToList();
-                total = matches.Count;
-                return matches.Skip((int)((page - 1) * pageSize)).Take((int)pageSize).ToList();
+                return Page(GetStaff(staffId).Patients.AsEnumerable().Reverse()
+                    .Where(p => filter == "" || p.Realname.Contains(filter) || p.Telphone.Contains(filter)), page, pageSize, out total);
             }
         }
 
@@ -286,11 +297,7 @@ namespace Server
         public List<PlanItem> GetPlan(uint peopleid, uint page, uint pageSize, out int total)
         {
             lock (Lock)
-            {
-                var plan = GetPatient(peopleid)?.Plan ?? new List<PlanItem>();
-                total = plan.Count;
-                return plan.Skip((int)((page - 1) * pageSize)).Take((int)pageSize).ToList();
-            }
+                return Page(GetPatient(peopleid)?.Plan ?? new List<PlanItem>(), page, pageSize, out total);
         }
 
         /// <summary>The running session's items; empty if no such patient.</summary>
@@ -422,16 +429,12 @@ namespace Server
         /// <summary>Files a manually entered exam for the patient, with a new id and the current time; false if no such patient.</summary>
         public bool AddManualEntry(uint peopleid, ManualEntry entry)
         {
-            lock (Lock)
+            return ChangePatient(peopleid, p =>
             {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
                 entry.Id = ++mLastRecordId;
                 entry.Createtime = Now;
                 p.ManualEntries.Add(entry);
-                return true;
-            }
+            });
         }
 
         /// <summary>
@@ -441,7 +444,7 @@ namespace Server
         /// </summary>
         public string SeedPatient(string args)
         {
-            string[] parts = args.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = args.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length < 3)
                 return "usage: patient ACCOUNT PHONE NAME [training]";
             Staff staff;
@@ -454,7 +457,7 @@ namespace Server
             var patient = new Patient
             {
                 Telphone = parts[1], Realname = parts[2], Sex = "男",
-                Birthday = (uint)new System.DateTimeOffset(new System.DateTime(2015, 6, 1)).ToUnixTimeSeconds(),
+                Birthday = (uint)new DateTimeOffset(new DateTime(2015, 6, 1)).ToUnixTimeSeconds(),
                 Lrighteye = "1.5", Llefteye = "1.5", Jrighteye = "1.5", Jlefteye = "1.5",
                 Pupillarydis = 8, Intervalbreaktime = 600, Trainnum = 10,
             };

@@ -32,15 +32,11 @@ namespace Server
         /// <summary>Files a finished training item for the patient with the current time; false if no such patient.</summary>
         public bool AddTrainRecord(uint peopleid, TrainRecord record)
         {
-            lock (Lock)
+            return ChangePatient(peopleid, p =>
             {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
                 record.Createtime = Now;
                 p.TrainRecords.Add(record);
-                return true;
-            }
+            });
         }
 
         /// <summary>
@@ -49,19 +45,15 @@ namespace Server
         /// </summary>
         public bool AddCheckRecord(uint peopleid, CheckRecord record)
         {
-            lock (Lock)
+            return ChangePatient(peopleid, p =>
             {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
                 record.Id = ++mLastRecordId;
                 record.Createtime = Now;
                 record.Exam_leftSightParam = p.Exam_leftSightParam;
                 record.Exam_rightSightParam = p.Exam_rightSightParam;
                 record.Exam_eyesSightParam = p.Exam_eyeSightParam;
                 p.CheckRecords.Add(record);
-                return true;
-            }
+            });
         }
 
         /// <summary>A page (1-based) of the items, and how many there are in all.</summary>

@@ -2,8 +2,10 @@
 // by item by 10131), the session: started by 10231 (the plan is copied to Patient.TrainingPlan,
 // whose Sumtime is the time still to train), each finished item filed as a training record by
 // 10221 (its time is done), ended by 10241; a session is counted once, at its first filed item
-// or at its end (a session fewer allowed, one more done). The games a headset offers for each training kind, and the per-item progress
-// the training-time view shows (10451: the time trained today).
+// or at its end (a session fewer allowed, one more done). The games a headset offers for each
+// training kind, and the per-item progress the training-time view shows (10451: the time trained
+// today).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -66,16 +68,12 @@ namespace Server
         /// </summary>
         public bool ChangePlanItem(uint peopleid, PlanItem item)
         {
-            lock (Lock)
+            return ChangePatient(peopleid, p =>
             {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
                 p.Plan.RemoveAll(i => i.Traintype == item.Traintype || (item.Traintype / 10 == 2 && i.Traintype / 10 == 2));
                 p.Plan.Add(item);
                 p.Plan.Sort((a, b) => a.Sort.CompareTo(b.Sort));
-                return true;
-            }
+            });
         }
 
         /// <summary>
@@ -135,18 +133,14 @@ namespace Server
         /// <summary>Ends the running session; one stopped before any item was filed is counted too. False if no such patient.</summary>
         public bool EndTraining(uint peopleid)
         {
-            lock (Lock)
+            return ChangePatient(peopleid, p =>
             {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
                 if (p.Trainstatus == 1)
                     CountSession(p);
                 p.Trainstatus = 0;
                 p.TrainingPlan.Clear();
                 p.Lasttraintime = Now;
-                return true;
-            }
+            });
         }
 
         private static void CountSession(Patient p)
@@ -157,32 +151,6 @@ namespace Server
             if (p.Trainnum > 0)
                 p.Trainnum--;
             p.Comtimees++;
-        }
-
-        /// <summary>Stores the patient's pupil distance and jaw rest (the app's encoded values); false if no such patient.</summary>
-        public bool ChangeJawPupil(uint peopleid, uint jawdis, uint pupillarydis)
-        {
-            lock (Lock)
-            {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
-                p.Jawdis = jawdis;
-                p.Pupillarydis = pupillarydis;
-                return true;
-            }
-        }
-
-        public bool ChangeDominantEye(uint peopleid, uint dominanteye)
-        {
-            lock (Lock)
-            {
-                var p = GetPatient(peopleid);
-                if (p == null)
-                    return false;
-                p.Dominanteye = dominanteye;
-                return true;
-            }
         }
 
         /// <summary>
@@ -198,13 +166,13 @@ namespace Server
                 if (p == null)
                     return new List<ItemProgress>();
                 var progress = p.Plan.Select(i => new ItemProgress { Item = i }).ToList();
-                uint today = (uint)new System.DateTimeOffset(System.DateTime.Today).ToUnixTimeSeconds();
+                uint today = (uint)new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
                 foreach (var r in p.TrainRecords.Where(r => r.Createtime >= today))
                 {
                     var item = progress.FirstOrDefault(i => i.Item.Traintype == r.Traintype)
                         ?? progress.FirstOrDefault(i => i.Item.Traintype / 10 == r.Traintype / 10);
                     if (item != null)
-                        item.Playtime = System.Math.Min(item.Item.Sumtime, item.Playtime + r.Traintime);
+                        item.Playtime = Math.Min(item.Item.Sumtime, item.Playtime + r.Traintime);
                 }
                 return progress;
             }

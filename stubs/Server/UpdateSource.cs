@@ -91,45 +91,23 @@ namespace Server
             mListener = new TcpListener(IPAddress.Parse(new Uri(Config.Url).Host), Port);
             mListener.Start();
             Port = ((IPEndPoint)mListener.LocalEndpoint).Port;
-            new Thread(Accept) { IsBackground = true, Name = "http" }.Start();
+            ServerHost.Accept(mListener, "http", socket => ThreadPool.QueueUserWorkItem(_ =>
+            {
+                try
+                {
+                    Serve(socket);
+                }
+                catch (IOException e)
+                {
+                    // The client went away before the whole answer was written.
+                    mHost.Log($"http: {e.Message}");
+                }
+            }));
         }
 
         internal void Stop()
         {
             mListener?.Stop();
-        }
-
-        private void Accept()
-        {
-            var listener = mListener;
-            while (true)
-            {
-                Socket socket;
-                try
-                {
-                    socket = listener.AcceptSocket();
-                }
-                catch (SocketException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                ThreadPool.QueueUserWorkItem(_ =>
-                {
-                    try
-                    {
-                        Serve(socket);
-                    }
-                    catch (IOException e)
-                    {
-                        // The client went away before the whole answer was written.
-                        mHost.Log($"http: {e.Message}");
-                    }
-                });
-            }
         }
 
         private void Serve(Socket socket)
@@ -177,6 +155,5 @@ namespace Server
                     stream.Write(body);
             }
         }
-
     }
 }

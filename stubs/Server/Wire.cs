@@ -52,8 +52,6 @@ namespace Wire
             mPos = offset;
         }
 
-        public int Remaining => mData.Length - mPos;
-
         private ReadOnlySpan<byte> Take(int n)
         {
             if (mPos + n > mData.Length)
@@ -69,13 +67,12 @@ namespace Wire
         public ulong U64() => BinaryPrimitives.ReadUInt64BigEndian(Take(8));
         public float F32() => BinaryPrimitives.ReadSingleBigEndian(Take(4));
         public string Str() => Encoding.UTF8.GetString(Take((int)U32()));
-        public byte[] Raw(int n) => Take(n).ToArray();
     }
 
-    /// <summary>One received frame: the three header words and a reader over what follows them.</summary>
+    /// <summary>One received frame: its protocol (the first header word) and a reader over what follows the three header words.</summary>
     public class Frame
     {
-        public ushort Protocol, Sub, Version;
+        public ushort Protocol;
         public Reader Body;
         public byte[] Bytes;
     }
@@ -96,8 +93,7 @@ namespace Wire
                     yield break;
                 byte[] bytes = mBuffer.GetRange(0, length).ToArray();
                 mBuffer.RemoveRange(0, length);
-                var reader = new Reader(bytes, 4);
-                yield return new Frame { Protocol = reader.U16(), Sub = reader.U16(), Version = reader.U16(), Body = reader, Bytes = bytes };
+                yield return new Frame { Protocol = BinaryPrimitives.ReadUInt16BigEndian(new ReadOnlySpan<byte>(bytes, 4, 2)), Body = new Reader(bytes, 10), Bytes = bytes };
             }
         }
     }

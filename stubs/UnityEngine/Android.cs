@@ -210,11 +210,8 @@ namespace UnityEngine
 
     public class AndroidJavaProxy
     {
-        internal readonly string m_JavaInterface;
-
         public AndroidJavaProxy(string javaInterface)
         {
-            m_JavaInterface = javaInterface;
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.EventSystems: the EventSystem (nothing to raycast against, so
 // RaycastAll finds nothing), pointer event data and the handler interfaces the app implements.
+// Only the drag begin and end handlers are called (by the host, around a slider move), so only
+// they declare their method.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -10,22 +12,18 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerDownHandler : IEventSystemHandler
     {
-        void OnPointerDown(PointerEventData eventData);
     }
 
     public interface IPointerUpHandler : IEventSystemHandler
     {
-        void OnPointerUp(PointerEventData eventData);
     }
 
     public interface IPointerEnterHandler : IEventSystemHandler
     {
-        void OnPointerEnter(PointerEventData eventData);
     }
 
     public interface IPointerExitHandler : IEventSystemHandler
     {
-        void OnPointerExit(PointerEventData eventData);
     }
 
     public interface IBeginDragHandler : IEventSystemHandler
@@ -35,7 +33,6 @@ namespace UnityEngine.EventSystems
 
     public interface IDragHandler : IEventSystemHandler
     {
-        void OnDrag(PointerEventData eventData);
     }
 
     public interface IEndDragHandler : IEventSystemHandler

@@ -22,11 +22,6 @@ namespace UnityEngine.Events
             m_Calls.RemoveAll(c => c == call);
         }
 
-        public void RemoveAllListeners()
-        {
-            m_Calls.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in m_Calls.ToArray())
@@ -43,11 +38,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             m_Calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Calls.RemoveAll(c => c == call);
         }
 
         public void RemoveAllListeners()

@@ -41,11 +41,6 @@ namespace UnityEngine
             return new Vector2(a.x - b.x, a.y - b.y);
         }
 
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
         public static Vector2 operator /(Vector2 a, float d)
         {
             return new Vector2(a.x / d, a.y / d);
@@ -130,11 +125,6 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
         }
     }
 
@@ -242,11 +232,6 @@ namespace UnityEngine
         {
             get { return new Color(1f, 1f, 1f, 1f); }
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-        }
     }
 
     public struct Color32
@@ -342,11 +327,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         private int m_Mask;
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.m_Mask;
-        }
 
         public static implicit operator LayerMask(int intVal)
         {

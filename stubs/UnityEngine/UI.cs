@@ -76,9 +76,7 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple,
-            Sliced,
             Tiled,
-            Filled,
         }
 
         public Sprite sprite { get; set; }
@@ -229,10 +227,6 @@ namespace UnityEngine.UI
     {
         public class OptionData
         {
-            public OptionData()
-            {
-            }
-
             public OptionData(string text)
             {
                 this.text = text;
