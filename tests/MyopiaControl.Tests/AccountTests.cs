@@ -1,12 +1,11 @@
 using Xunit;
+using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
 /// <summary>Issue 4: the update check at start, log in and out, register, reset a password, reconnect.</summary>
 public class AccountTests
 {
-    private const string Frame = "Canvas/M_CommonPanel(Clone)";
-    private const string PatientTab = "Canvas/UserMainPanel(Clone)";
     private const string Register = "Canvas/RegisterPanel(Clone)/RegisterGO";
     private const string Password = "Canvas/PasswordPanel(Clone)/PasswordGo";
     private const string AgainPassword = "Canvas/AgainPasswordPanel(Clone)/AgainPasswordGO";
@@ -17,8 +16,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        var shown = app.WaitFor(App.Login + "/msk (hidden)");
-        Assert.Contains(App.Login + "/msk (hidden)", shown);
+        var shown = app.Expect(App.Unmasked);
         Assert.DoesNotContain("UpdatePanel", shown);
         Assert.Contains(server.Lines, l => l.StartsWith("http GET /Configuration.json: 200 OK"));
     }
@@ -31,7 +29,7 @@ public class AccountTests
         using (var app = new App(server.Host))
         {
             folder = app.Folder;
-            app.WaitFor(App.Login + "/msk (hidden)");
+            app.Expect(App.Unmasked);
             app.Run($"toggle {App.Login}/RememberPasswordTg on");
             app.LogIn("doctor01", "abc123");
             var shown = app.WaitFor(PatientTab);
@@ -53,7 +51,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Expect(App.Unmasked);
         server.Host.Stop();
         app.LogIn("nobody01", "abc123");
         // The retry the tip offers connects again, once the server is back.
@@ -70,16 +68,15 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Expect(App.Unmasked);
         app.Run($"toggle {App.Login}/RememberPasswordTg on");
         app.LogIn("doctor01", "abc123");
         app.WaitFor(PatientTab);
-        app.Run($"click {Frame}/DownImg/PersonManagerBt");
-        app.WaitFor("PersonMianPanel(Clone)/WhiteBgImg/BackBt");
-        app.Run("click Canvas/PersonMianPanel(Clone)/WhiteBgImg/BackBt");
+        OpenTab(app, "PersonManagerBt", Person + "/BackBt");
+        app.Run($"click {Person}/BackBt");
         app.ConfirmTip("是否确认退出？");
         var shown = app.WaitFor(App.Login + "/LoginBt");
-        Assert.Contains(App.Login + "/msk (hidden)", shown);
+        Assert.Contains(App.Unmasked, shown);
         Assert.DoesNotContain(Frame, shown);
         // The login panel was destroyed on login, so it is built afresh with the remembered account.
         Assert.Contains(App.Login + "/AccountDropdown [Dropdown 0: *doctor01]", shown);
@@ -90,9 +87,9 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var first = new App(server.Host);
-        first.WaitFor(App.Login + "/msk (hidden)");
+        first.Expect(App.Unmasked);
         using var second = new App(server.Host);
-        second.WaitFor(App.Login + "/msk (hidden)");
+        second.Expect(App.Unmasked);
         first.LogIn("doctor01", "abc123");
         first.WaitFor(PatientTab);
         second.LogIn("doctor01", "abc123");
@@ -110,7 +107,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Expect(App.Unmasked);
         app.Dispatch("PANEL_REGISTER_VIEW_OPEN");
         app.WaitFor(Register + "/RegisterBt");
         FillRegister(app, "nurse001", "王护士", "abc123", "13900000009");
@@ -127,7 +124,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Expect(App.Unmasked);
         app.Dispatch("PANEL_REGISTER_VIEW_OPEN");
         app.WaitFor(Register + "/RegisterBt");
         FillRegister(app, "", "王护士", "abc123", "13800000001");
@@ -162,7 +159,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Expect(App.Unmasked);
         app.Run($"click {App.Login}/MissPasswordBt");
         app.Run($"type {Password}/TelephoneInput 13800000001");
         app.Run($"click {Password}/FindCodeBt");
@@ -185,7 +182,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.WaitFor(App.Login + "/msk (hidden)");
+        app.Expect(App.Unmasked);
         app.Run($"click {App.Login}/MissPasswordBt");
         app.Run($"type {Password}/TelephoneInput 1380000000");
         app.Run($"click {Password}/FindCodeBt");
@@ -193,7 +190,7 @@ public class AccountTests
         app.Run($"type {Password}/TelephoneInput 13800000001");
         app.Run($"click {Password}/FindCodeBt");
         string code = server.SmsCode("13800000001");
-        app.Run($"type {Password}/CodeInput {(code == "000000" ? "111111" : "000000")}");
+        app.Run($"type {Password}/CodeInput {Other(code)}");
         app.Run($"click {Password}/LastBt");
         app.ConfirmTip("验证码错误");
         app.Run($"type {Password}/CodeInput {code}");

@@ -56,8 +56,8 @@ public sealed class App : IDisposable
         Environment.CurrentDirectory = Folder;
 
         mContext = new OwnContext();
-        var player = mContext.LoadFromAssemblyName(new AssemblyName("Player"));
-        var engine = mContext.LoadFromAssemblyName(new AssemblyName("UnityEngine"));
+        var player = Load("Player");
+        var engine = Load("UnityEngine");
         var set = engine.GetType("UnityEngine.StandInSettings").GetMethod("Set");
         set.Invoke(null, new object[] { "MYOPIA_DATA", Path.Combine(Folder, "data") });
         set.Invoke(null, new object[] { "MYOPIA_STREAMING_ASSETS", streaming });
@@ -81,13 +81,20 @@ public sealed class App : IDisposable
             throw new InvalidOperationException($"{command}: {result}");
     }
 
+    /// <summary>One of the app's own assemblies as this app loaded it (each app has its own).</summary>
+    public Assembly Load(string assembly) => mContext.LoadFromAssemblyName(new AssemblyName(assembly));
+
+    /// <summary>The app's one instance of a singleton class of its own (its static Instance, from whichever base class).</summary>
+    public object Instance(string type) => Load("MyopiaControl").GetType("MyopiaControl.Scripts." + type)
+        .GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+
     /// <summary>Fires an app event through its Notifier on the app's main thread (no Player command does).</summary>
     public void Dispatch(string cmd)
     {
-        var app = mContext.LoadFromAssemblyName(new AssemblyName("MyopiaControl"));
+        var app = Load("MyopiaControl");
         var notifier = app.GetType("MyopiaControl.Scripts.PanelEventsCenter").GetField("sNotifier").GetValue(null);
         var dispatch = notifier.GetType().GetMethod("DispatchCmd", new[] { typeof(string), typeof(object) });
-        var control = app.GetType("MyopiaControl.Scripts.GameControl").BaseType.GetProperty("Instance").GetValue(null);
+        var control = Instance("GameControl");
         Action action = () => dispatch.Invoke(notifier, new object[] { cmd, null });
         control.GetType().GetMethod("AddActionToMainThread").Invoke(control, new object[] { action });
     }
@@ -95,7 +102,7 @@ public sealed class App : IDisposable
     /// <summary>The port the app's Bluetooth stand-in listens on for headsets; waits for Bluetooth to start (after the update check).</summary>
     public int BluetoothPort()
     {
-        var get = mContext.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.StandInSettings").GetMethod("Get");
+        var get = Load("UnityEngine").GetType("UnityEngine.StandInSettings").GetMethod("Get");
         string port = "0";
         TestServer.Until(() => (port = (string)get.Invoke(null, new object[] { "MYOPIA_BT_PORT", "0" })) != "0", 20);
         return int.Parse(port);
@@ -107,7 +114,7 @@ public sealed class App : IDisposable
     /// </summary>
     public void MakeDiscoverable()
     {
-        var activity = mContext.LoadFromAssemblyName(new AssemblyName("Android")).GetType("Android.UnityPlayer").GetField("currentActivity").GetValue(null);
+        var activity = Load("Android").GetType("Android.UnityPlayer").GetField("currentActivity").GetValue(null);
         activity.GetType().GetMethod("SetDiscoverableTimeout").Invoke(activity, null);
     }
 
@@ -120,12 +127,14 @@ public sealed class App : IDisposable
     }
 
     public const string Login = "Canvas/AccountPanel(Clone)";
+    /// <summary>The login panel once the update check is done and it takes input.</summary>
+    public const string Unmasked = Login + "/msk (hidden)";
     public const string Tip = "TopCanvas/TipPanel(Clone)/BgUpFrame";
 
     /// <summary>Waits for the login panel to be usable (update check done), then logs in.</summary>
     public void LogIn(string account, string password)
     {
-        Assert.Contains(Login + "/msk (hidden)", WaitFor(Login + "/msk (hidden)"));
+        Expect(Unmasked);
         Run($"type {Login}/AccountInput {account}");
         Run($"type {Login}/PasswordInput {password}");
         Run($"click {Login}/LoginBt");
@@ -145,6 +154,14 @@ public sealed class App : IDisposable
         string shown;
         while (!(shown = Show()).Contains(text) && DateTime.UtcNow < end)
             Do("wait 0.1");
+        return shown;
+    }
+
+    /// <summary>Waits for the text (generously), then asserts it is shown; returns what is shown.</summary>
+    public string Expect(string text, double seconds = Jobs.Patience)
+    {
+        var shown = WaitFor(text, seconds);
+        Assert.Contains(text, shown);
         return shown;
     }
 

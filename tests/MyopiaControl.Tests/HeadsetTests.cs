@@ -1,6 +1,7 @@
 using Headset;
 using Server;
 using Xunit;
+using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
@@ -10,44 +11,11 @@ namespace MyopiaControl.Tests;
 /// </summary>
 public class HeadsetTests
 {
-    private const string Frame = "Canvas/M_CommonPanel(Clone)";
-    private const string PatientTab = "Canvas/UserMainPanel(Clone)";
-    private const string Control = "Canvas/UserControlPanel(Clone)";
-    private const string Row = Control + "/Content/ControlCell(Clone)";
     private const string Tools = "Canvas/ToolMainPanel(Clone)/WhiteBgImg";
     private const string ToolRow = Tools + "/ToolContent/MainContentCell(Clone)";
     private const string ChangeName = "Canvas/ChangeNamePanel(Clone)";
-    private const string Bind = "Canvas/BindPanel(Clone)/BindImg";
-    private const string Choosing = "\"<color=#1a1a1a>训练选择中</color>\"";
     private const string Gone = "\"<color=#b2b2b2>已断开</color>\"";
-    private const string Mac1 = "AA:BB:CC:00:00:01";
     private const string UpdateTip = "请将平板设备放置在需要更新的训练端设备的后盖上，开始更新。在更新过程中，请尽量避免进行其他操作。";
-
-    private static App LoggedIn(TestServer server, string folder = null)
-    {
-        var app = new App(server.Host, folder);
-        app.LogIn("doctor01", "abc123");
-        app.WaitFor(PatientTab);
-        return app;
-    }
-
-    /// <summary>A headset that has connected and got its answer to 15008.</summary>
-    private static Device Connected(App app, string name, string mac)
-    {
-        var headset = new Device(name, mac);
-        headset.Connect(app.BluetoothPort());
-        Assert.NotNull(headset.WaitForReceived(25008));
-        return headset;
-    }
-
-    private static void Open(App app, string tab, string shows)
-    {
-        app.Run($"click {Frame}/DownImg/{tab}");
-        app.WaitFor(shows);
-    }
-
-
-    private static int Count(IEnumerable<Message> messages, int protocol) => messages.Count(m => m.Protocol == protocol);
 
     [Fact]
     public void ConnectedHeadsetsShowInTheControlTabAndStayInTheInstrumentList()
@@ -57,14 +25,15 @@ public class HeadsetTests
         using (var app = LoggedIn(server))
         {
             folder = app.Folder;
-            Open(app, "ControlUIBt", Control + "/NoFindTx");
+            OpenTab(app, "ControlUIBt", Control + "/NoFindTx");
             Assert.DoesNotContain("NoFindTx (hidden)", app.Show());
 
-            using var first = new Device("HS-01", Mac1) { HeartbeatSeconds = 1 };
+            // The rows follow the order the headsets connect in: the second connects once the first is answered.
+            using var first = new Device("HS-01", Mac) { HeartbeatSeconds = 1 };
             first.Connect(app.BluetoothPort());
-            using var second = Connected(app, "HS-02", "AA:BB:CC:00:00:02");
             Assert.NotNull(first.WaitForReceived(25000));
             Assert.Equal((ushort)0, first.WaitForReceived(25008)?["Update"]);
+            using var second = Connected(app, "HS-02", "AA:BB:CC:00:00:02");
             Assert.NotNull(first.WaitForReceived(24998));
 
             var shown = app.WaitFor($"{Row}[1]/WorkStateingTx {Choosing}");
@@ -73,7 +42,7 @@ public class HeadsetTests
             Assert.Contains($"{Row}[1]/ToolNameTx \"HS-02\"", shown);
             Assert.Contains(Control + "/NoFindTx (hidden)", shown);
 
-            Open(app, "ToolManagerBt", ToolRow + "[1]/StateTx");
+            OpenTab(app, "ToolManagerBt", ToolRow + "[1]/StateTx");
             shown = app.Show();
             Assert.Contains($"{ToolRow}[0]/ToolnameTx \"HS-01\"", shown);
             Assert.Contains($"{ToolRow}[0]/IpnameTx \"HS-01\"", shown);
@@ -82,7 +51,7 @@ public class HeadsetTests
         // The paired list is kept: after a restart both are listed, disconnected.
         using (var app = LoggedIn(server, folder))
         {
-            Open(app, "ToolManagerBt", ToolRow + "[1]/StateTx");
+            OpenTab(app, "ToolManagerBt", ToolRow + "[1]/StateTx");
             var shown = app.Show();
             Assert.Contains($"{ToolRow}[0]/ToolnameTx \"HS-01\"", shown);
             Assert.Contains($"{ToolRow}[1]/ToolnameTx \"HS-02\"", shown);
@@ -99,9 +68,9 @@ public class HeadsetTests
         app.WaitFor("系统检测到您的蓝牙不可见", 20);
         app.ConfirmTip("系统检测到您的蓝牙不可见，是否启用蓝牙可见性以便其他设备更容易连接您的设备？");
         Assert.True(TestServer.Until(() => app.Log().Contains("[bt] discoverable for 120 s")));
-        Open(app, "ToolManagerBt", Tools + "/ToolAddBt");
+        OpenTab(app, "ToolManagerBt", Tools + "/ToolAddBt");
         app.Run($"click {Tools}/ToolAddBt");
-        Assert.True(TestServer.Until(() => app.Log().Split("[bt] discoverable for 120 s").Length == 3));
+        Assert.True(TestServer.Until(() => Count(app.Log(), "[bt] discoverable for 120 s") == 2));
         // The next check finds the tablet visible and doesn't ask.
         Assert.True(TestServer.Until(() => app.Log().Contains("CheckDiscoverable isVisible:True,0"), 15));
         Assert.DoesNotContain(App.Tip, app.Show());
@@ -112,7 +81,7 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        using var headset = Connected(app, "HS-01", Mac1);
+        using var headset = Connected(app);
         Assert.True(TestServer.Until(() => app.Log().Contains("CheckDiscoverable isVisible:False,1"), 20));
         Assert.DoesNotContain("蓝牙不可见", app.Show());
     }
@@ -122,8 +91,8 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = LoggedIn(server);
-        using var headset = Connected(app, "HS-01", Mac1);
-        Open(app, "ToolManagerBt", ToolRow + "/ChangeNameBt");
+        using var headset = Connected(app);
+        OpenTab(app, "ToolManagerBt", ToolRow + "/ChangeNameBt");
         app.Run($"click {ToolRow}/ChangeNameBt");
         app.WaitFor(ChangeName + "/Bg/ConfirmBt");
         app.Run($"click {ChangeName}/Bg/ConfirmBt");
@@ -133,11 +102,10 @@ public class HeadsetTests
         app.Run($"click {ChangeName}/Bg/ConfirmBt");
         Assert.Equal("一号机", headset.WaitForReceived(25007)?["Name"]);
         // The headset's 15007 changes the Bluetooth name; the own name carries "LX".
-        var shown = app.WaitFor($"{ToolRow}/IpnameTx \"一号机\"");
-        Assert.Contains($"{ToolRow}/IpnameTx \"一号机\"", shown);
+        var shown = app.Expect($"{ToolRow}/IpnameTx \"一号机\"");
         Assert.Contains($"{ToolRow}/ToolnameTx \"LX一号机\"", shown);
         Assert.DoesNotContain(ChangeName, shown);
-        Open(app, "ControlUIBt", Row + "/ToolNameTx");
+        OpenTab(app, "ControlUIBt", Row + "/ToolNameTx");
         Assert.Contains($"{Row}/ToolNameTx \"LX一号机\"", app.Show());
     }
 
@@ -146,18 +114,18 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = LoggedIn(server);
-        using var headset = Connected(app, "HS-01", Mac1);
-        Open(app, "ToolManagerBt", ToolRow + "/DleteBt");
+        using var headset = Connected(app);
+        OpenTab(app, "ToolManagerBt", ToolRow + "/DleteBt");
         app.Run($"click {ToolRow}/DleteBt");
         app.Do("wait 0.5");
         Assert.DoesNotContain("确认要删除该仪器吗？", app.Show());
 
         headset.Disconnect();
-        Open(app, "ControlUIBt", $"{Row}/WorkStateingTx {Gone}");
-        Open(app, "ToolManagerBt", $"{ToolRow}/StateTx {Gone}");
+        OpenTab(app, "ControlUIBt", $"{Row}/WorkStateingTx {Gone}");
+        OpenTab(app, "ToolManagerBt", $"{ToolRow}/StateTx {Gone}");
         app.Run($"click {ToolRow}/DleteBt");
         app.ConfirmTip("确认要删除该仪器吗？");
-        Assert.Contains(ToolRow + " (hidden)", app.WaitFor(ToolRow + " (hidden)"));
+        app.Expect(ToolRow + " (hidden)");
     }
 
     [Fact]
@@ -165,21 +133,20 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = LoggedIn(server);
-        using var headset = Connected(app, "HS-01", Mac1);
-        Open(app, "ControlUIBt", $"{Row}/WorkStateingTx {Choosing}");
+        using var headset = Connected(app);
+        OpenControl(app);
 
         headset.Disconnect();
-        Assert.Contains($"{Row}/WorkStateingTx {Gone}", app.WaitFor($"{Row}/WorkStateingTx {Gone}"));
+        app.Expect($"{Row}/WorkStateingTx {Gone}");
         headset.ClearMessages();
         headset.Connect(app.BluetoothPort());
         Assert.NotNull(headset.WaitForReceived(25000));
         Assert.Equal((ushort)0, headset.WaitForReceived(25008)?["Update"]);
-        Assert.Contains($"{Row}/WorkStateingTx {Choosing}", app.WaitFor($"{Row}/WorkStateingTx {Choosing}"));
+        app.Expect($"{Row}/WorkStateingTx {Choosing}");
 
         headset.Disconnect();
         app.WaitFor($"{Row}/WorkStateingTx {Gone}");
-        var shown = app.WaitFor(Row + " (hidden)", 40);
-        Assert.Contains(Row + " (hidden)", shown);
+        var shown = app.Expect(Row + " (hidden)", 40);
         Assert.DoesNotContain("NoFindTx (hidden)", shown);
     }
 
@@ -187,23 +154,11 @@ public class HeadsetTests
     public void AReconnectingHeadsetKeepsItsPatientAndTheAppResumesTheTraining()
     {
         using var server = new TestServer();
-        var patient = new Patient { Realname = "张三", Telphone = "13900001111", Trainnum = 5 };
-        patient.Plan.Add(new PlanItem { Sort = 1, Traintype = 11, Sumtime = 600 });
-        server.Host.Store.AddPatient(1, patient);
+        AddPatient(server, "张三", 5, (11, 600));
         using var app = LoggedIn(server);
-        using var headset = Connected(app, "HS-01", Mac1);
-        Open(app, "ControlUIBt", $"{Row}/WorkStateingTx {Choosing}");
-        app.Run($"click {Row}/StateOffGo/AddUserBt");
-        app.WaitFor(Bind + "/Bindnput/FindBt");
-        app.Run($"type {Bind}/Bindnput 张三");
-        app.Run($"click {Bind}/Bindnput/FindBt");
-        app.WaitFor(Bind + "/UserContent/UserChildImg/Tg [Toggle on]");
-        // The first press loads the plan, the second binds.
-        app.Run($"click {Bind}/BindBt");
-        // The app has the plan once it has handled 20142, not when the server sends it.
-        Assert.True(TestServer.Until(() => app.Log().Contains("cmd resp:20142 ")));
-        app.Run($"click {Bind}/BindBt");
-        app.WaitFor($"{Row}/StateingGo/UserName \"张三\"");
+        using var headset = Connected(app);
+        OpenControl(app);
+        BindPatient(app, "张三");
         Assert.DoesNotContain(server.Lines, l => l.Contains("<== 10431"));
 
         headset.Disconnect();
@@ -211,7 +166,7 @@ public class HeadsetTests
         headset.Connect(app.BluetoothPort());
         // 15008 finds the patient cached for this headset, with a plan: the training starts again.
         Assert.True(TestServer.Until(() => server.Lines.Any(l => l.Contains("<== 10431"))));
-        Assert.Contains($"{Row}/StateingGo/UserName \"张三\"", app.WaitFor($"{Row}/StateingGo/UserName \"张三\""));
+        app.Expect($"{Row}/StateingGo/UserName \"张三\"");
     }
 
     [Fact]
@@ -219,16 +174,15 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = LoggedIn(server);
-        Open(app, "ControlUIBt", Control + "/NoFindTx");
-        using var headset = new Device("HS-01", Mac1) { Version = "0.9.0" };
+        OpenTab(app, "ControlUIBt", Control + "/NoFindTx");
+        using var headset = new Device("HS-01", Mac) { Version = "0.9.0" };
         headset.Connect(app.BluetoothPort());
         Assert.Equal((ushort)1, headset.WaitForReceived(25008)?["Update"]);
         var begin = headset.WaitForReceived(25009);
         Assert.Equal($"apkB {server.Host.Update.ApkB.Length}", $"{begin?["APKName"]} {begin?["APKLength"]}");
         app.ConfirmTip(UpdateTip);
 
-        var shown = app.WaitFor($"{Row}/StateOffGo/UpdateGo/Slider [Slider 0.", 15);
-        Assert.Contains($"{Row}/StateOffGo/UpdateGo/Slider [Slider 0.", shown);
+        var shown = app.Expect($"{Row}/StateOffGo/UpdateGo/Slider [Slider 0.", 15);
         Assert.Contains($"{Row}/WorkStateingTx \"<color=#fe971e>更新中</color>\"", shown);
         Assert.Equal(server.Host.Update.Config.Config.ApkB.Crc, headset.WaitForReceived(25011, 20)?["Crc32"]);
         Assert.True(TestServer.Until(() => Count(headset.Sent, 15011) == 1));
@@ -240,7 +194,7 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        using var headset = new Device("HS-01", Mac1) { Version = "0.9.0", CorruptNextFile = true };
+        using var headset = new Device("HS-01", Mac) { Version = "0.9.0", CorruptNextFile = true };
         headset.Connect(app.BluetoothPort());
         app.ConfirmTip(UpdateTip);
         Assert.True(TestServer.Until(() => Count(headset.Sent, 15009) == 1, 20));
@@ -261,12 +215,12 @@ public class HeadsetTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        using var headset = Connected(app, "HS-01", Mac1);
+        using var headset = Connected(app);
         headset.SendSerialError("COM3 timeout");
         app.ConfirmTip("串口数据异常COM3 timeout,请联系客服人员");
         headset.SendMotorError(7);
         headset.SendOtherInfo("12.5");
-        Assert.True(TestServer.Until(() => app.Log().Contains($"Receive B:{Mac1},Log:7")));
-        Assert.True(TestServer.Until(() => app.Log().Contains($"{{\"OtherInfo\":\"12.5\",\"Mac\":\"{Mac1}\"}}")));
+        Assert.True(TestServer.Until(() => app.Log().Contains($"Receive B:{Mac},Log:7")));
+        Assert.True(TestServer.Until(() => app.Log().Contains($"{{\"OtherInfo\":\"12.5\",\"Mac\":\"{Mac}\"}}")));
     }
 }

@@ -1,46 +1,16 @@
 using Server;
 using Xunit;
+using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
 /// <summary>Issue 6: the patient tab (list, search, add, import, edit, delete, manual exam data, add sessions).</summary>
 public class PatientTests
 {
-    private const string Tab = "Canvas/UserMainPanel(Clone)/WhiteBgImg";
-    /// <summary>The list's rows: a lone row is ContentCeil(Clone), several are ContentCeil(Clone)[k].</summary>
-    private const string Rows = Tab + "/ToolContent/ContentCeil(Clone)";
-    private const string Pager = "Canvas/UserMainPanel(Clone)/PageSet(Clone)/Container/Item";
-    private const string Form = "Canvas/AddUserPanel(Clone)";
-    private const string Fields = Form + "/ScrollView/Viewport/Content";
+    private const string Tab = PatientTab + "/WhiteBgImg";
+    private const string Pager = PatientTab + "/PageSet(Clone)/Container/Item";
     private const string Exam = Fields + "/LuRuPanel_f";
     private const string Code = "Canvas/SearchingPanel(Clone)/Bg";
-    private const string Recharge = "Canvas/RechargeNumPanel(Clone)/Bg";
-
-    /// <summary>A logged-in app showing the patient tab, the tablet discoverable.</summary>
-    private static App Open(TestServer server, string account = "doctor01", string password = "abc123")
-    {
-        var app = new App(server.Host);
-        app.MakeDiscoverable();
-        app.LogIn(account, password);
-        // The pager is set up when the first list reply arrives.
-        Assert.Contains("Canvas/UserMainPanel(Clone)/PageSet(Clone)", app.WaitFor("Canvas/UserMainPanel(Clone)/PageSet(Clone)"));
-        return app;
-    }
-
-    private static Patient Seed(TestServer server, string line)
-    {
-        string result = server.Host.Store.SeedPatient(line);
-        Assert.StartsWith("patient ", result);
-        return server.Host.Store.GetPatient(uint.Parse(result.Split(' ')[1]));
-    }
-
-    /// <summary>Waits for the text, then asserts it is shown.</summary>
-    private static string Expect(App app, string text)
-    {
-        var shown = app.WaitFor(text);
-        Assert.Contains(text, shown);
-        return shown;
-    }
 
     private static Staff Staff(TestServer server, uint id) => server.Host.Store.GetStaff(id);
 
@@ -51,9 +21,9 @@ public class PatientTests
         foreach (var (phone, name) in new[] { ("13900000001", "张三"), ("13900000002", "李四"), ("13900000003", "王五"), ("13900000004", "赵六"), ("13900000005", "孙七"), ("13900000006", "周八"), ("13900000007", "吴九") })
             Seed(server, $"doctor01 {phone} {name}");
         Seed(server, "doctor02 13900000008 郑十");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
 
-        var shown = Expect(app, Rows + "[0]/nameTx \"吴九\"");
+        var shown = app.Expect(Rows + "[0]/nameTx \"吴九\"");
         Assert.Contains(Rows + "[0]/PhoneTx \"13900000007\"", shown);
         Assert.Contains(Rows + "[0]/TrainCount \"0/10\"", shown);
         Assert.Contains(Rows + "[0]/StartTrainBt/Text \"开始训练\"", shown);
@@ -61,17 +31,17 @@ public class PatientTests
         Assert.Contains(Pager + "/TwoBt \"2\" [Button]", shown);
 
         app.Run($"click {Pager}/TwoBt");
-        shown = Expect(app, Rows + "[0]/nameTx \"张三\"");
+        shown = app.Expect(Rows + "[0]/nameTx \"张三\"");
         Assert.Contains(Rows + "[1] (hidden)", shown);
 
         app.Run($"type {Tab}/FindGo/Input 李");
         app.Run($"click {Tab}/FindGo/Input/FindBt");
-        shown = Expect(app, Rows + "[0]/nameTx \"李四\"");
+        shown = app.Expect(Rows + "[0]/nameTx \"李四\"");
         Assert.Contains(Rows + "[1] (hidden)", shown);
 
         app.Run($"type {Tab}/FindGo/Input 0000005");
         app.Run($"click {Tab}/FindGo/Input/FindBt");
-        Expect(app, Rows + "[0]/nameTx \"孙七\"");
+        app.Expect(Rows + "[0]/nameTx \"孙七\"");
         Assert.DoesNotContain("郑十", app.Show());
     }
 
@@ -79,9 +49,9 @@ public class PatientTests
     public void AddingAPatientListsItWithItsDetails()
     {
         using var server = new TestServer();
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Tab}/UserAddBt");
-        Expect(app, Form + "/TitleImg/title \"添加用户\"");
+        app.Expect(Form + "/TitleImg/title \"添加用户\"");
         app.Run($"type {Fields}/NameGo/Input 钱一");
         app.Run($"type {Fields}/PhoneGo/Input 13911112222");
         app.Run($"select {Fields}/SexDropDown 1");
@@ -93,7 +63,7 @@ public class PatientTests
         app.Run($"click {Form}/ConfirmBt");
         app.ConfirmTip("添加用户成功");
 
-        var shown = Expect(app, Rows + "/nameTx \"钱一\"");
+        var shown = app.Expect(Rows + "/nameTx \"钱一\"");
         Assert.Contains(Rows + "/PhoneTx \"13911112222\"", shown);
         Assert.Contains(Rows + "/TrainCount \"0/0\"", shown);
         Assert.DoesNotContain(Form, shown);
@@ -108,9 +78,9 @@ public class PatientTests
     {
         using var server = new TestServer();
         Seed(server, "doctor02 13900000008 郑十");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Tab}/UserAddBt");
-        Expect(app, Form + "/ConfirmBt");
+        app.Expect(Form + "/ConfirmBt");
         app.Run($"click {Form}/ConfirmBt");
         app.ConfirmTip("姓名不能为空！！");
         app.Run($"type {Fields}/NameGo/Input 钱一");
@@ -129,16 +99,16 @@ public class PatientTests
     {
         using var server = new TestServer();
         var p = Seed(server, "doctor02 13900000008 郑十");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Tab}/UserAddBt");
-        Expect(app, Fields + "/searchingBt");
+        app.Expect(Fields + "/searchingBt");
         app.Run($"type {Fields}/NameGo/Input 郑十");
         app.Run($"type {Fields}/PhoneGo/Input 13900000008");
         app.Run($"click {Fields}/searchingBt");
-        Expect(app, Code + "/phoneChangeTx \"我们已将手机号“<color=#0F76FC>139****0008</color>”");
+        app.Expect(Code + "/phoneChangeTx \"我们已将手机号“<color=#0F76FC>139****0008</color>”");
         string code = server.SmsCode("13900000008");
 
-        app.Run($"type {Code}/InputField {(code == "000000" ? "111111" : "000000")}");
+        app.Run($"type {Code}/InputField {Other(code)}");
         app.Run($"click {Code}/ConfirmBt");
         app.ConfirmTip("验证码错误");
         app.Run($"type {Code}/InputField {code}");
@@ -146,7 +116,7 @@ public class PatientTests
         app.Run($"click {Code}/ConfirmBt");
         app.ConfirmTip("验证码正确，用户添加绑定成功");
 
-        var shown = Expect(app, Rows + "/nameTx \"郑十\"");
+        var shown = app.Expect(Rows + "/nameTx \"郑十\"");
         Assert.DoesNotContain(Code, shown);
         Assert.DoesNotContain(Form, shown);
         Assert.Contains(p, Staff(server, 1).Patients);
@@ -158,20 +128,20 @@ public class PatientTests
     {
         using var server = new TestServer();
         Seed(server, "doctor02 13900000008 郑十");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Tab}/UserAddBt");
-        Expect(app, Fields + "/searchingBt");
+        app.Expect(Fields + "/searchingBt");
         app.Run($"type {Fields}/PhoneGo/Input 13955556666");
         app.Run($"click {Fields}/searchingBt");
-        Expect(app, "Canvas/NoSearchingPanel(Clone)/Bg/ConfirmBt");
+        app.Expect("Canvas/NoSearchingPanel(Clone)/Bg/ConfirmBt");
         app.Run("click Canvas/NoSearchingPanel(Clone)/Bg/ConfirmBt");
-        var shown = Expect(app, Form + "/TitleImg/title \"添加用户\"");
+        var shown = app.Expect(Form + "/TitleImg/title \"添加用户\"");
         Assert.DoesNotContain("NoSearchingPanel", shown);
 
         // The code panel asks for six digits and sends nothing for fewer.
         app.Run($"type {Fields}/PhoneGo/Input 13900000008");
         app.Run($"click {Fields}/searchingBt");
-        Expect(app, Code + "/ConfirmBt");
+        app.Expect(Code + "/ConfirmBt");
         app.Run($"type {Code}/InputField 1234");
         app.Run($"click {Code}/ConfirmBt");
         app.ConfirmTip("验证码错误");
@@ -184,9 +154,9 @@ public class PatientTests
     {
         using var server = new TestServer();
         var p = Seed(server, "doctor01 13900000001 张三");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}/MessageChangeBt");
-        var shown = Expect(app, Form + "/TitleImg/title \"信息修改\"");
+        var shown = app.Expect(Form + "/TitleImg/title \"信息修改\"");
         Assert.Contains(Fields + "/NameGo/Input [InputField \"张三\"]", shown);
         Assert.Contains(Fields + "/tx_times/Text \"10次\"", shown);
         Assert.Contains(Fields + "/EyeDistance/Input [InputField \"60\"]", shown);
@@ -195,7 +165,7 @@ public class PatientTests
         app.Run($"click {Form}/SureBt");
         app.ConfirmTip("用户信息修改成功");
 
-        shown = Expect(app, Rows + "/nameTx \"张三丰\"");
+        shown = app.Expect(Rows + "/nameTx \"张三丰\"");
         Assert.Contains(Rows + "/PhoneTx \"13900000009\"", shown);
         Assert.Equal(("张三丰", "13900000009", 8u), (p.Realname, p.Telphone, p.Pupillarydis));
     }
@@ -206,9 +176,9 @@ public class PatientTests
         using var server = new TestServer();
         var p = Seed(server, "doctor01 13900000001 张三");
         Seed(server, "doctor02 13900000008 郑十");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}/MessageChangeBt");
-        Expect(app, Form + "/SureBt");
+        app.Expect(Form + "/SureBt");
         app.Run($"click {Form}/SureBt");
         app.ConfirmTip("信息未修改，请修改信息后再提交！！");
         app.Run($"type {Fields}/PhoneGo/Input 13900000008");
@@ -224,14 +194,14 @@ public class PatientTests
         using var server = new TestServer();
         Seed(server, "doctor01 13900000001 张三");
         Seed(server, "doctor01 13900000002 李四");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}[0]/MessageChangeBt");
-        Expect(app, Form + "/DelBt [Button]");
+        app.Expect(Form + "/DelBt [Button]");
         app.Run($"click {Form}/DelBt");
         app.ConfirmTip("确认删除用户吗?");
         app.ConfirmTip("用户删除成功");
 
-        var shown = Expect(app, Rows + "[0]/nameTx \"张三\"");
+        var shown = app.Expect(Rows + "[0]/nameTx \"张三\"");
         Assert.Contains(Rows + "[1] (hidden)", shown);
         Assert.Null(server.Host.Store.FindPatientByPhone("13900000002"));
     }
@@ -241,12 +211,12 @@ public class PatientTests
     {
         using var server = new TestServer();
         Seed(server, "doctor01 13900000001 张三 training");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         // The list asks for the running session (10121, 10141, 10145) and then labels the row.
-        Expect(app, Rows + "/nameTx \"张三\"");
+        app.Expect(Rows + "/nameTx \"张三\"");
         Assert.True(TestServer.Until(() => server.Lines.Any(l => l.Contains("==> 20146"))));
         app.Run($"click {Rows}/MessageChangeBt");
-        Expect(app, Fields + "/TrainCheckState/TrainStateDown/Label \"训练中\"");
+        app.Expect(Fields + "/TrainCheckState/TrainStateDown/Label \"训练中\"");
         app.Run($"click {Form}/DelBt");
         app.ConfirmTip("该用户正在训练中，请终止训练后再删除！！");
         Assert.DoesNotContain(server.Lines, l => l.Contains("<== 10321"));
@@ -258,9 +228,9 @@ public class PatientTests
     {
         using var server = new TestServer();
         var p = Seed(server, "doctor01 13900000001 张三");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}/MessageChangeBt");
-        Expect(app, Fields + "/SelfLuRuToggle_f [Toggle off]");
+        app.Expect(Fields + "/SelfLuRuToggle_f [Toggle off]");
         app.Run($"toggle {Fields}/SelfLuRuToggle_f on");
         app.Run($"type {Exam}/JMYGFGo/DSCInput_f -1.25");
         app.Run($"type {Exam}/BCCGo/BCCInput_f +0.50");
@@ -283,9 +253,9 @@ public class PatientTests
     {
         using var server = new TestServer();
         Seed(server, "doctor01 13900000001 张三");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}/MessageChangeBt");
-        Expect(app, Fields + "/SelfLuRuToggle_f");
+        app.Expect(Fields + "/SelfLuRuToggle_f");
         app.Run($"toggle {Fields}/SelfLuRuToggle_f on");
         foreach (var (field, value, tip) in new[]
         {
@@ -308,9 +278,9 @@ public class PatientTests
     {
         using var server = new TestServer();
         Seed(server, "doctor02 13900000008 郑十");
-        using var app = Open(server, "doctor02", "abc456");
+        using var app = LoggedIn(server, discoverable: true, account: "doctor02", password: "abc456");
         app.Run($"click {Rows}/MessageChangeBt");
-        var shown = Expect(app, Form + "/TitleImg/title \"信息修改\"");
+        var shown = app.Expect(Form + "/TitleImg/title \"信息修改\"");
         Assert.Contains(Fields + "/SelfLuRuToggle_f (hidden)", shown);
         Assert.Contains(Fields + "/LuRuPanel_f (hidden)", shown);
     }
@@ -320,14 +290,14 @@ public class PatientTests
     {
         using var server = new TestServer();
         var p = Seed(server, "doctor01 13900000001 张三");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}/RechargeRMBBt");
-        Expect(app, Recharge + "/numTx \"您即将为张三用户增加训练次数\"");
-        app.Run($"type {Recharge}/AddNumInput 5");
-        app.Run($"click {Recharge}/ConfrimBt");
+        app.Expect(RechargeNum + "/numTx \"您即将为张三用户增加训练次数\"");
+        app.Run($"type {RechargeNum}/AddNumInput 5");
+        app.Run($"click {RechargeNum}/ConfrimBt");
         app.ConfirmTip("添加训练次数成功！");
 
-        var shown = Expect(app, Rows + "/TrainCount \"0/15\"");
+        var shown = app.Expect(Rows + "/TrainCount \"0/15\"");
         Assert.DoesNotContain("RechargeNumPanel", shown);
         Assert.Equal(15u, p.Trainnum);
         Assert.Equal(5u, Assert.Single(p.Recharges).Paynum);
@@ -338,13 +308,13 @@ public class PatientTests
     {
         using var server = new TestServer();
         var p = Seed(server, "doctor01 13900000001 张三");
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         app.Run($"click {Rows}/RechargeRMBBt");
-        Expect(app, Recharge + "/ConfrimBt");
+        app.Expect(RechargeNum + "/ConfrimBt");
         foreach (var (input, tip) in new[] { ("", "请正确输入增加次数"), ("-3", "请正确输入增加次数"), ("2.5", "请正确输入增加次数"), ("0", "增加训练的次数需大于0") })
         {
-            app.Run($"type {Recharge}/AddNumInput {input}");
-            app.Run($"click {Recharge}/ConfrimBt");
+            app.Run($"type {RechargeNum}/AddNumInput {input}");
+            app.Run($"click {RechargeNum}/ConfrimBt");
             app.ConfirmTip(tip);
         }
         Assert.Equal(10u, p.Trainnum);

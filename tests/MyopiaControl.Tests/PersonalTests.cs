@@ -1,14 +1,12 @@
-using Headset;
 using Renci.SshNet;
 using Xunit;
+using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
 /// <summary>Issue 11: the personal centre (profile, nickname, avatar, password, phone, interaction control, copyright, log upload) and the hospital centre.</summary>
 public class PersonalTests
 {
-    private const string Frame = "Canvas/M_CommonPanel(Clone)";
-    private const string Person = "Canvas/PersonMianPanel(Clone)/WhiteBgImg";
     private const string Hospital = "Canvas/HospitalMianPanel(Clone)/WhiteBgImg";
     private const string Heads = "Canvas/ChangeHeadPanel(Clone)/ChangeHead";
     private const string Password = "Canvas/PChangePasswordPanel(Clone)/PChangePasswordGo";
@@ -20,10 +18,8 @@ public class PersonalTests
     /// <summary>Logs in and opens the personal-centre tab; returns what it shows.</summary>
     private static string OpenPersonal(App app, string account, string password, string panel = Person)
     {
-        app.LogIn(account, password);
-        app.WaitFor("Canvas/UserMainPanel(Clone)");
-        app.Run($"click {Frame}/DownImg/PersonManagerBt");
-        return app.WaitFor(panel + "/BanQuanBt");
+        LogInToPatients(app, account, password);
+        return OpenTab(app, "PersonManagerBt", panel + "/BanQuanBt");
     }
 
     [Fact]
@@ -49,8 +45,7 @@ public class PersonalTests
         app.WaitFor("PChangeDataPanel(Clone)/PChangeDataGo/UserNameInput [InputField \"张医生\"]");
         app.Run("type Canvas/PChangeDataPanel(Clone)/PChangeDataGo/UserNameInput 张主任");
         app.Run("click Canvas/PChangeDataPanel(Clone)/PChangeDataGo/ConfirmBt");
-        var shown = app.WaitFor(Person + "/GrayBGimg/Name \"张主任\"");
-        Assert.Contains(Person + "/GrayBGimg/Name \"张主任\"", shown);
+        var shown = app.Expect(Person + "/GrayBGimg/Name \"张主任\"");
         Assert.DoesNotContain("PChangeDataPanel", shown);
         Assert.Equal("张主任", server.Host.Store.GetStaff(1).RealName);
     }
@@ -84,7 +79,7 @@ public class PersonalTests
         app.Run($"click {Person}/BackBt");
         app.ConfirmTip("是否确认退出？");
         app.LogIn("doctor01", "newpw1");
-        Assert.Contains(Frame + "/UpImg/UpTx \"用户管理\"", app.WaitFor("Canvas/UserMainPanel(Clone)"));
+        Assert.Contains(Frame + "/UpImg/UpTx \"用户管理\"", app.WaitFor(PatientTab));
     }
 
     [Fact]
@@ -171,16 +166,13 @@ public class PersonalTests
         Assert.Equal("13800000001", server.Host.Store.GetStaff(1).Telphone);
     }
 
-    private static string Other(string code) => code == "000000" ? "111111" : "000000";
-
     [Fact]
     public void InteractionControlGoesToTheServerAndEachConnectedHeadset()
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
         OpenPersonal(app, "doctor01", "abc123");
-        using var headset = new Device("H1", "AA:BB:CC:DD:EE:01");
-        headset.Connect(app.BluetoothPort());
+        using var headset = Connected(app, "H1", "AA:BB:CC:DD:EE:01");
         Assert.NotNull(headset.WaitForReceived(25000));
         app.Run($"click {Person}/SettingBt");
         app.WaitFor(Input + "/SureButton");

@@ -1,21 +1,15 @@
-using System.Reflection;
-using System.Runtime.Loader;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Server;
 using Xunit;
+using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
 /// <summary>Issue 7: a patient's records, check details, trend charts, recharge history, printing and report images.</summary>
 public class RecordTests
 {
-    private const string Row = "Canvas/UserMainPanel(Clone)/WhiteBgImg/ToolContent/ContentCeil(Clone)";
     private const string Tabs = "Canvas/RecordPanel(Clone)/toggleGroup";
-    private const string Train = "Canvas/TrianRecordPanel(Clone)";
-    private const string TrainRows = Train + "/View/Viewport/Content";
-    private const string Checks = "Canvas/CheckRecordPanel(Clone)";
-    private const string CheckRows = Checks + "/View/Viewport/Content/grid";
     private const string Info = "Canvas/CheckRecordInfoPanel(Clone)";
     private const string InfoFields = Info + "/ScrollView/Viewport/Content";
     private const string SelfInfo = "Canvas/CheckSelfRecordInfoPanel(Clone)";
@@ -27,41 +21,19 @@ public class RecordTests
     /// <summary>Where ReportViewScreenshot saves off Android: Application.dataPath + "\..\ReportScreenshot/", the app's folder being the test's.</summary>
     private static readonly string ReportFolder = AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + "\\..\\ReportScreenshot/";
 
-    /// <summary>A logged-in app showing the patient tab, the tablet made discoverable so its Bluetooth tip stays away.</summary>
-    private static App Open(TestServer server)
-    {
-        var app = new App(server.Host);
-        var activity = Context(app).LoadFromAssemblyName(new AssemblyName("Android")).GetType("Android.UnityPlayer").GetField("currentActivity").GetValue(null);
-        activity.GetType().GetMethod("SetDiscoverableTimeout").Invoke(activity, null);
-        app.LogIn("doctor01", "abc123");
-        Expect(app, Row + "/TrainViewBt");
-        return app;
-    }
-
-    private static AssemblyLoadContext Context(App app) =>
-        (AssemblyLoadContext)typeof(App).GetField("mContext", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(app);
-
     /// <summary>Patient 张三 with the sample records (Store.SeedRecords) filed the given number of times.</summary>
     private static Patient Seed(TestServer server, int records = 1)
     {
-        string line = server.Host.Store.SeedPatient("doctor01 13900000001 张三");
-        var p = server.Host.Store.GetPatient(uint.Parse(line.Split(' ')[1]));
+        var p = Jobs.Seed(server, "doctor01 13900000001 张三");
         for (int i = 0; i < records; i++)
             server.Host.Store.SeedRecords(p.Peopleid.ToString());
         return p;
     }
 
-    private static string Expect(App app, string text)
-    {
-        var shown = app.WaitFor(text);
-        Assert.Contains(text, shown);
-        return shown;
-    }
-
     private static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
 
     /// <summary>Visible rows under the path: each shows its time in tx_tm / TimeTx.</summary>
-    private static int Rows(string shown, string under) =>
+    private static int Listed(string shown, string under) =>
         Regex.Matches(shown, Regex.Escape(under) + "/[^\n]*/(tx_tm|TimeTx) \"").Count;
 
     /// <summary>
@@ -71,9 +43,10 @@ public class RecordTests
     /// </summary>
     private static void OpenRecords(TestServer server, App app)
     {
-        app.Run($"click {Row}/TrainViewBt");
+        app.Expect(Rows + "/TrainViewBt");
+        app.Run($"click {Rows}/TrainViewBt");
         Assert.True(TestServer.Until(() => server.Lines.Count(l => l.Contains("==> 20192")) >= 2));
-        Expect(app, Train + "/title/bg/tx_name \"张三\"");
+        app.Expect(Train + "/title/bg/tx_name \"张三\"");
     }
 
     /// <summary>Switches the record screen's tab as its toggle group would: the old tab off, then the new one on.</summary>
@@ -88,16 +61,16 @@ public class RecordTests
     {
         OpenRecords(server, app);
         Tab(app, "TrainToggle", "CheckToggle");
-        Expect(app, Checks + "/Top/SearchBt");
+        app.Expect(Checks + "/Top/SearchBt");
         app.Run($"type {Checks}/Top/Begin/DatePicker {Day(-30)}");
         app.Run($"click {Checks}/Top/SearchBt");
-        return Expect(app, CheckRows + "/ContentCell(Clone)");
+        return app.Expect(CheckRows + "/ContentCell(Clone)");
     }
 
     /// <summary>Types a well-formed MAC (lower case) into the open printer panel and connects.</summary>
     private static void ConnectPrinter(App app)
     {
-        Expect(app, PrinterPanel + "/ConnectButton");
+        app.Expect(PrinterPanel + "/ConnectButton");
         string[] mac = { "ab", "12", "cd", "34", "ef", "56" };
         for (int i = 0; i < 6; i++)
             app.Run($"type {PrinterPanel}/{i + 1}_InputField {mac[i]}");
@@ -149,7 +122,7 @@ public class RecordTests
     {
         using var server = new TestServer();
         Seed(server);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
         var shown = app.Show();
         Assert.Contains(Tabs + "/TrainToggle [Toggle on]", shown);
@@ -157,10 +130,10 @@ public class RecordTests
         Assert.Contains(server.Lines, l => l.Contains("<== 10121"));
 
         Tab(app, "TrainToggle", "CheckToggle");
-        shown = Expect(app, Checks + "/Top/Type/Dropdown [Dropdown 0: *检查记录 | 自检记录]");
+        shown = app.Expect(Checks + "/Top/Type/Dropdown [Dropdown 0: *检查记录 | 自检记录]");
         Assert.DoesNotContain(Train, shown);
         Tab(app, "CheckToggle", "RechargeToggle");
-        shown = Expect(app, "Canvas/RechargeRecordPanel(Clone)/NoFind");
+        shown = app.Expect("Canvas/RechargeRecordPanel(Clone)/NoFind");
         Assert.DoesNotContain(Checks, shown);
 
         app.Run("click Canvas/RecordPanel(Clone)/TitleImg/BackBt");
@@ -174,32 +147,32 @@ public class RecordTests
     {
         using var server = new TestServer();
         Seed(server, records: 2);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
 
         app.Run($"type {Train}/Top/Begin/DatePicker {Day(-5)}");
         app.Run($"click {Train}/Top/SearchBt");
-        var shown = Expect(app, Train + "/PageSet(Clone)/Container/Item/TwoBt \"2\" [Button]");
-        Assert.Equal(6, Rows(shown, TrainRows));
+        var shown = app.Expect(Train + "/PageSet(Clone)/Container/Item/TwoBt \"2\" [Button]");
+        Assert.Equal(6, Listed(shown, TrainRows));
         Assert.Contains(TrainRows + "/TrianRecordPanelCeil(Clone)[0]/tx_kind \"立体视训练\"", shown);
         Assert.Contains(TrainRows + "/TrianRecordPanelCeil(Clone)[0]/tx_stere \"100\"\"", shown);
         app.Run($"click {Train}/PageSet(Clone)/Container/Item/TwoBt");
-        shown = Expect(app, TrainRows + "/TrianRecordPanelCeil(Clone)[0] (hidden)");
-        Assert.Equal(4, Rows(shown, TrainRows));
+        shown = app.Expect(TrainRows + "/TrianRecordPanelCeil(Clone)[0] (hidden)");
+        Assert.Equal(4, Listed(shown, TrainRows));
         Assert.Contains(TrainRows + "/TrianRecordPanelAdjustCeil(Clone)[0]/tx_param_p \"L:-1.50D R:-2.0D\"", shown);
 
         app.Run($"select {Train}/Top/TrianKindDropdown 3");
         app.Run($"click {Train}/Top/SearchBt");
-        shown = Expect(app, TrainRows + "/TrianRecordPanelAdjustCeil(Clone)[0] (hidden)");
-        Assert.Equal(2, Rows(shown, TrainRows));
+        shown = app.Expect(TrainRows + "/TrianRecordPanelAdjustCeil(Clone)[0] (hidden)");
+        Assert.Equal(2, Listed(shown, TrainRows));
         Assert.Contains(TrainRows + "/TrianRecordPanelCeil(Clone)[1]/tx_fucou \"+12Δ\"", shown);
         Assert.Contains(Train + "/PageSet(Clone)/Container/Item/TwoBt (hidden)", shown);
 
         app.Run($"select {Train}/Top/TrianKindDropdown 1");
         app.Run($"type {Train}/Top/End/DatePicker {Day(-3)}");
         app.Run($"click {Train}/Top/SearchBt");
-        shown = Expect(app, TrainRows + "/TrianRecordPanelCeil(Clone)[0] (hidden)");
-        Assert.Equal(2, Rows(shown, TrainRows));
+        shown = app.Expect(TrainRows + "/TrianRecordPanelCeil(Clone)[0] (hidden)");
+        Assert.Equal(2, Listed(shown, TrainRows));
         Assert.Contains(TrainRows + "/TrianRecordPanelAdjustCeil(Clone)[0]/tx_eye \"左眼\"", shown);
     }
 
@@ -212,37 +185,37 @@ public class RecordTests
         p.Exam_rightSightParam = 3;
         server.Host.Store.AddCheckRecord(p.Peopleid, new CheckRecord { Adjust_check = 1, Exam_leftperiod = 999, Exam_rightperiod = 4, Exam_eyesperiod = 999, Levelpos = "999" });
         server.Host.Store.AddManualEntry(p.Peopleid, new ManualEntry { Hirschbeng = 1, Hirschbengarg = "-1.25;;;;", Worth4 = 1, Worth4arg = "4;;;;;;" });
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
 
         var shown = ShowChecks(server, app);
-        Assert.Equal(4, Rows(shown, CheckRows));
+        Assert.Equal(4, Listed(shown, CheckRows));
         Assert.Contains(CheckRows + "/ContentCell(Clone)[1]/RongHeTx \"8/18\"", shown);
         Assert.Contains(CheckRows + "/ContentCell(Clone)[1]/EyePosTx \"BI(-) 3Δ\"", shown);
         app.Run($"click {CheckRows}/ContentCell(Clone)[1]/ViewBt");
-        shown = Expect(app, InfoFields + "/info/tx_Stere \"100\"\"");
+        shown = app.Expect(InfoFields + "/info/tx_Stere \"100\"\"");
         Assert.Contains(InfoFields + "/info/tx_RSightParam \"0.6(20/30)\"", shown);
         Assert.Contains(InfoFields + "/info/tx_Lperiod \"11cpm\"", shown);
         Assert.Contains(InfoFields + "/info/tx_LpassTime \"2.1/2.4\"", shown);
         Assert.Contains(InfoFields + "/info/tx_Fucou \"-/+18Δ/-\"", shown);
 
         app.Run($"toggle {Info}/IsInsertChartToggle on");
-        shown = Expect(app, "; 左眼: 6,8,11]");
+        shown = app.Expect("; 左眼: 6,8,11]");
         Assert.Contains("; 集合: 10,14,18; 散开: -4,-6,-8]", shown);
         Assert.Contains("; 立体视: 400,200,100]", shown);
         Assert.Contains(InfoFields + "/AdjustPanl/YanBieDropdown [Dropdown 0: *左眼 | 右眼 | 双眼]", shown);
         app.Run($"select {InfoFields}/AdjustPanl/YanBieDropdown 1");
-        shown = Expect(app, "; 右眼: 5,7,9]");
+        shown = app.Expect("; 右眼: 5,7,9]");
         Assert.Contains(InfoFields + "/AdjustPanl/ShiBiaoDropdown [Dropdown 0: *0.6(20/30) | 0.5(20/40)]", shown);
         app.Run($"select {InfoFields}/AdjustPanl/ShiBiaoDropdown 1");
-        Expect(app, "; 右眼: 4,4]");
+        app.Expect("; 右眼: 4,4]");
 
         app.Run($"click {Info}/TitleImg/BackBt");
         app.Run($"select {Checks}/Top/Type/Dropdown 1");
         app.Run($"click {Checks}/Top/SearchBt");
-        shown = Expect(app, CheckRows + "/ContentSelfCell(Clone)/LuRuTimeTx");
+        shown = app.Expect(CheckRows + "/ContentSelfCell(Clone)/LuRuTimeTx");
         Assert.Contains(CheckRows + "/ContentCell(Clone)[0] (hidden)", shown);
         app.Run($"click {CheckRows}/ContentSelfCell(Clone)/ViewBt");
-        shown = Expect(app, SelfInfo + "/ScrollView/Viewport/Content/info/tx_JMYGF_DSC \"-1.25\"");
+        shown = app.Expect(SelfInfo + "/ScrollView/Viewport/Content/info/tx_JMYGF_DSC \"-1.25\"");
         Assert.Contains(SelfInfo + "/ScrollView/Viewport/Content/info/tx_WORTH_33CM \"4\"", shown);
         Assert.Contains(SelfInfo + "/ScrollView/Viewport/Content/info/tx_birthday \"2015年06月01日\"", shown);
     }
@@ -252,22 +225,22 @@ public class RecordTests
     {
         using var server = new TestServer();
         Seed(server);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         ShowChecks(server, app);
         app.Run($"click {Checks}/Top/ShowChartBt");
-        var shown = Expect(app, "; 左眼: 6,8,11]");
+        var shown = app.Expect("; 左眼: 6,8,11]");
         Assert.Contains(Chart + "/YanBieDropdown [Dropdown 0: *左眼 | 右眼 | 双眼]", shown);
         Assert.Contains(Chart + "/ShiBiaoDropdown [Dropdown 0: *0.8]", shown);
         app.Run($"select {Chart}/YanBieDropdown 2");
-        Expect(app, "; 双眼: 8,10,12]");
+        app.Expect("; 双眼: 8,10,12]");
 
         app.Run($"toggle {Chart}/toggleGroup/AdjustToggle off");
         app.Run($"toggle {Chart}/toggleGroup/RongheToggle on");
-        shown = Expect(app, "; 集合: 10,14,18; 散开: -4,-6,-8]");
+        shown = app.Expect("; 集合: 10,14,18; 散开: -4,-6,-8]");
         Assert.Contains(Chart + "/AdjustPanl (hidden)", shown);
         app.Run($"toggle {Chart}/toggleGroup/RongheToggle off");
         app.Run($"toggle {Chart}/toggleGroup/3DEyeToggle on");
-        shown = Expect(app, "; 立体视: 400,200,100]");
+        shown = app.Expect("; 立体视: 400,200,100]");
         Assert.Contains(Chart + "/RonghePanl (hidden)", shown);
         Assert.Contains(Chart + "/NoFind (hidden)", shown);
     }
@@ -278,17 +251,17 @@ public class RecordTests
         using var server = new TestServer();
         var p = Seed(server, records: 0);
         server.Host.Store.Recharge(p.Peopleid, 5);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
         Tab(app, "TrainToggle", "RechargeToggle");
-        var shown = Expect(app, Recharges + "/ContentCell(Clone)/chargeNumTx \"5\"");
+        var shown = app.Expect(Recharges + "/ContentCell(Clone)/chargeNumTx \"5\"");
         Assert.Contains("Canvas/RechargeRecordPanel(Clone)/NoFind (hidden)", shown);
 
-        app.Run($"click {Row}/RechargeRMBBt");
-        app.Run("type Canvas/RechargeNumPanel(Clone)/Bg/AddNumInput 3");
-        app.Run("click Canvas/RechargeNumPanel(Clone)/Bg/ConfrimBt");
+        app.Run($"click {Rows}/RechargeRMBBt");
+        app.Run($"type {RechargeNum}/AddNumInput 3");
+        app.Run($"click {RechargeNum}/ConfrimBt");
         app.ConfirmTip("添加训练次数成功！");
-        shown = Expect(app, Recharges + "/ContentCell(Clone)[0]/chargeNumTx \"3\"");
+        shown = app.Expect(Recharges + "/ContentCell(Clone)[0]/chargeNumTx \"3\"");
         Assert.Contains(Recharges + "/ContentCell(Clone)[1]/chargeNumTx \"5\"", shown);
     }
 
@@ -297,7 +270,7 @@ public class RecordTests
     {
         using var server = new TestServer();
         Seed(server);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
         app.Run($"type {Train}/Top/Begin/DatePicker {Day(-5)}");
         app.Run($"click {Train}/Top/PrintBt");
@@ -321,13 +294,13 @@ public class RecordTests
         using var server = new TestServer();
         var p = Seed(server);
         server.Host.Store.AddManualEntry(p.Peopleid, new ManualEntry { Bcc = 1, Bccarg = "+0.50;" });
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
         app.Run($"type {Train}/Top/Begin/DatePicker {Day(-5)}");
         app.Run($"click {Train}/Top/SearchBt");
         // Listed: the replies to the screen's own searches are in (a reply that comes after
         // the click is the one printed).
-        Expect(app, TrainRows + "/TrianRecordPanelAdjustCeil(Clone)[1]/tx_tm");
+        app.Expect(TrainRows + "/TrianRecordPanelAdjustCeil(Clone)[1]/tx_tm");
         app.Run($"click {Train}/Top/PrintBt");
         ConnectPrinter(app);
         var train = Job(app, 1).GetProperty("content");
@@ -341,9 +314,9 @@ public class RecordTests
         Tab(app, "TrainToggle", "CheckToggle");
         app.Run($"type {Checks}/Top/Begin/DatePicker {Day(-30)}");
         app.Run($"click {Checks}/Top/SearchBt");
-        Expect(app, CheckRows + "/ContentCell(Clone)[0]/ViewBt");
+        app.Expect(CheckRows + "/ContentCell(Clone)[0]/ViewBt");
         app.Run($"click {CheckRows}/ContentCell(Clone)[0]/ViewBt");
-        Expect(app, InfoFields + "/info/tx_Stere \"100\"\"");
+        app.Expect(InfoFields + "/info/tx_Stere \"100\"\"");
         app.Run($"click {Info}/PrintBt");
         app.Run($"click {App.Tip}/group/SureButton");
         var check = Job(app, 2);
@@ -353,7 +326,7 @@ public class RecordTests
 
         // A4 goes through PDFPrinter only on Android: here the page is saved and nothing printed.
         app.Run($"click {Info}/PrintBt");
-        Expect(app, App.Tip + "/group/CancelButton/Text \"A4打印\"");
+        app.Expect(App.Tip + "/group/CancelButton/Text \"A4打印\"");
         app.Run($"click {App.Tip}/group/CancelButton");
         ExpectReports(app, 1);
         DeleteReports(app);
@@ -361,9 +334,9 @@ public class RecordTests
         app.Run($"click {Info}/TitleImg/BackBt");
         app.Run($"select {Checks}/Top/Type/Dropdown 1");
         app.Run($"click {Checks}/Top/SearchBt");
-        Expect(app, CheckRows + "/ContentSelfCell(Clone)/ViewBt");
+        app.Expect(CheckRows + "/ContentSelfCell(Clone)/ViewBt");
         app.Run($"click {CheckRows}/ContentSelfCell(Clone)/ViewBt");
-        Expect(app, SelfInfo + "/ScrollView/Viewport/Content/info/tx_BBC \"+0.50;\"");
+        app.Expect(SelfInfo + "/ScrollView/Viewport/Content/info/tx_BBC \"+0.50;\"");
         app.Run($"click {SelfInfo}/PrintBt");
         var self = Job(app, 3);
         Assert.Equal(3, self.GetProperty("type").GetInt32());
@@ -376,7 +349,7 @@ public class RecordTests
         using var server = new TestServer();
         var p = Seed(server);
         server.Host.Store.AddManualEntry(p.Peopleid, new ManualEntry());
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         try
         {
             OpenRecords(server, app);
@@ -388,11 +361,12 @@ public class RecordTests
             Tab(app, "TrainToggle", "CheckToggle");
             app.Run($"type {Checks}/Top/Begin/DatePicker {Day(-30)}");
             app.Run($"click {Checks}/Top/SearchBt");
-            Expect(app, CheckRows + "/ContentCell(Clone)[0]/ViewBt");
+            app.Expect(CheckRows + "/ContentCell(Clone)[0]/ViewBt");
             app.Run($"click {CheckRows}/ContentCell(Clone)[0]/ViewBt");
-            Expect(app, InfoFields + "/info/tx_Stere");
+            // The details are in (the toggle asks for the history with them).
+            app.Expect(InfoFields + "/info/tx_Stere \"100\"\"");
             app.Run($"toggle {Info}/IsInsertChartToggle on");
-            Expect(app, "; 立体视: 400,200,100]");
+            app.Expect("; 立体视: 400,200,100]");
             app.Run($"click {Info}/SaveBt");
             // The results page, then the history charts' page.
             app.ConfirmTip(Saved);
@@ -400,16 +374,16 @@ public class RecordTests
 
             app.Run($"click {Info}/TitleImg/BackBt");
             app.Run($"click {Checks}/Top/ShowChartBt");
-            Expect(app, "; 左眼: 6,8,11]");
+            app.Expect("; 左眼: 6,8,11]");
             app.Run($"click {Chart}/SaveBt");
             app.ConfirmTip(Saved);
             app.Run("click Canvas/CheckRecordChartPanel(Clone)/TitleImg/BackBt");
 
             app.Run($"select {Checks}/Top/Type/Dropdown 1");
             app.Run($"click {Checks}/Top/SearchBt");
-            Expect(app, CheckRows + "/ContentSelfCell(Clone)/ViewBt");
+            app.Expect(CheckRows + "/ContentSelfCell(Clone)/ViewBt");
             app.Run($"click {CheckRows}/ContentSelfCell(Clone)/ViewBt");
-            Expect(app, SelfInfo + "/ScrollView/Viewport/Content/info/tx_name \"张三\"");
+            app.Expect(SelfInfo + "/ScrollView/Viewport/Content/info/tx_name \"张三\"");
             app.Run($"click {SelfInfo}/SaveBt");
             app.ConfirmTip(Saved);
             ExpectReports(app, 5);
@@ -425,9 +399,9 @@ public class RecordTests
     {
         using var server = new TestServer();
         Seed(server, records: 0);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
-        Expect(app, Train + "/NoFind\n");
+        app.Expect(Train + "/NoFind\n");
         app.Run($"click {Train}/Top/PrintBt");
         app.ConfirmTip("没有训练数据，请搜索出训练数据再试！！");
         app.Run($"click {Train}/Top/SaveBt");
@@ -441,11 +415,11 @@ public class RecordTests
     {
         using var server = new TestServer();
         Seed(server);
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
         app.Run($"type {Train}/Top/Begin/DatePicker {Day(-5)}");
         app.Run($"click {Train}/Top/PrintBt");
-        Expect(app, PrinterPanel + "/ConnectButton");
+        app.Expect(PrinterPanel + "/ConnectButton");
         app.Run($"type {PrinterPanel}/1_InputField A:");
         Assert.Contains(PrinterPanel + "/1_InputField [InputField \"\"]", app.Show());
         foreach (var (field, value) in new[] { (1, "AB"), (2, "12"), (3, "CD"), (4, "34"), (5, "EF") })
@@ -458,7 +432,7 @@ public class RecordTests
 
         app.Run($"click {PrinterPanel}/BackBt");
         app.Run($"click {Train}/Top/PrintBt");
-        var shown = Expect(app, PrinterPanel + "/5_InputField [InputField \"EF\"]");
+        var shown = app.Expect(PrinterPanel + "/5_InputField [InputField \"EF\"]");
         Assert.Contains(PrinterPanel + "/1_InputField [InputField \"AB\"]", shown);
         Assert.Contains(PrinterPanel + "/6_InputField [InputField \"\"]", shown);
     }
@@ -470,22 +444,21 @@ public class RecordTests
         using var server = new TestServer();
         var p = Seed(server, records: 0);
         server.Host.Store.AddManualEntry(p.Peopleid, new ManualEntry { Worth4 = 1, Worth4arg = "4;;;;;;" });
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
         Tab(app, "TrainToggle", "CheckToggle");
         app.Run($"select {Checks}/Top/Type/Dropdown 1");
         app.Run($"click {Checks}/Top/SearchBt");
-        Expect(app, CheckRows + "/ContentSelfCell(Clone)/ViewBt");
+        app.Expect(CheckRows + "/ContentSelfCell(Clone)/ViewBt");
         for (int i = 0; i < 2; i++)
         {
             app.Run($"click {CheckRows}/ContentSelfCell(Clone)/ViewBt");
-            Expect(app, SelfInfo + "/ScrollView/Viewport/Content/info/tx_WORTH_33CM \"4\"");
+            app.Expect(SelfInfo + "/ScrollView/Viewport/Content/info/tx_WORTH_33CM \"4\"");
             app.Run($"click {SelfInfo}/TitleImg/BackBt");
         }
 
-        var bridge = Context(app).LoadFromAssemblyName(new AssemblyName("MyopiaControl")).GetType("MyopiaControl.Scripts.InnerNetBridge");
-        var instance = bridge.BaseType.BaseType.GetProperty("Instance").GetValue(null);
-        var map = (System.Collections.IDictionary)bridge.GetField("mMap").GetValue(instance);
+        var bridge = app.Instance("InnerNetBridge");
+        var map = (System.Collections.IDictionary)bridge.GetType().GetField("mMap").GetValue(bridge);
         Assert.Equal(1, (int)map[20421].GetType().GetProperty("Count").GetValue(map[20421]));
     }
 
@@ -497,18 +470,18 @@ public class RecordTests
         // Only the right eye was checked, at optotype 0.6; the app first asks for left eye / 0.8.
         p.Exam_rightSightParam = 2;
         server.Host.Store.AddCheckRecord(p.Peopleid, new CheckRecord { Adjust_check = 1, Exam_leftperiod = 999, Exam_rightperiod = 7, Exam_eyesperiod = 999, Levelpos = "999" });
-        using var app = Open(server);
+        using var app = LoggedIn(server, discoverable: true);
         ShowChecks(server, app);
         app.Run($"click {CheckRows}/ContentCell(Clone)/ViewBt");
-        Expect(app, InfoFields + "/info/tx_Rperiod \"7cpm\"");
+        app.Expect(InfoFields + "/info/tx_Rperiod \"7cpm\"");
         app.Run($"toggle {Info}/IsInsertChartToggle on");
-        var shown = Expect(app, "; 右眼: 7,7]");
+        var shown = app.Expect("; 右眼: 7,7]");
         Assert.Contains(InfoFields + "/AdjustPanl/YanBieDropdown [Dropdown 0: *右眼]", shown);
         Assert.Contains(InfoFields + "/AdjustPanl/ShiBiaoDropdown [Dropdown 0: *0.6(20/30)]", shown);
 
         app.Run($"click {Info}/TitleImg/BackBt");
         app.Run($"click {Checks}/Top/ShowChartBt");
-        shown = Expect(app, "; 右眼: 7,7]");
+        shown = app.Expect("; 右眼: 7,7]");
         Assert.Contains(Chart + "/YanBieDropdown [Dropdown 0: *右眼]", shown);
         Assert.Contains(Chart + "/ShiBiaoDropdown [Dropdown 0: *0.6]", shown);
     }

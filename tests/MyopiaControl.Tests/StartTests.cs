@@ -9,9 +9,9 @@ public class StartTests
     {
         using var app = new App();
         var shown = app.WaitFor("LoginBt");
-        Assert.Contains("Canvas/AccountPanel(Clone)/AccountInput [InputField", shown);
-        Assert.Contains("Canvas/AccountPanel(Clone)/PasswordInput [InputField", shown);
-        Assert.Contains("Canvas/AccountPanel(Clone)/LoginBt [Button]", shown);
-        Assert.Contains("Canvas/AccountPanel(Clone)/RegisterBt (hidden)", shown);
+        Assert.Contains(App.Login + "/AccountInput [InputField", shown);
+        Assert.Contains(App.Login + "/PasswordInput [InputField", shown);
+        Assert.Contains(App.Login + "/LoginBt [Button]", shown);
+        Assert.Contains(App.Login + "/RegisterBt (hidden)", shown);
     }
 }

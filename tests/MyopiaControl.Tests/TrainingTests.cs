@@ -1,6 +1,7 @@
 using Headset;
 using Server;
 using Xunit;
+using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
@@ -11,82 +12,19 @@ namespace MyopiaControl.Tests;
 /// </summary>
 public class TrainingTests
 {
-    private const string Frame = "Canvas/M_CommonPanel(Clone)";
-    private const string PatientTab = "Canvas/UserMainPanel(Clone)";
-    private const string Rows = PatientTab + "/WhiteBgImg/ToolContent/ContentCeil(Clone)";
-    private const string Control = "Canvas/UserControlPanel(Clone)";
-    private const string Row = Control + "/Content/ControlCell(Clone)";
-    private const string Bind = "Canvas/BindPanel(Clone)/BindImg";
     private const string Editor = "Canvas/AddProjectPanel(Clone)/Bg";
-    private const string Training = "Canvas/TrainingPanel(Clone)";
-    private const string Bar = "TopCanvas/GameItem(Clone)";
     private const string PJ = "TopCanvas/PupillarydisJawdisSettingPanel(Clone)";
     private const string Sound = "TopCanvas/SoundSettingPanel(Clone)";
     private const string Time = "Canvas/TrainingTimePanel(Clone)/content";
     private const string Working = "\"<color=#19a70a>工作中</color>\"";
-    private const string Choosing = "\"<color=#1a1a1a>训练选择中</color>\"";
-    private const string Mac = "AA:BB:CC:00:00:01";
-    /// <summary>Seconds to wait for what the app, server or headset should do next.</summary>
-    private const double Patience = 20;
 
-    /// <summary>A patient of doctor01 with sessions left and a plan of (traintype, seconds) items.</summary>
-    private static Patient Seed(TestServer server, string name, uint sessions, params (uint Type, uint Seconds)[] plan)
+    /// <summary>The app with the headset connected and 张三 bound to it on the control tab.</summary>
+    private static App Bound(TestServer server, Device headset)
     {
-        var patient = new Patient { Realname = name, Telphone = "1390000" + (1000 + server.Host.Store.ListPatients(1, "", 1, 100, out _).Count), Trainnum = sessions };
-        uint sort = 0;
-        foreach (var (type, seconds) in plan)
-            patient.Plan.Add(new PlanItem { Sort = ++sort, Traintype = type, Sumtime = seconds });
-        Assert.True(server.Host.Store.AddPatient(1, patient));
-        return patient;
-    }
-
-    /// <summary>
-    /// The app with the headset connected (before logging in, as when the app starts with its
-    /// headsets around), logged in as doctor01 on the patient tab.
-    /// </summary>
-    private static App Open(TestServer server, Device headset, string folder = null)
-    {
-        var app = new App(server.Host, folder);
-        headset.ClearMessages();
-        headset.Connect(app.BluetoothPort());
-        Assert.NotNull(headset.WaitForReceived(25008, Patience));
-        app.LogIn("doctor01", "abc123");
-        Expect(app, PatientTab + "/PageSet(Clone)");
+        var app = LoggedIn(server, headset);
+        OpenControl(app);
+        BindPatient(app, "张三");
         return app;
-    }
-
-    private static string Expect(App app, string text, double seconds = Patience)
-    {
-        var shown = app.WaitFor(text, seconds);
-        Assert.Contains(text, shown);
-        return shown;
-    }
-
-    private static void OpenControl(App app)
-    {
-        app.Run($"click {Frame}/DownImg/ControlUIBt");
-        Expect(app, $"{Row}/WorkStateingTx {Choosing}");
-    }
-
-    /// <summary>Binds the patient found by name to the row's headset through the bind panel.</summary>
-    private static void BindPatient(App app, string name)
-    {
-        app.Run($"click {Row}/StateOffGo/AddUserBt");
-        SearchToBind(app, name);
-        // The first press loads the patient's plan (10141), the next binds.
-        int plans = Count(app.Log(), "cmd resp:20142 ");
-        app.Run($"click {Bind}/BindBt");
-        Assert.True(TestServer.Until(() => Count(app.Log(), "cmd resp:20142 ") > plans, Patience));
-        app.Run($"click {Bind}/BindBt");
-        Expect(app, $"{Row}/StateingGo/UserName \"{name}\"");
-    }
-
-    private static void SearchToBind(App app, string name)
-    {
-        Expect(app, Bind + "/Bindnput/FindBt");
-        app.Run($"type {Bind}/Bindnput {name}");
-        app.Run($"click {Bind}/Bindnput/FindBt");
-        Expect(app, Bind + "/UserContent/UserChildImg/name \"" + name + "\"");
     }
 
     /// <summary>Starts the bound patient's training from the row and waits until the headset plays.</summary>
@@ -94,37 +32,39 @@ public class TrainingTests
     {
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
         Assert.NotNull(headset.WaitForReceived(25002, Patience));
-        Expect(app, $"{Row}/WorkStateingTx {Working}");
+        app.Expect($"{Row}/WorkStateingTx {Working}");
     }
 
-    /// <summary>Opens the live view from the row, then the control bar from the view's own button.</summary>
-    private static void OpenBar(App app, string view)
+    /// <summary>Opens the live view from the row; returns what is shown once the text under it is.</summary>
+    private static string OpenLiveView(App app, string shows)
     {
         app.Run($"click {Row}/ChangeSizeBt");
-        Expect(app, $"{Training}/{view}/spreadBt");
+        return app.Expect($"{Training}/{shows}");
+    }
+
+    /// <summary>Opens the control bar from the open live view's own button.</summary>
+    private static void OpenBar(App app, string view)
+    {
+        app.Expect($"{Training}/{view}/spreadBt");
         app.Run($"click {Training}/{view}/spreadBt");
-        Expect(app, Bar + "/GameItemGo/eDirGo/upBt");
+        app.Expect(Bar + "/GameItemGo/eDirGo/upBt");
     }
 
     private static Message Last(Device headset, int protocol) => headset.Received.LastOrDefault(m => m.Protocol == protocol);
-
-    private static int Count(string text, string part) => text.Split(part).Length - 1;
 
     [Fact]
     public void AnItemAddedFromTheEmptyPlanTipIsStoredAndTrained()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5);
+        var patient = AddPatient(server, "张三", 5);
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
 
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
         app.ConfirmTip("该用户暂无训练项目，请前往添加");
-        Expect(app, Editor + "/TitleTx \"添加训练项目\"");
+        app.Expect(Editor + "/TitleTx \"添加训练项目\"");
         app.Run($"select {Editor}/KindDropdown 3");
-        Expect(app, Editor + "/StereoGo/StereInput");
+        app.Expect(Editor + "/StereoGo/StereInput");
         app.Run($"select {Editor}/EyeDropdown 1");
         app.Run($"type {Editor}/TimeInput 5");
         app.Run($"type {Editor}/StereoGo/StereInput 100");
@@ -146,11 +86,11 @@ public class TrainingTests
     public void BindingNeedsSessionsLeftAndSurvivesARestart()
     {
         using var server = new TestServer();
-        Seed(server, "李四", 0, (11, 600));
-        Seed(server, "张三", 5, (11, 600));
+        AddPatient(server, "李四", 0, (11, 600));
+        AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac);
         string folder;
-        using (var app = Open(server, headset))
+        using (var app = LoggedIn(server, headset))
         {
             folder = app.Folder;
             OpenControl(app);
@@ -158,17 +98,16 @@ public class TrainingTests
             SearchToBind(app, "李四");
             app.Run($"click {Bind}/BindBt");
             app.ConfirmTip("训练次数不足，请先添加训练次数！！");
-            Expect(app, "Canvas/RechargeNumPanel(Clone)/Bg/numTx \"您即将为李四用户增加训练次数\"");
-            app.Run("click Canvas/RechargeNumPanel(Clone)/Bg/CloseBt");
+            app.Expect($"{RechargeNum}/numTx \"您即将为李四用户增加训练次数\"");
+            app.Run($"click {RechargeNum}/CloseBt");
             Assert.Contains($"{Row}/StateingGo (hidden)", app.Show());
 
             app.Run($"click {Bind}/CloseBt");
             BindPatient(app, "张三");
         }
-        using (var app = Open(server, headset, folder))
+        using (var app = LoggedIn(server, headset, folder))
         {
-            app.Run($"click {Frame}/DownImg/ControlUIBt");
-            Expect(app, $"{Row}/StateingGo/UserName \"张三\"");
+            OpenTab(app, "ControlUIBt", $"{Row}/StateingGo/UserName \"张三\"");
         }
     }
 
@@ -176,11 +115,9 @@ public class TrainingTests
     public void StartingFromTheControlTabPlaysTheFirstItemOnTheHeadset()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5, (11, 600), (41, 300));
+        var patient = AddPatient(server, "张三", 5, (11, 600), (41, 300));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
 
         var start = headset.WaitForReceived(25001, Patience);
@@ -188,7 +125,7 @@ public class TrainingTests
         Assert.Contains("\"GameTotalSecond\":600", (string)start["Json"]);
         // The accommodation games the server lists go along for the headset's menu.
         Assert.Contains("\"GameId\":7", (string)start["GameInfoJson"]);
-        var shown = Expect(app, $"{Row}/StateingGo/TrainGo/AlikeEyeTx/SliderValueTx \"≈09分5");
+        var shown = app.Expect($"{Row}/StateingGo/TrainGo/AlikeEyeTx/SliderValueTx \"≈09分5");
         Assert.Contains($"{Row}/StateingGo/TrainGo/AlikeEyeTx \"调节训练\"", shown);
         Assert.Equal(1u, patient.Trainstatus);
     }
@@ -197,64 +134,57 @@ public class TrainingTests
     public void ThePatientListStartsOnlyWithSessionsAPlanAndNoSessionRunning()
     {
         using var server = new TestServer();
-        Seed(server, "王五", 0, (11, 600));
-        Seed(server, "赵六", 5);
-        Seed(server, "张三", 5, (11, 600));
+        AddPatient(server, "王五", 0, (11, 600));
+        AddPatient(server, "赵六", 5);
+        AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        Expect(app, Rows + "[2]/nameTx \"王五\"");
+        using var app = LoggedIn(server, headset);
+        app.Expect(Rows + "[2]/nameTx \"王五\"");
 
         app.Run($"click {Rows}[2]/StartTrainBt");
         app.ConfirmTip("训练次数不足，请添加训练次数！！");
-        app.Run("click Canvas/RechargeNumPanel(Clone)/Bg/CloseBt");
+        app.Run($"click {RechargeNum}/CloseBt");
         app.Run($"click {Rows}[1]/StartTrainBt");
         app.ConfirmTip("请先配置训练方案！！");
 
         // With sessions and a plan, the control tab opens with the patient ready to bind.
         app.Run($"click {Rows}[0]/StartTrainBt");
-        Expect(app, $"{Row}/StateOffGo/AddUserBt");
+        app.Expect($"{Row}/StateOffGo/AddUserBt");
         app.Run($"click {Row}/StateOffGo/AddUserBt");
-        Expect(app, $"{Row}/StateingGo/UserName \"张三\"");
+        app.Expect($"{Row}/StateingGo/UserName \"张三\"");
         StartTraining(app, headset);
 
-        app.Run($"click {Frame}/DownImg/UserManagerBt");
-        Expect(app, Rows + "[0]/StartTrainBt/Text \"训练中\"");
+        OpenTab(app, "UserManagerBt", Rows + "[0]/StartTrainBt/Text \"训练中\"");
         app.Run($"click {Rows}[0]/StartTrainBt");
         app.ConfirmTip("当前正在训练，请勿重复训练");
     }
 
     [Theory]
-    [InlineData(11u, (ushort)0, "TrainingAdjustItem(Clone)/ESign")]
     [InlineData(11u, (ushort)6, "Game_BombDisposalExpert(Clone)/SecondRank (hidden)")]
     [InlineData(11u, (ushort)7, "Game_CubeGame(Clone)/Item_1/Cube_1/ESign")]
     [InlineData(31u, (ushort)0, "TrainingBlendItem(Clone)/ResultImg/content/Up (hidden)")]
     [InlineData(41u, (ushort)0, "TrainingStereoItem(Clone)/RandomPointGo (hidden)")]
-    [InlineData(21u, (ushort)0, "TrainingSimultaneousItem(Clone)/ESignTwo")]
     public void TheLiveViewShowsTheGameTheHeadsetPlays(uint traintype, ushort game, string shows)
     {
         using var server = new TestServer();
-        Seed(server, "张三", 5, (traintype, 600));
+        AddPatient(server, "张三", 5, (traintype, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60, Game = game };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
 
-        app.Run($"click {Row}/ChangeSizeBt");
-        var shown = Expect(app, $"{Training}/{shows}");
-        Assert.DoesNotContain("Canvas/LoadingPanel(Clone)", shown);
+        Assert.DoesNotContain("Canvas/LoadingPanel(Clone)", OpenLiveView(app, shows));
     }
 
     [Fact]
     public void TheControlBarAnswersForThePatientAndExplainsTheGame()
     {
         using var server = new TestServer();
-        Seed(server, "张三", 5, (11, 600));
+        AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
+        // The live view shows the game the headset plays, the adjust game's E.
+        Assert.DoesNotContain("Canvas/LoadingPanel(Clone)", OpenLiveView(app, "TrainingAdjustItem(Clone)/ESign"));
         OpenBar(app, "TrainingAdjustItem(Clone)");
 
         app.Run($"click {Bar}/GameItemGo/eDirGo/upBt");
@@ -262,7 +192,7 @@ public class TrainingTests
         // The headset counts it (its first E opens upwards) and reports the new state.
         Assert.True(TestServer.Until(() => headset.Sent.Any(m => m.Protocol == 15003 && ((string)m["Orientation"]).Contains("\"CorrectNumber\":1")), Patience));
         app.Run($"click {Bar}/GameItemGo/describeBt");
-        Expect(app, App.Tip + "/Title \"<b>操作说明</b>\"");
+        app.Expect(App.Tip + "/Title \"<b>操作说明</b>\"");
         Assert.Contains("请仔细观察视标，说出E视标的开口方向。", app.Show());
     }
 
@@ -270,58 +200,54 @@ public class TrainingTests
     public void TheDominantEyeSliderGoesToTheHeadsetThroughTheServer()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5, (21, 600));
+        var patient = AddPatient(server, "张三", 5, (21, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
+        Assert.DoesNotContain("Canvas/LoadingPanel(Clone)", OpenLiveView(app, "TrainingSimultaneousItem(Clone)/ESignTwo"));
         OpenBar(app, "TrainingSimultaneousItem(Clone)");
 
-        Expect(app, Bar + "/GameItemGo/YSYSlider [Slider 0]");
+        app.Expect(Bar + "/GameItemGo/YSYSlider [Slider 0]");
         app.Run($"slide {Bar}/GameItemGo/YSYSlider 0.66");
         // Shown and sent in steps of 10 %.
         Assert.Equal(70u, headset.WaitForReceived(25021, Patience)?["dominanteye"]);
         Assert.Equal(70u, patient.Dominanteye);
-        Expect(app, Bar + "/GameItemGo/YSYSlider/Handle Slide Area/Handle/YSYCurText \"70%\"");
+        app.Expect(Bar + "/GameItemGo/YSYSlider/Handle Slide Area/Handle/YSYCurText \"70%\"");
     }
 
     [Fact]
     public void PausingAsksFirstAndResumingDoesNot()
     {
         using var server = new TestServer();
-        Seed(server, "张三", 5, (11, 600));
+        AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
 
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
         app.ConfirmTip("确认要暂停仪器工作吗？");
         Assert.Equal((ushort)1, headset.WaitForReceived(25006, Patience)?["State"]);
-        Expect(app, $"{Row}/WorkStateingTx \"<color=#fe971e>暂停中</color>\"");
+        app.Expect($"{Row}/WorkStateingTx \"<color=#fe971e>暂停中</color>\"");
         headset.ClearMessages();
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
         Assert.Equal((ushort)2, headset.WaitForReceived(25006, Patience)?["State"]);
-        Expect(app, $"{Row}/WorkStateingTx {Working}");
+        app.Expect($"{Row}/WorkStateingTx {Working}");
     }
 
     [Fact]
     public void PupilDistanceJawRestAndSoundAreSetDuringASession()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5, (11, 600));
+        var patient = AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
+        OpenLiveView(app, "TrainingAdjustItem(Clone)");
         OpenBar(app, "TrainingAdjustItem(Clone)");
 
         headset.ClearMessages();
         app.Run($"click {Bar}/GameItemGo/settingBt");
-        Expect(app, PJ + "/SureButton");
+        app.Expect(PJ + "/SureButton");
         Assert.Equal((ushort)1, headset.WaitForReceived(25006, Patience)?["State"]);
         app.Run($"type {PJ}/EyeDistance/Input 60");
         app.Run($"type {PJ}/JawDistance/Input 100.2");
@@ -335,7 +261,7 @@ public class TrainingTests
         Assert.True(TestServer.Until(() => Last(headset, 25006)?["State"] is ushort state && state == 2, Patience));
 
         app.Run($"click {Bar}/GameItemGo/soundBt");
-        Expect(app, $"{Sound}/Slider/Handle Slide Area/Handle/Num \"0.7\"");
+        app.Expect($"{Sound}/Slider/Handle Slide Area/Handle/Num \"0.7\"");
         app.Run($"click {Sound}/Slider/AddBtn");
         app.Run($"click {Sound}/SureButton");
         var sound = headset.WaitForReceived(25018, Patience);
@@ -348,17 +274,16 @@ public class TrainingTests
     public void EachSoundChangeIsConfirmedOnce()
     {
         using var server = new TestServer();
-        Seed(server, "张三", 5, (11, 600));
+        AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
+        OpenLiveView(app, "TrainingAdjustItem(Clone)");
         OpenBar(app, "TrainingAdjustItem(Clone)");
         for (int i = 1; i <= 2; i++)
         {
             app.Run($"click {Bar}/GameItemGo/soundBt");
-            Expect(app, Sound + "/SureButton");
+            app.Expect(Sound + "/SureButton");
             app.Run($"click {Sound}/SureButton");
             app.ConfirmTip("声音设置成功！");
             Assert.True(TestServer.Until(() => !app.Show().Contains(Sound), Patience));
@@ -370,15 +295,13 @@ public class TrainingTests
     public void TrainingTimeShowsTodaysProgressPerItemUntilTheHeadsetPlays()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5, (11, 600), (41, 300));
+        var patient = AddPatient(server, "张三", 5, (11, 600), (41, 300));
         server.Host.Store.AddTrainRecord(patient.Peopleid, new TrainRecord { Traintype = 11, Traintime = 600, Sumtime = 600 });
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
 
         app.Run($"click {Row}/ChangeSizeBt");
-        var shown = Expect(app, $"{Time}/trainProject/stereopsis/grid/TrainItem(Clone)/Text \"未开始\"");
+        var shown = app.Expect($"{Time}/trainProject/stereopsis/grid/TrainItem(Clone)/Text \"未开始\"");
         Assert.Contains($"{Time}/time/minute \"15\"", shown);
         Assert.Contains($"{Time}/time/TrainTm/minute \"10\"", shown);
         Assert.Contains($"{Time}/time/TrainTmLeft/minute \"5\"", shown);
@@ -387,7 +310,7 @@ public class TrainingTests
 
         // Once the headset plays, the view gives way to the live one.
         StartTraining(app, headset);
-        shown = Expect(app, $"{Training}/TrainingAdjustItem(Clone)");
+        shown = app.Expect($"{Training}/TrainingAdjustItem(Clone)");
         Assert.DoesNotContain("TrainingTimePanel", shown);
     }
 
@@ -395,52 +318,47 @@ public class TrainingTests
     public void ASessionRunsItsItemsThenEndsUnbindsAndIsRecorded()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5, (11, 600), (41, 300));
+        var patient = AddPatient(server, "张三", 5, (11, 600), (41, 300));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 2 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
 
         // Each item's results (15005) are filed, acknowledged (25005), then the next item starts;
         // after the last the session ends (10241) and the headset is told OVER.
         Assert.True(TestServer.Until(() => headset.Received.Any(m => m.Protocol == 25006 && (ushort)m["State"] == 3), 30));
         Assert.Equal(new ushort[] { 0, 3 }, headset.Received.Where(m => m.Protocol == 25001).Select(m => (ushort)m["GameType"]));
-        Assert.Equal(2, headset.Received.Count(m => m.Protocol == 25005));
+        Assert.Equal(2, Count(headset.Received, 25005));
         Assert.Equal(new uint[] { 11, 41 }, patient.TrainRecords.Select(r => r.Traintype));
         Assert.Equal((0u, 4u, 1u), (patient.Trainstatus, patient.Trainnum, patient.Comtimees));
-        Expect(app, $"{Row}/StateOffGo/AddUserBt");
+        app.Expect($"{Row}/StateOffGo/AddUserBt");
 
-        app.Run($"click {Frame}/DownImg/UserManagerBt");
-        Expect(app, Rows + "/TrainCount \"1/4\"");
+        OpenTab(app, "UserManagerBt", Rows + "/TrainCount \"1/4\"");
         app.Run($"click {Rows}/TrainViewBt");
-        var shown = Expect(app, "Canvas/TrianRecordPanel(Clone)/View/Viewport/Content/TrianRecordPanelCeil(Clone)/tx_kind \"立体视训练\"");
-        Assert.Contains("Canvas/TrianRecordPanel(Clone)/View/Viewport/Content/TrianRecordPanelAdjustCeil(Clone)/tx_kind \"调节训练\"", shown);
+        var shown = app.Expect(TrainRows + "/TrianRecordPanelCeil(Clone)/tx_kind \"立体视训练\"");
+        Assert.Contains(TrainRows + "/TrianRecordPanelAdjustCeil(Clone)/tx_kind \"调节训练\"", shown);
     }
 
     [Fact]
     public void EndingWithNothingRunningUnbindsAndEndingEarlyStopsTheSession()
     {
         using var server = new TestServer();
-        var patient = Seed(server, "张三", 5, (11, 600));
+        var patient = AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         app.Run($"click {Row}/StateingGo/PauseBt");
         app.ConfirmTip("确认要结束当前训练吗？");
-        Expect(app, $"{Row}/StateOffGo/AddUserBt");
+        app.Expect($"{Row}/StateOffGo/AddUserBt");
 
         app.Run($"click {Row}/StateOffGo/AddUserBt");
         SearchToBind(app, "张三");
         app.Run($"click {Bind}/BindBt");
-        Expect(app, $"{Row}/StateingGo/UserName \"张三\"");
+        app.Expect($"{Row}/StateingGo/UserName \"张三\"");
         StartTraining(app, headset);
         app.Run($"click {Row}/StateingGo/PauseBt");
         app.ConfirmTip("确认要结束训练吗？");
         Assert.Equal((ushort)3, headset.WaitForReceived(25006, Patience)?["State"]);
         // The session ends (and counts) on the server; the patient stays bound for the next one.
-        Expect(app, $"{Row}/WorkStateingTx {Choosing}");
+        app.Expect($"{Row}/WorkStateingTx {Choosing}");
         Assert.Contains($"{Row}/StateingGo/UserName \"张三\"", app.Show());
         Assert.Equal((0u, 4u, 1u), (patient.Trainstatus, patient.Trainnum, patient.Comtimees));
         Assert.Empty(patient.TrainRecords);
@@ -450,16 +368,14 @@ public class TrainingTests
     public void AHeadsetsHelpRequestOpensItsLiveView()
     {
         using var server = new TestServer();
-        Seed(server, "张三", 5, (11, 600));
+        AddPatient(server, "张三", 5, (11, 600));
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
-        using var app = Open(server, headset);
-        OpenControl(app);
-        BindPatient(app, "张三");
+        using var app = Bound(server, headset);
         StartTraining(app, headset);
 
         headset.RequestHelp();
         app.ConfirmTip("当前机器HS-01需要您的协助,是否前往?");
         // Game type 6 is the fusion check, whose steps the clinician runs from its view.
-        Expect(app, $"{Training}/CheckBlendItem(Clone)/Down/BeginButton");
+        app.Expect($"{Training}/CheckBlendItem(Clone)/Down/BeginButton");
     }
 }

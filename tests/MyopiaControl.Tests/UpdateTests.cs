@@ -11,10 +11,16 @@ namespace MyopiaControl.Tests;
 public class UpdateTests
 {
     private const string Panel = "Canvas/UpdatePanel(Clone)";
-    private const string Unmasked = App.Login + "/msk (hidden)";
 
     private static string AppData(App app, string name) => Path.Combine(app.Folder, "AppData", name);
 
+    /// <summary>A new app folder with its AppData, for what an earlier run left there.</summary>
+    private static string NewFolder()
+    {
+        var folder = Directory.CreateTempSubdirectory("myopia-").FullName;
+        Directory.CreateDirectory(Path.Combine(folder, "AppData"));
+        return folder;
+    }
 
     private static string Offer(string size) =>
         $"{Panel}/DownText \"<color=#808080>发现内容更新，共计需要下载<color=#237cf2>{size}</color>内容</color>\"";
@@ -31,8 +37,7 @@ public class UpdateTests
             var shown = app.WaitFor(Panel + "/group/CancelButton [Button]");
             Assert.Contains(Offer("4.00KB"), shown);
             app.Run($"click {Panel}/group/CancelButton");
-            shown = app.WaitFor(Unmasked);
-            Assert.Contains(Unmasked, shown);
+            shown = app.Expect(App.Unmasked);
             Assert.DoesNotContain(Panel, shown);
             Assert.False(File.Exists(AppData(app, "apkA")));
         }
@@ -40,7 +45,7 @@ public class UpdateTests
         {
             app.WaitFor(Panel + "/group/SureButton [Button]");
             app.Run($"click {Panel}/group/SureButton");
-            Assert.Contains(Unmasked, app.WaitFor(Unmasked));
+            app.Expect(App.Unmasked);
             Assert.True(TestServer.Until(() => File.Exists(AppData(app, "Configuration.json"))));
             Assert.Equal(server.Host.Update.ApkA, File.ReadAllBytes(AppData(app, "apkA")));
             var saved = JsonNode.Parse(File.ReadAllText(AppData(app, "Configuration.json")));
@@ -75,10 +80,10 @@ public class UpdateTests
         var shown = app.WaitFor("更新存在异常，请确认重新更新！！");
         Assert.Contains(App.Tip + "/ContentText \"更新存在异常，请确认重新更新！！\"", shown);
         Assert.Contains(App.Tip + "/group/SureButton/Text \"重试\"", shown);
-        Assert.DoesNotContain(Unmasked, shown);
+        Assert.DoesNotContain(App.Unmasked, shown);
         server.Host.Update.ApkA = good;
         app.Run($"click {App.Tip}/group/SureButton");
-        Assert.Contains(Unmasked, app.WaitFor(Unmasked));
+        app.Expect(App.Unmasked);
         Assert.Equal(good, File.ReadAllBytes(AppData(app, "apkA")));
     }
 
@@ -89,14 +94,13 @@ public class UpdateTests
         string crc = server.Host.Update.Config.Config.ApkB.Crc;
         foreach (var apkB in new[] { null, new byte[] { 1, 2, 3 } })
         {
-            var folder = Directory.CreateTempSubdirectory("myopia-").FullName;
-            Directory.CreateDirectory(Path.Combine(folder, "AppData"));
+            var folder = NewFolder();
             if (apkB != null)
                 File.WriteAllBytes(Path.Combine(folder, "AppData", "apkB"), apkB);
             using var app = new App(server.Host, folder, headsetApp: false);
             Assert.Contains(Offer("8.00KB"), app.WaitFor(Panel + "/group/SureButton [Button]"));
             app.Run($"click {Panel}/group/SureButton");
-            Assert.Contains(Unmasked, app.WaitFor(Unmasked));
+            app.Expect(App.Unmasked);
             Assert.Equal(server.Host.Update.ApkB, File.ReadAllBytes(AppData(app, "apkB")));
             Assert.True(TestServer.Until(() => app.Log().Contains($"crc32B:{crc}，netCrc32B:{crc}")));
             // No apkA was fetched: its log line must get an empty Crc, not throw.
@@ -112,8 +116,7 @@ public class UpdateTests
         net.Version = 2;
         net.Config.ApkA.AppVersionCode = "1.1.0";
         // What a finished download of 1.1.0 leaves when its install did not take.
-        var folder = Directory.CreateTempSubdirectory("myopia-").FullName;
-        Directory.CreateDirectory(Path.Combine(folder, "AppData"));
+        var folder = NewFolder();
         File.WriteAllText(Path.Combine(folder, "AppData", "Configuration.json"), net.ToJson());
         File.WriteAllBytes(Path.Combine(folder, "AppData", "apkA"), server.Host.Update.ApkA);
         using var app = new App(server.Host, folder);
@@ -133,6 +136,6 @@ public class UpdateTests
         server.Host.Update.EmptyConfig = true;
         using var app = new App(server.Host);
         app.ConfirmTip("服务器配置表异常，请检查配置！！");
-        Assert.Contains(Unmasked, app.WaitFor(Unmasked));
+        app.Expect(App.Unmasked);
     }
 }
