@@ -131,8 +131,9 @@ namespace Server
                     {
                         return;
                     }
-                    catch (ObjectDisposedException)
+                    catch (InvalidOperationException)
                     {
+                        // stopped (disposed, or before this thread first waited)
                         return;
                     }
                     accepted(socket);
