@@ -112,7 +112,7 @@ public class AccountTests
         app.WaitFor(Register + "/RegisterBt");
         FillRegister(app, "nurse001", "王护士", "abc123", "13900000009");
         app.Run($"click {Register}/FindCodeBt");
-        app.Run($"type {Register}/CodeInput {server.SmsCode("13900000009")}");
+        app.Run($"type {Register}/CodeInput {app.SmsCode(server, "13900000009")}");
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("注册成功！！");
         app.LogIn("nurse001", "abc123");
@@ -138,7 +138,7 @@ public class AccountTests
         app.ConfirmTip("请输正确的验证码");
 
         app.Run($"click {Register}/FindCodeBt");
-        app.Run($"type {Register}/CodeInput {server.SmsCode("13800000001")}");
+        app.Run($"type {Register}/CodeInput {app.SmsCode(server, "13800000001")}");
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("手机号码已注册");
         FillRegister(app, "doctor01", "王护士", "abc123", "13900000009");
@@ -163,7 +163,7 @@ public class AccountTests
         app.Run($"click {App.Login}/MissPasswordBt");
         app.Run($"type {Password}/TelephoneInput 13800000001");
         app.Run($"click {Password}/FindCodeBt");
-        app.Run($"type {Password}/CodeInput {server.SmsCode("13800000001")}");
+        app.Run($"type {Password}/CodeInput {app.SmsCode(server, "13800000001")}");
         app.Run($"click {Password}/LastBt");
         app.WaitFor(AgainPassword + "/ConfirmBt");
         app.Run($"type {AgainPassword}/NewPasswordInput newpw1");
@@ -189,7 +189,7 @@ public class AccountTests
         app.ConfirmTip("请输入正确的手机号码");
         app.Run($"type {Password}/TelephoneInput 13800000001");
         app.Run($"click {Password}/FindCodeBt");
-        string code = server.SmsCode("13800000001");
+        string code = app.SmsCode(server, "13800000001");
         app.Run($"type {Password}/CodeInput {Other(code)}");
         app.Run($"click {Password}/LastBt");
         app.ConfirmTip("验证码错误");

@@ -140,6 +140,17 @@ public sealed class App : IDisposable
         Run($"click {Login}/LoginBt");
     }
 
+    /// <summary>
+    /// The last SMS code the server sent to the phone, once the app has taken the server's reply
+    /// too: the views that ask for a code check it against the one the reply carries.
+    /// </summary>
+    public string SmsCode(TestServer server, string phone)
+    {
+        string code = server.SmsCode(phone);
+        TestServer.Until(() => Log().Contains(code));
+        return code;
+    }
+
     /// <summary>Waits for a tip with the text, then closes it with its first button.</summary>
     public void ConfirmTip(string content)
     {

@@ -212,9 +212,9 @@ public class PatientTests
         using var server = new TestServer();
         Seed(server, "doctor01 13900000001 张三 training");
         using var app = LoggedIn(server, discoverable: true);
-        // The list asks for the running session (10121, 10141, 10145) and then labels the row.
+        // The list asks for the running session (10121, 10141, 10145); the form shows it once in.
         app.Expect(Rows + "/nameTx \"张三\"");
-        Assert.True(TestServer.Until(() => server.Lines.Any(l => l.Contains("==> 20146"))));
+        Assert.True(TestServer.Until(() => app.Log().Contains("cmd resp:20146 ")));
         app.Run($"click {Rows}/MessageChangeBt");
         app.Expect(Fields + "/TrainCheckState/TrainStateDown/Label \"训练中\"");
         app.Run($"click {Form}/DelBt");

@@ -119,12 +119,12 @@ public class PersonalTests
         app.WaitFor(Phone + "/LastBt");
         app.Run($"type {Phone}/TelephoneInput 13800000001");
         app.Run($"click {Phone}/FindCodeBt");
-        app.Run($"type {Phone}/CodeInput {server.SmsCode("13800000001")}");
+        app.Run($"type {Phone}/CodeInput {app.SmsCode(server, "13800000001")}");
         app.Run($"click {Phone}/LastBt");
         app.WaitFor(NewPhone + "/ConfirmBt");
         app.Run($"type {NewPhone}/TelephoneInput 13900000011");
         app.Run($"click {NewPhone}/FindCodeBt");
-        app.Run($"type {NewPhone}/CodeInput {server.SmsCode("13900000011")}");
+        app.Run($"type {NewPhone}/CodeInput {app.SmsCode(server, "13900000011")}");
         app.Run($"click {NewPhone}/ConfirmBt");
         Assert.Contains("Canvas/SuccsePhonePanel(Clone)/SuccsePhoneGo/BackBt", app.WaitFor("SuccsePhonePanel"));
         Assert.Equal("13900000011", server.Host.Store.GetStaff(1).Telphone);
@@ -145,7 +145,7 @@ public class PersonalTests
         app.ConfirmTip("请输入原来的手机号码");
         app.Run($"type {Phone}/TelephoneInput 13800000001");
         app.Run($"click {Phone}/FindCodeBt");
-        string code = server.SmsCode("13800000001");
+        string code = app.SmsCode(server, "13800000001");
         app.Run($"type {Phone}/CodeInput {Other(code)}");
         app.Run($"click {Phone}/LastBt");
         app.ConfirmTip("请输正确的验证码");
@@ -160,7 +160,7 @@ public class PersonalTests
         app.ConfirmTip("请输入不同的手机号码");
         app.Run($"type {NewPhone}/TelephoneInput 13900000011");
         app.Run($"click {NewPhone}/FindCodeBt");
-        app.Run($"type {NewPhone}/CodeInput {Other(server.SmsCode("13900000011"))}");
+        app.Run($"type {NewPhone}/CodeInput {Other(app.SmsCode(server, "13900000011"))}");
         app.Run($"click {NewPhone}/ConfirmBt");
         app.ConfirmTip("请输正确的验证码");
         Assert.Equal("13800000001", server.Host.Store.GetStaff(1).Telphone);

@@ -33,6 +33,8 @@ public class TrainingTests
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
         Assert.NotNull(headset.WaitForReceived(25002, Patience));
         app.Expect($"{Row}/WorkStateingTx {Working}");
+        // The live view picks its game's view by the game the headset reports it plays (15012).
+        Assert.True(TestServer.Until(() => app.Log().Contains("SetGameID "), Patience));
     }
 
     /// <summary>Opens the live view from the row; returns what is shown once the text under it is.</summary>
