@@ -231,7 +231,7 @@ public class PersonalTests
         app.ConfirmTip("是否提交日志文件？");
         string uploaded = null;
         Assert.True(TestServer.Until(() => (uploaded = sftp.Exists(folder)
-            ? sftp.ListDirectory(folder).Select(f => f.Name).FirstOrDefault(n => !before.Contains(n)) : null) != null));
+            ? sftp.ListDirectory(folder).Where(f => f.IsRegularFile).Select(f => f.Name).FirstOrDefault(n => !before.Contains(n)) : null) != null));
         Assert.Matches(@"^王医生_\d{8}_\d\d_\d\d_\d\d_\d{3}_MyopiaControl_log\.log$", uploaded);
         Assert.Contains("LogicName:PersonMianLogic,Active", sftp.ReadAllText(folder + uploaded));
         // A second upload soon after is asked about differently.
