@@ -601,6 +601,8 @@ namespace MyopiaControl.Scripts
                           new List<Dropdown.OptionData>() { new Dropdown.OptionData("请选择") }
                           : new List<Dropdown.OptionData>() {
                         new Dropdown.OptionData("检查中"), new Dropdown.OptionData("退出检查")  };
+                    TrainStateDp.value = 0;
+                    CheckStateDp.value = 0;
                 }
             }
             else

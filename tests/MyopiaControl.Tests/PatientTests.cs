@@ -206,21 +206,52 @@ public class PatientTests
         Assert.Null(server.Host.Store.FindPatientByPhone("13900000002"));
     }
 
+    /// <summary>
+    /// Opens the edit form from the row of a patient in training. The list asks for the running
+    /// session (10121, 10141, 10145); the form shows it once that is in.
+    /// </summary>
+    private static void EditPatientInTraining(App app, string row)
+    {
+        app.Expect(row + "/nameTx");
+        Assert.True(TestServer.Until(() => app.Log().Contains("cmd resp:20146 ")));
+        app.Run($"click {row}/MessageChangeBt");
+        app.Expect(Fields + "/TrainCheckState/TrainStateDown/Label \"训练中\"");
+    }
+
     [Fact]
     public void DeletingAPatientInTrainingIsRefused()
     {
         using var server = new TestServer();
         Seed(server, "doctor01 13900000001 张三 training");
         using var app = LoggedIn(server, discoverable: true);
-        // The list asks for the running session (10121, 10141, 10145); the form shows it once in.
-        app.Expect(Rows + "/nameTx \"张三\"");
-        Assert.True(TestServer.Until(() => app.Log().Contains("cmd resp:20146 ")));
-        app.Run($"click {Rows}/MessageChangeBt");
-        app.Expect(Fields + "/TrainCheckState/TrainStateDown/Label \"训练中\"");
+        EditPatientInTraining(app, Rows);
         app.Run($"click {Form}/DelBt");
         app.ConfirmTip("该用户正在训练中，请终止训练后再删除！！");
         Assert.DoesNotContain(server.Lines, l => l.Contains("<== 10321"));
         Assert.Single(Staff(server, 1).Patients);
+    }
+
+    [Fact]
+    public void ForcingAPatientOutOfTrainingLeavesTheNextPatientsFormAtItsFirstState()
+    {
+        using var server = new TestServer();
+        Seed(server, "doctor01 13900000001 张三 training");
+        var other = Seed(server, "doctor01 13900000002 李四");
+        using var app = LoggedIn(server, discoverable: true);
+        app.Expect(Rows + "[1]/StartTrainBt/Text \"继续训练\"");
+        EditPatientInTraining(app, Rows + "[1]");
+        app.Run($"select {Fields}/TrainCheckState/TrainStateDown 1");
+        app.Run($"click {Form}/SureBt");
+        app.ConfirmTip("用户信息修改成功");
+        Assert.Contains(server.Lines, l => l.Contains("<== 10241"));
+        app.Expect(Rows + "[1]/StartTrainBt/Text \"开始训练\"");
+
+        app.Run($"click {Rows}[0]/MessageChangeBt");
+        app.Expect(Fields + "/NameGo/Input [InputField \"李四\"]");
+        app.Run($"type {Fields}/NameGo/Input 李四丰");
+        app.Run($"click {Form}/SureBt");
+        app.ConfirmTip("用户信息修改成功");
+        Assert.Equal("李四丰", other.Realname);
     }
 
     [Fact]
