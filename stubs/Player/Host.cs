@@ -73,14 +73,13 @@ namespace Player
             Resources.Load<GameObject>("UI/UserManager/AddUserPanel").transform.Find("ScrollView/Viewport/Content/SexDropDown")
                 .GetComponent<Dropdown>().AddOptions(new List<string> { "男", "女" });
             // RecordeView and CheckRecordChartView take their three tabs as the Toggles under
-            // toggleGroup, in order (training, checks, recharges; accommodation, fusion, stereo);
-            // UserCheckRecordView's type dropdown offers 0 checks, 1 manual entries.
-            var record = Resources.Load<GameObject>("UI/UserManager/RecordPanel").transform;
-            foreach (var tab in new[] { "TrainToggle", "CheckToggle", "RechargeToggle" })
-                record.Find("toggleGroup/" + tab).GetComponent<Toggle>();
-            var chart = Resources.Load<GameObject>("UI/UserManager/CheckRecordChartPanel").transform;
-            foreach (var tab in new[] { "AdjustToggle", "RongheToggle", "3DEyeToggle" })
-                chart.Find("WhiteBgImg/toggleGroup/" + tab).GetComponent<Toggle>();
+            // toggleGroup, in order (training, checks, recharges; accommodation, fusion, stereo),
+            // which is one ToggleGroup; UserCheckRecordView's type dropdown offers 0 checks,
+            // 1 manual entries.
+            AddTabs(Resources.Load<GameObject>("UI/UserManager/RecordPanel").transform.Find("toggleGroup"),
+                "TrainToggle", "CheckToggle", "RechargeToggle");
+            AddTabs(Resources.Load<GameObject>("UI/UserManager/CheckRecordChartPanel").transform.Find("WhiteBgImg/toggleGroup"),
+                "AdjustToggle", "RongheToggle", "3DEyeToggle");
             Resources.Load<GameObject>("UI/UserManager/CheckRecordPanel").transform.Find("Top/Type/Dropdown")
                 .GetComponent<Dropdown>().AddOptions(new List<string> { "检查记录", "自检记录" });
             // CheckChoiseView sends the order of the check rows under Content (GetChild 0-5) and of
@@ -95,6 +94,14 @@ namespace Player
             var root = new GameObject("GameRoot");
             root.AddComponent<UICanvasManager>();
             root.AddComponent<GameLogic>();
+        }
+
+        /// <summary>Puts the tabs under parent into one ToggleGroup on it, as their prefab does.</summary>
+        private static void AddTabs(Transform parent, params string[] tabs)
+        {
+            var group = parent.gameObject.AddComponent<ToggleGroup>();
+            foreach (var tab in tabs)
+                parent.Find(tab).GetComponent<Toggle>().group = group;
         }
 
         private static GameObject AddChild(GameObject parent, string name)

@@ -146,9 +146,15 @@ namespace UnityEngine.UI
         }
 
         private bool m_IsOn;
+        private ToggleGroup m_Group;
 
         public ToggleEvent onValueChanged = new ToggleEvent();
 
+        /// <summary>
+        /// As UGUI, in a group that allows no switching off: turning this on turns the others off
+        /// (each firing its event) before this fires; turning the last one on off keeps it on and
+        /// fires true.
+        /// </summary>
         public bool isOn
         {
             get { return m_IsOn; }
@@ -159,7 +165,24 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_IsOn = value;
-                onValueChanged.Invoke(value);
+                if (m_Group != null && m_Group.isActiveAndEnabled && isActiveAndEnabled
+                    && (m_IsOn || !m_Group.AnyTogglesOn()))
+                {
+                    m_IsOn = true;
+                    m_Group.NotifyToggleOn(this);
+                }
+                onValueChanged.Invoke(m_IsOn);
+            }
+        }
+
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set
+            {
+                m_Group?.m_Toggles.Remove(this);
+                m_Group = value;
+                m_Group?.m_Toggles.Add(this);
             }
         }
 
@@ -167,6 +190,29 @@ namespace UnityEngine.UI
         {
             base.CopyWidgetState(source, map);
             m_IsOn = ((Toggle)source).m_IsOn;
+            group = (ToggleGroup)map(((Toggle)source).m_Group);
+        }
+    }
+
+    /// <summary>As UGUI's ToggleGroup with allowSwitchOff false.</summary>
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal readonly List<Toggle> m_Toggles = new List<Toggle>();
+
+        internal bool AnyTogglesOn()
+        {
+            return m_Toggles.Exists(t => t.isOn);
+        }
+
+        internal void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle t in m_Toggles.ToArray())
+            {
+                if (t != toggle)
+                {
+                    t.isOn = false;
+                }
+            }
         }
     }
 

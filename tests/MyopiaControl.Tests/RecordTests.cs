@@ -49,18 +49,14 @@ public class RecordTests
         app.Expect(Train + "/title/bg/tx_name \"张三\"");
     }
 
-    /// <summary>Switches the record screen's tab as its toggle group would: the old tab off, then the new one on.</summary>
-    private static void Tab(App app, string from, string to)
-    {
-        app.Run($"toggle {Tabs}/{from} off");
-        app.Run($"toggle {Tabs}/{to} on");
-    }
+    /// <summary>Switches the record screen to the tab; its toggle group turns the old one off.</summary>
+    private static void Tab(App app, string to) => app.Run($"toggle {Tabs}/{to} on");
 
     /// <summary>Opens the patient's records, then the check tab listing the last 30 days.</summary>
     private static string ShowChecks(TestServer server, App app)
     {
         OpenRecords(server, app);
-        Tab(app, "TrainToggle", "CheckToggle");
+        Tab(app, "CheckToggle");
         app.Expect(Checks + "/Top/SearchBt");
         app.Run($"type {Checks}/Top/Begin/DatePicker {Day(-30)}");
         app.Run($"click {Checks}/Top/SearchBt");
@@ -129,10 +125,10 @@ public class RecordTests
         Assert.Contains(Train + "/title/bg/tx_title \"示例眼科医院训练记录\"", shown);
         Assert.Contains(server.Lines, l => l.Contains("<== 10121"));
 
-        Tab(app, "TrainToggle", "CheckToggle");
+        Tab(app, "CheckToggle");
         shown = app.Expect(Checks + "/Top/Type/Dropdown [Dropdown 0: *检查记录 | 自检记录]");
         Assert.DoesNotContain(Train, shown);
-        Tab(app, "CheckToggle", "RechargeToggle");
+        Tab(app, "RechargeToggle");
         shown = app.Expect("Canvas/RechargeRecordPanel(Clone)/NoFind");
         Assert.DoesNotContain(Checks, shown);
 
@@ -234,11 +230,10 @@ public class RecordTests
         app.Run($"select {Chart}/YanBieDropdown 2");
         app.Expect("; 双眼: 8,10,12]");
 
-        app.Run($"toggle {Chart}/toggleGroup/AdjustToggle off");
         app.Run($"toggle {Chart}/toggleGroup/RongheToggle on");
         shown = app.Expect("; 集合: 10,14,18; 散开: -4,-6,-8]");
         Assert.Contains(Chart + "/AdjustPanl (hidden)", shown);
-        app.Run($"toggle {Chart}/toggleGroup/RongheToggle off");
+        Assert.Contains(Chart + "/YanBieDropdown (hidden)", shown);
         app.Run($"toggle {Chart}/toggleGroup/3DEyeToggle on");
         shown = app.Expect("; 立体视: 400,200,100]");
         Assert.Contains(Chart + "/RonghePanl (hidden)", shown);
@@ -253,7 +248,7 @@ public class RecordTests
         server.Host.Store.Recharge(p.Peopleid, 5);
         using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
-        Tab(app, "TrainToggle", "RechargeToggle");
+        Tab(app, "RechargeToggle");
         var shown = app.Expect(Recharges + "/ContentCell(Clone)/chargeNumTx \"5\"");
         Assert.Contains("Canvas/RechargeRecordPanel(Clone)/NoFind (hidden)", shown);
 
@@ -311,7 +306,7 @@ public class RecordTests
         Assert.Equal(41, items[0].GetProperty("traintype").GetInt32());
         Assert.Equal("95%", items[0].GetProperty("accuracy").GetString());
 
-        Tab(app, "TrainToggle", "CheckToggle");
+        Tab(app, "CheckToggle");
         app.Run($"type {Checks}/Top/Begin/DatePicker {Day(-30)}");
         app.Run($"click {Checks}/Top/SearchBt");
         app.Expect(CheckRows + "/ContentCell(Clone)[0]/ViewBt");
@@ -358,7 +353,7 @@ public class RecordTests
             app.ConfirmTip(Saved);
             ExpectReports(app, 1);
 
-            Tab(app, "TrainToggle", "CheckToggle");
+            Tab(app, "CheckToggle");
             app.Run($"type {Checks}/Top/Begin/DatePicker {Day(-30)}");
             app.Run($"click {Checks}/Top/SearchBt");
             app.Expect(CheckRows + "/ContentCell(Clone)[0]/ViewBt");
@@ -446,7 +441,7 @@ public class RecordTests
         server.Host.Store.AddManualEntry(p.Peopleid, new ManualEntry { Worth4 = 1, Worth4arg = "4;;;;;;" });
         using var app = LoggedIn(server, discoverable: true);
         OpenRecords(server, app);
-        Tab(app, "TrainToggle", "CheckToggle");
+        Tab(app, "CheckToggle");
         app.Run($"select {Checks}/Top/Type/Dropdown 1");
         app.Run($"click {Checks}/Top/SearchBt");
         app.Expect(CheckRows + "/ContentSelfCell(Clone)/ViewBt");
