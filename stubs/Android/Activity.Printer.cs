@@ -2,8 +2,8 @@
 // well-formed MAC connects; each print job (type and JSON) is written to a file under the data
 // folder's Printer/ and logged. Listener callbacks come from another thread, as Java's do.
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -13,7 +13,6 @@ namespace Android
     {
         private AndroidJavaProxy mPrinterListener;
         private string mPrinterMac;
-        private int mPrintJobs;
 
         public bool SetPrinterListener(AndroidJavaProxy listener)
         {
@@ -42,7 +41,11 @@ namespace Android
                 return false;
             string dir = Path.Combine(Application.persistentDataPath, "Printer");
             Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, $"job-{Interlocked.Increment(ref mPrintJobs)}.json");
+            // The next number after the jobs already there, from earlier runs too.
+            int last = Directory.GetFiles(dir, "job-*.json")
+                .Select(f => int.TryParse(Path.GetFileNameWithoutExtension(f).Substring(4), out int n) ? n : 0)
+                .DefaultIfEmpty(0).Max();
+            string file = Path.Combine(dir, $"job-{last + 1}.json");
             File.WriteAllText(file, $"{{\"printer\":\"{mPrinterMac}\",\"type\":{printType},\"content\":{json}}}");
             Debug.Log($"[printer] type {printType} printed on {mPrinterMac}: {file}");
             return true;
