@@ -128,61 +128,16 @@ namespace MyopiaControl.Scripts
         {
             base.OnShow();
             mParam = m_params as UserAddProjectViewMod;
-            GameObjectTool.SetText(TitleTx, mParam.isAdd ? "添加训练项目" : "修改训练项目");
-            TrainParamUnit item = mParam.item;
-            int kind = item == null ? 0 : item.GetTrainKind() - 1;
-            KindDropdown.SetValueWithoutNotify(kind);
-            OnKindChanged(kind);
+            GameObjectTool.SetText(TitleTx, "添加训练项目");
+            KindDropdown.SetValueWithoutNotify(0);
+            OnKindChanged(0);
             OnPicSizeTypeChanged(0);
-            TimeInput.text = item == null ? "" : (item.SumTime / 60).ToString();
+            TimeInput.text = "";
             foreach (var input in new[] { AdjustMarkTypeInput, ResponseTimeInput, LockSizeInput, LockGlassInput, StepSpanInput, BackgroundInput,
                 FlashTimeInput, InhibitionInput, DivideInput, ConvergeInput, FusionMarkTypeInput, SpeedInput, FusionTrainTypeInput,
                 StereoMarkTypeInput, StereInput })
             {
                 input.text = "0";
-            }
-            if (item is AdjustParamUnit adjust)
-            {
-                EyeDropdown.SetValueWithoutNotify((int)adjust.EyeNMT);
-                LeftPositiveDropdown.SetValueWithoutNotify((int)adjust.LeftEyePositive);
-                LeftNegativeDropdown.SetValueWithoutNotify((int)adjust.LeftEyeNegative);
-                RightPositiveDropdown.SetValueWithoutNotify((int)adjust.RightEyePositive);
-                RightNegativeDropdown.SetValueWithoutNotify((int)adjust.RightEyeNegative);
-                PicSizeTypeDropdown.SetValueWithoutNotify(adjust.PicsizeType == 0 ? 0 : 1);
-                OnPicSizeTypeChanged(PicSizeTypeDropdown.value);
-                PPicSizeDropdown.SetValueWithoutNotify((int)adjust.PPicSize);
-                NPicSizeDropdown.SetValueWithoutNotify((int)adjust.NPicSize);
-                AdjustMarkTypeInput.text = adjust.SightingMarkType.ToString();
-                ResponseTimeInput.text = adjust.ResponseTime.ToString();
-                LockSizeInput.text = adjust.LockSightingMarkSize.ToString();
-                LockGlassInput.text = adjust.LockGlass.ToString();
-                StepSpanInput.text = adjust.StepSpan.ToString();
-            }
-            else if (item is SimultaneouslyParamUnit simultaneous)
-            {
-                EyeDropdown.SetValueWithoutNotify((int)simultaneous.EyeNMT);
-                SimultaneousPicSizeDropdown.SetValueWithoutNotify((int)simultaneous.PicSize);
-                BackgroundInput.text = simultaneous.StimulateBackground.ToString();
-                FlashTimeInput.text = simultaneous.AlternateFlashingTime.ToString();
-                FlashToggle.isOn = simultaneous.IsFlash == 1;
-                InhibitionInput.text = simultaneous.Iinhibitionarg.ToString();
-            }
-            else if (item is RongHeParamUnit fusion)
-            {
-                EyeDropdown.SetValueWithoutNotify((int)fusion.EyeNMT);
-                FusionPicSizeDropdown.SetValueWithoutNotify((int)fusion.PicSize);
-                FusionTypeDropdown.SetValueWithoutNotify((int)fusion.FusionType);
-                DivideInput.text = fusion.Divide.ToString();
-                ConvergeInput.text = fusion.FuCou.ToString();
-                FusionMarkTypeInput.text = fusion.SightingMarkType.ToString();
-                SpeedInput.text = fusion.Speed.ToString();
-                FusionTrainTypeInput.text = fusion.FusionTrainType.ToString();
-            }
-            else if (item is LiTiParamUnit stereo)
-            {
-                EyeDropdown.SetValueWithoutNotify((int)stereo.EyeNMT);
-                StereoMarkTypeInput.text = stereo.SightingMarkType.ToString();
-                StereInput.text = stereo.Stere.ToString();
             }
         }
 
@@ -232,7 +187,7 @@ namespace MyopiaControl.Scripts
             uint variant = kind == 2 ? eye * 3 + (uint)FusionTypeDropdown.value : eye;
             uint trainType = (uint)(kind + 1) * 10 + variant + 1;
             PlayerUnit player = mParam.player;
-            uint sort = mParam.item != null ? mParam.item.Sort : (uint)(player.TrainPlan == null ? 0 : player.TrainPlan.Count) + 1;
+            uint sort = (uint)(player.TrainPlan == null ? 0 : player.TrainPlan.Count) + 1;
             uint picSize = kind == 0 ? Pick(PPicSizeDropdown) : kind == 1 ? Pick(SimultaneousPicSizeDropdown) : Pick(FusionPicSizeDropdown);
             uint markType = kind == 0 ? Num(AdjustMarkTypeInput) : kind == 2 ? Num(FusionMarkTypeInput) : Num(StereoMarkTypeInput);
             new REQ_cmd_peopletrainchange_req(player.Pid, sort, trainType, minutes * 60, eye, picSize, Pick(NPicSizeDropdown), markType,
