@@ -102,12 +102,15 @@ namespace MyopiaControl.Scripts
             }
         }
         /// <summary>
-        /// Only RSSI decides the order, and higher sorts after lower. Equal RSSI returns -1 both
-        /// ways.
+        /// Only RSSI decides the order, and higher sorts after lower. Equal RSSI returns 0.
         /// </summary>
         public int CompareTo(object obj)
         {
             BluetoothDeviceData data = obj as BluetoothDeviceData;
+            if (Rssi == data.Rssi)
+            {
+                return 0;
+            }
             if (Status > data.Status)
             {
                 if (Rssi > data.Rssi)
