@@ -429,9 +429,9 @@ namespace MyopiaControl.Scripts
 
             public int GetHashCode(FloatValue obj)
             {
-                // The hash truncates toward zero, so 2.7 and -2.7 hash to 2 and -2.
-                int hash = (int)obj.value;
-                return hash;
+                // Values within the epsilon may straddle any bucket edge, so every value shares
+                // one hash.
+                return 0;
             }
         }
 
@@ -507,6 +507,7 @@ namespace MyopiaControl.Scripts
         private XCircleQueue<T> queue;
         private int mCapacity;
         public Func<T> mCreater;
+        private readonly object mLock = new object();
 
         private SQThreadSafePool()
         {
@@ -528,16 +529,23 @@ namespace MyopiaControl.Scripts
         /// </summary>
         public void Put(T item)
         {
-            queue.SetWritingState(true);
-            queue.EnQueue(item);
-            queue.SetWritingState(false);
+            lock (mLock)
+            {
+                queue.SetWritingState(true);
+                queue.EnQueue(item);
+                queue.SetWritingState(false);
+            }
         }
 
         public T Get()
         {
-            queue.SetReadingState(true);
-            T res = queue.DeQueue();
-            queue.SetReadingState(false);
+            T res;
+            lock (mLock)
+            {
+                queue.SetReadingState(true);
+                res = queue.DeQueue();
+                queue.SetReadingState(false);
+            }
             if (res == null)
             {
                 if (mCreater != null)
