@@ -266,6 +266,11 @@ namespace MyopiaControl.Scripts
 
             if (!Flag) //如果没有查找到当前用户ID的登录记录，则刷新缓存中登录记录
             {
+                if (!loginAccount.isRememberPassword)
+                {
+                    //如果当前状态为不记住密码，则不保存密码
+                    loginAccount.password = "";
+                }
                 loginInfos.Add(loginAccount);
             } 
         }

@@ -43,7 +43,12 @@ public class AccountTests
             Assert.Contains(App.Login + "/AccountDropdown [Dropdown 0: *doctor01]", shown);
             Assert.Contains(App.Login + "/PasswordInput [InputField \"abc123\"]", shown);
             Assert.Contains(App.Login + "/RememberPasswordTg [Toggle on]", shown);
+            app.Run($"toggle {App.Login}/RememberPasswordTg off");
+            app.LogIn("doctor02", "abc456");
+            app.WaitFor(PatientTab);
         }
+        // An account logged in without remembering leaves no password in the remembered logins.
+        Assert.DoesNotContain("abc456", File.ReadAllText(Path.Combine(folder, "data", "welritro.xml")));
     }
 
     [Fact]
