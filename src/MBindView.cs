@@ -100,6 +100,7 @@ namespace MyopiaControl.Scripts
             NoFindTx.gameObject.SetActive(false);
             mHead.SetActive(false);
             UserContent.SetActive(false);
+            mShowList = null;
         }
 
         private void RefreshPageSetView(int pCount)
