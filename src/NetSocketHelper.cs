@@ -151,8 +151,8 @@ namespace MyopiaControl.Scripts
 
                 //只重发3次
                 var p = req.GetProtocol();
-                // The re-send count is keyed by protocol, not by cache key. A request is sent only
-                // while its count is 1 to 3.
+                // The re-send count is keyed by protocol, which is also the cache key. A request is
+                // sent only while its count is 1 to 3.
                 if (mReqCacheRepeatSendTimesDict.ContainsKey(p))
                 {
                     mReqCacheRepeatSendTimesDict[p]++;
@@ -172,7 +172,13 @@ namespace MyopiaControl.Scripts
             //remove
             list.ForEach(k =>
             {
+                int times;
+                mReqCacheRepeatSendTimesDict.TryGetValue(k, out times);
                 RemoveReqDelayTm(k);
+                if (times > 0 && times <= 3)
+                {
+                    mReqCacheRepeatSendTimesDict[k] = times;
+                }
             });
         }
 
@@ -353,7 +359,12 @@ namespace MyopiaControl.Scripts
         /// </summary>
         private void ConnectedCallback(IAsyncResult asyncConnect)
         {
-            if (!mSocket.Connected)
+            var socket = asyncConnect.AsyncState as Socket;
+            if (socket == null || socket != mSocket)
+            {
+                return;
+            }
+            if (!socket.Connected)
             {
                 if (connectFailedDelegate != null)
                 {
