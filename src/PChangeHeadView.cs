@@ -37,7 +37,7 @@ namespace MyopiaControl.Scripts
 
         public override void Init()
         {
-            HeadNum =1;
+            HeadNum = UserManager.Faceid + 1;
             HeadGridGroup = GameObjectTool.FindChildObj(Root, "ChangeHead/HeadGridGroup");
             head1 = GameObjectTool.GetChildUIScript<Button>(Root, "ChangeHead/HeadGridGroup/head1");
             head2 = GameObjectTool.GetChildUIScript<Button>(Root, "ChangeHead/HeadGridGroup/head2");
