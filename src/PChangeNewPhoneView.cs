@@ -16,6 +16,8 @@ namespace MyopiaControl.Scripts
         float mFindCodeCd;
         //验证码
         string Code;
+        //获取验证码的手机号
+        string mCodePhone;
 
         public InputField TelephoneInput;
         public InputField CodeInput;
@@ -102,7 +104,7 @@ namespace MyopiaControl.Scripts
             SourceManager.Instance.PlayButtonAudio();
             string telPhone = TelephoneInput.text;
             //验证码是否一样
-            if (CodeInput.text != Code)
+            if (CodeInput.text != Code || telPhone != mCodePhone)
             {
                 TipPanelParam param = TipPanelParam.Get().Init("提示", "请输正确的验证码", "确认", () =>
                  {
@@ -154,6 +156,7 @@ namespace MyopiaControl.Scripts
                 return;
             }
             mFindCodeCd = 60f;
+            mCodePhone = telPhone;
             REQ_cmd_telphonecode_req req = new REQ_cmd_telphonecode_req(telPhone);
             req.Send();
         }

@@ -163,6 +163,10 @@ public class PersonalTests
         app.Run($"type {NewPhone}/CodeInput {Other(app.SmsCode(server, "13900000011"))}");
         app.Run($"click {NewPhone}/ConfirmBt");
         app.ConfirmTip("请输正确的验证码");
+        app.Run($"type {NewPhone}/CodeInput {app.SmsCode(server, "13900000011")}");
+        app.Run($"type {NewPhone}/TelephoneInput 13900000012");
+        app.Run($"click {NewPhone}/ConfirmBt");
+        app.ConfirmTip("请输正确的验证码");
         Assert.Equal("13800000001", server.Host.Store.GetStaff(1).Telphone);
     }
 
