@@ -864,8 +864,8 @@ namespace MyopiaControl.Scripts
             this.CompletedTime = 0;
             this.TrainState = 0;
             this.CurTrain = null;
-            // Throws if TrainingPlan was never created.
-            this.TrainingPlan.Clear();
+            // Skipped if TrainingPlan was never created.
+            this.TrainingPlan?.Clear();
 
             this.SvrTrainState = 0;
         }
@@ -892,8 +892,12 @@ namespace MyopiaControl.Scripts
                 return 0;
             }
             uint sumTime = CurTrain.SumTime;
-            // Throws when SumTime is 0, which holds after ClearSumTime. For example, 90 s done of
-            // 300 gives 30, capped at 100.
+            // SumTime is 0 after ClearSumTime, so the item counts as complete. For example, 90 s
+            // done of 300 gives 30, capped at 100.
+            if (sumTime == 0)
+            {
+                return 100;
+            }
             int tmp = (int)(GetCurTrainedTime() * 100 / sumTime );
             if(tmp > 100)
             {
