@@ -8,10 +8,11 @@ namespace MyopiaControl.Scripts
     public class REQ_cmd_peoplechecking_req : TcpUserRequest
     {
         /// <summary>
-        /// This is static, so all instances share one value. Building a new request replaces the id
-        /// that an earlier unsent request would serialize.
+        /// This is static, so all instances share one value. Building a new request replaces this value,
+        /// but each request serializes the id it was built with.
         /// </summary>
         public static uint PeopleId { get; private set; } = 0;
+        private readonly uint mPeopleId;
         public override ushort GetProtocol()
         {
             return 10335;
@@ -20,12 +21,13 @@ namespace MyopiaControl.Scripts
         public REQ_cmd_peoplechecking_req(uint peopleId)
         {
             PeopleId = peopleId;
+            mPeopleId = peopleId;
         }
 
         public override void Serialize(DataStream writer)
         {
             base.Serialize(writer);
-            writer.WriteInt32(PeopleId);
+            writer.WriteInt32(mPeopleId);
         }
     }
 }
