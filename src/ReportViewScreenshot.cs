@@ -1326,7 +1326,7 @@ namespace MyopiaControl.Scripts
 
         /// <summary>
         /// Splits content on ';' and writes the parts to the texts in order. Extra parts are
-        /// ignored. If there are fewer parts than texts, nothing is written and an error is logged.
+        /// ignored. If there are fewer parts than texts, every text is cleared and an error is logged.
         /// Null or blank content clears every text.
         /// </summary>
         internal static void io(string content, Text[] args)
@@ -1351,6 +1351,10 @@ namespace MyopiaControl.Scripts
             }
             else
             {
+                foreach (var text in args)
+                {
+                    GameObjectTool.SetText(text, "");
+                }
                 Logger.LogError(
                     string.Format("SetContentToText Error.arr.Length <args.Length,args.Length:{0},content:{1}",
                         args.Length, content));
