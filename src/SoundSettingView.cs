@@ -183,6 +183,7 @@ namespace MyopiaControl.Scripts
             // effectSound 1 means the prompt sound is on, and any other value means off. Assigning
             // isOn raises OnSoundToggleChange only when the state changes.
             this.SoundToggle.isOn = mod.effectSound == 1;
+            this.OnSoundToggleChange(this.SoundToggle.isOn);
         }
         
         public override void InitEvent()
