@@ -237,7 +237,7 @@ namespace MyopiaControl.Scripts
                 LeftEBlueImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/LeftE/blue");
                 LeftERedImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/LeftE/red");
                 RightEBlueImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/RightE/blue");
-                RightERedImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/RightE/red");
+                RightERedImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/RightE/red");
                 UpEBlueImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/UpE/blue");
                 UpERedImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/UpE/red");
                 DownEBlueImg = GameObjectTool.GetChildUIScript<Image>(RandomPointGo.gameObject, "content/Red/DownE/blue");
