@@ -348,9 +348,9 @@ namespace MyopiaControl.Scripts
             PanelEventsCenter.sNotifier.DispatchCmd("PANEL_TRAINING_CLOSE", null);
             PanelEventsCenter.sNotifier.DispatchCmd("PANEL_GAMEITEM_CLOSE", null);
             var bd = BluetoothDataManager.Instance.GetBluetoothConnectedData(mac);
-            Logger.Log($"bd:{bd.Tostring()},mod.Pid:{mod.Pid}");
+            Logger.Log($"bd:{bd?.Tostring()},mod.Pid:{mod.Pid}");
             var upPlayerID = mod.Pid;
-            if (bd.HadPlayerUnit() && bd.Pid == upPlayerID)
+            if (bd != null && bd.HadPlayerUnit() && bd.Pid == upPlayerID)
             {
                 var player = UserManager.GetPlayerUnit(bd.Pid);
                 if (player != null)
@@ -408,7 +408,7 @@ namespace MyopiaControl.Scripts
             string mac = model.Mac;
             CacheUtil.DelGameTypeByMac(mac);
             var bd = BluetoothDataManager.Instance.GetBluetoothConnectedData(mac);
-            if (bd.HadPlayerUnit())
+            if (bd != null && bd.HadPlayerUnit())
             {
                 PlayerUnit player = UserManager.GetPlayerUnit(bd.Pid);
                 if (player != null)
@@ -722,7 +722,7 @@ namespace MyopiaControl.Scripts
         public void BeginTraining(string mac)
         {
             var bd = BluetoothDataManager.Instance.GetBluetoothConnectedData(mac);
-            if (bd.HadPlayerUnit())
+            if (bd != null && bd.HadPlayerUnit())
             {
                 PlayerUnit player = UserManager.GetPlayerUnit(bd.Pid);
                 if (player != null)
@@ -759,7 +759,7 @@ namespace MyopiaControl.Scripts
             }
             else
             {
-                Logger.LogError($"bd.HadPlayerUnit()==false mac:{mac},pid:{bd.Pid}");
+                Logger.LogError($"bd.HadPlayerUnit()==false mac:{mac},pid:{bd?.Pid}");
             }
         }
         

@@ -245,6 +245,8 @@ public class PatientTests
         app.ConfirmTip("用户信息修改成功");
         Assert.Contains(server.Lines, l => l.Contains("<== 10241"));
         app.Expect(Rows + "[1]/StartTrainBt/Text \"开始训练\"");
+        // The session's end names no connected headset: nothing is there to stop.
+        Assert.DoesNotContain("NullReferenceException", app.Log());
 
         app.Run($"click {Rows}[0]/MessageChangeBt");
         app.Expect(Fields + "/NameGo/Input [InputField \"李四\"]");
