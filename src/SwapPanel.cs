@@ -200,6 +200,10 @@ public class SwapPanel : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
+        if (currentIndex >= 0)
+        {
+            isDrag = false;
+        }
         for (int i = 0; i < tws.Length; i++)
         {
             if (tws[i] != null)
