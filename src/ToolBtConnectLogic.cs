@@ -99,7 +99,10 @@ namespace MyopiaControl.Scripts
         {
             // Every scan hit refreshes from the whole ranked found list, not just the new device.
             XList<BluetoothDeviceData> list = TSingleton<BluetoothDataManager>.Instance.GetRankBluetoothFoundDeviceList();
-            mToolBtConnectView.RefreshFoundDevice(list);
+            if (mToolBtConnectView != null)
+            {
+                mToolBtConnectView.RefreshFoundDevice(list);
+            }
         }
 
         void OnScanDeviceOver(ref EventArguments ea)
@@ -107,7 +110,10 @@ namespace MyopiaControl.Scripts
             XList<BluetoothDeviceData> list = TSingleton<BluetoothDataManager>.Instance.GetRankBluetoothFoundDeviceList();
             // When the scan finishes, the view hides every cell and then redraws from the final
             // list, so devices that are gone disappear.
-            mToolBtConnectView.ScanDeviceOver(list);
+            if (mToolBtConnectView != null)
+            {
+                mToolBtConnectView.ScanDeviceOver(list);
+            }
         }
     }
 }
