@@ -510,7 +510,8 @@ namespace MyopiaControl.Scripts
         /// </summary>
         void OnTrainTimeInputEndEdit(string arg0)
         {
-            int num = int.Parse(arg0);
+            int num;
+            if (!int.TryParse(arg0, out num)) num = TrainTime;
             if (num < 1) num = 1;
             if (num > 30) num = 30;
             SyncTrainTime(num);
@@ -521,7 +522,8 @@ namespace MyopiaControl.Scripts
         /// </summary>
         void OnEyeDistanceInputEndEdit(string arg0)
         {
-            int num = int.Parse(arg0);
+            int num;
+            if (!int.TryParse(arg0, out num)) num = EyeDistance;
             if (num < 52) num = 52;
             if (num > 76) num = 76;
             SyncEyeDistance(num);
@@ -533,7 +535,8 @@ namespace MyopiaControl.Scripts
         /// </summary>
         void OnJawDistanceInputEndEdit(string arg0)
         {
-            float num = float.Parse(arg0);
+            float num;
+            if (!float.TryParse(arg0, out num)) num = JawDistance;
             if (num < 84) num = 84;
             if (num > 123) num = 123;
             float nDistance = num % 0.5f;
@@ -1301,13 +1304,13 @@ namespace MyopiaControl.Scripts
         }
 
         /// <summary>
-        /// Blank input gives ""; anything else gets "Δ" appended.
+        /// Blank input gives ""; anything else gets "Δ" appended unless it already ends with it.
         /// </summary>
         internal static string lt(string c)
         {
             if (string.IsNullOrWhiteSpace(c)) return "";
             else
-                return c + "Δ";
+                return c.EndsWith("Δ") ? c : c + "Δ";
         }
     }
 }
