@@ -157,7 +157,7 @@ namespace MyopiaControl.Scripts
             uint start = Tool.GetSecondByDateTime(mStartTime.DateTime);
             uint end = Tool.GetSecondByDateTime(mEndTime.DateTime) + 86400 - 1;
             REQ_cmd_peopletrainlist_req req = new REQ_cmd_peopletrainlist_req(mPlayerUnit.Pid, start, end,
-                (uint) curPageNum, 10, kind);
+                (uint) curPageNum, 6, kind);
             req.Send();
         }
 
