@@ -161,6 +161,7 @@ namespace MyopiaControl.Scripts
             if (request.isNetworkError || request.isHttpError)
             {
                 Debug.LogError("request.error:" + request.error + ",url:" + request.url);
+                PanelEventsCenter.sNotifier.DispatchCmdInt("CHECK_UPDATE_COMPLETE", 0);
             }
             else
             {

@@ -13,5 +13,7 @@ public class StartTests
         Assert.Contains(App.Login + "/PasswordInput [InputField", shown);
         Assert.Contains(App.Login + "/LoginBt [Button]", shown);
         Assert.Contains(App.Login + "/RegisterBt (hidden)", shown);
+        // No update source answers here; the login is unmasked all the same.
+        app.Expect(App.Unmasked);
     }
 }
