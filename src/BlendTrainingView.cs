@@ -143,7 +143,7 @@ namespace MyopiaControl.Scripts
             }
             CurESignDir = mSysData.CurESignDir;
             getFenKai = mSysData.fenkai;
-            getFuCou = (float)mSysData.fucou;
+            getFuCou = mSysData.fucou;
 
             Logger.Log("mSysData.ESize===" + mSysData.ESize.ToString());
             Logger.Log(string.Format("SysGameInfo========== {0},{1}", getFenKai, getFuCou));
@@ -226,10 +226,10 @@ namespace MyopiaControl.Scripts
             // Each size list holds 160 sprites (20 folders, 4 blue then 4 red per folder), so
             // valid indexes run from 0 to 159. The layout puts blue_n of folder f at (f - 1) * 8 +
             // n - 1 and red_n at (f - 1) * 8 + 3 + n, so folder 2 red_1 sits at index 12.
-            leftSp.sprite = mCurUseSprites[(int)mSysData.BlueEIndex];
+            leftSp.sprite = mCurUseSprites[mSysData.BlueEIndex];
             // The right eye gets the RedEIndex sprite from the same size list as the left eye, so
             // both images always share one size.
-            rightSp.sprite = mCurUseSprites[(int)mSysData.RedEIndex];
+            rightSp.sprite = mCurUseSprites[mSysData.RedEIndex];
             leftSp.transform.localEulerAngles = Vector3.zero;
             rightSp.transform.localEulerAngles = Vector3.zero;
             // Each sprite gets its own native size, because sprites differ across the folders.

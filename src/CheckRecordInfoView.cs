@@ -737,7 +737,7 @@ namespace MyopiaControl.Scripts
                     for (int i = 0; i <= 1; i++)
                     {
                         mAdjustLine.AddXAxisData(Tool.GetDateStr(mAdjustData[0].createtime, "yyyy/MM/dd\nHH:mm:ss"));
-                        mAdjustLine.AddData(0, (float)mAdjustData[0].exam_period);    
+                        mAdjustLine.AddData(0, mAdjustData[0].exam_period);    
                     }
                 }
                 else
@@ -745,7 +745,7 @@ namespace MyopiaControl.Scripts
                     for (int i = 0; i < mAdjustData.Count; i++)
                     {
                         mAdjustLine.AddXAxisData(Tool.GetDateStr(mAdjustData[i].createtime,"yyyy/MM/dd\nHH:mm:ss"));
-                        mAdjustLine.AddData(0, (float)mAdjustData[i].exam_period);
+                        mAdjustLine.AddData(0, mAdjustData[i].exam_period);
                     }
                 }
                 
@@ -834,7 +834,7 @@ namespace MyopiaControl.Scripts
             }
             // The first chart request always asks for eye 0 and optotype 0. RefreshAdjust then
             // syncs both dropdowns to whatever record comes back.
-            REQ_cmd_peopleadjusteyelist_req req = new REQ_cmd_peopleadjusteyelist_req(mParam.peopleid,1,10,(uint)0,(uint)0);
+            REQ_cmd_peopleadjusteyelist_req req = new REQ_cmd_peopleadjusteyelist_req(mParam.peopleid,1,10, 0, 0);
             req.Send();
             Logger.Log("RefreshAdjust");
         }
@@ -863,11 +863,11 @@ namespace MyopiaControl.Scripts
                     for (int i = 0; i <=1; i++)
                     {
                         mRongheLine.AddXAxisData(Tool.GetDateStr(mRongheData[0].createtime,"yyyy/MM/dd\nHH:mm:ss"));
-                        mRongheLine.AddData(0,(float)(mRongheData[0].exam_rh_fucou == 999 ? 0 : mRongheData[0].exam_rh_fucou));
+                        mRongheLine.AddData(0, mRongheData[0].exam_rh_fucou == 999 ? 0 : mRongheData[0].exam_rh_fucou);
                         // Divergence is plotted as negative so it sits below convergence. A
                         // missing result (999) is plotted as 0. The 1000 "beyond range" marker
                         // used in the text report is plotted as is.
-                        mRongheLine.AddData(1,(float)(mRongheData[0].exam_rh_divide == 999? 0 : mRongheData[0].exam_rh_divide*-1));    
+                        mRongheLine.AddData(1, mRongheData[0].exam_rh_divide == 999 ? 0 : mRongheData[0].exam_rh_divide * -1);    
                     }
                 }
                 else
@@ -875,8 +875,8 @@ namespace MyopiaControl.Scripts
                     for (int i = 0; i < mRongheData.Count; i++)
                     {
                         mRongheLine.AddXAxisData(Tool.GetDateStr(mRongheData[i].createtime,"yyyy/MM/dd\nHH:mm:ss"));
-                        mRongheLine.AddData(0,(float)(mRongheData[i].exam_rh_fucou == 999 ? 0 : mRongheData[i].exam_rh_fucou));
-                        mRongheLine.AddData(1,(float)(mRongheData[i].exam_rh_divide == 999? 0 : mRongheData[i].exam_rh_divide*-1));
+                        mRongheLine.AddData(0, mRongheData[i].exam_rh_fucou == 999 ? 0 : mRongheData[i].exam_rh_fucou);
+                        mRongheLine.AddData(1, mRongheData[i].exam_rh_divide == 999 ? 0 : mRongheData[i].exam_rh_divide * -1);
                     }
                 }
                 
@@ -919,7 +919,7 @@ namespace MyopiaControl.Scripts
                         m3DEyeLine.AddXAxisData(Tool.GetDateStr(mLitiData[0].createtime,"yyyy/MM/dd\nHH:mm:ss"));
                         // A missing stereo result (999) is charted as 1200, which GetIndexByStere
                         // maps to index 1, the bottom of the scale.
-                        m3DEyeLine.AddData(0,(float)(mLitiData[0].exam_stere == 999 ? 1200 : mLitiData[0].exam_stere));    
+                        m3DEyeLine.AddData(0, mLitiData[0].exam_stere == 999 ? 1200 : mLitiData[0].exam_stere);    
                     }
                 }
                 else
@@ -927,7 +927,7 @@ namespace MyopiaControl.Scripts
                     for (int i = 0; i < mLitiData.Count; i++)
                     {
                         m3DEyeLine.AddXAxisData(Tool.GetDateStr(mLitiData[i].createtime,"yyyy/MM/dd\nHH:mm:ss"));
-                        m3DEyeLine.AddData(0,(float)(mLitiData[i].exam_stere == 999 ? 1200 : mLitiData[i].exam_stere));
+                        m3DEyeLine.AddData(0, mLitiData[i].exam_stere == 999 ? 1200 : mLitiData[i].exam_stere);
                     }
                 }
                 

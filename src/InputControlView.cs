@@ -104,8 +104,8 @@ namespace MyopiaControl.Scripts
 
             uint oldVoice = UserManager.Voicecontrol;
             uint oldKeyboard = UserManager.Keyboardcontrol;
-            uint newVoice = mVoiceToggle.isOn ? (uint)1 : (uint)0;
-            uint newKeyboard = mKeyboardToggle.isOn ? (uint)1 : (uint)0;
+            uint newVoice = mVoiceToggle.isOn ? 1u : 0u;
+            uint newKeyboard = mKeyboardToggle.isOn ? 1u : 0u;
 
             Logger.Log($"voicecontrol:{oldVoice},new_voicecontrol:{newVoice},keyboardcontrol:{oldKeyboard},new_keyboardcontrol:{newKeyboard}");
             if (oldVoice == newVoice && oldKeyboard == newKeyboard)

@@ -44,13 +44,13 @@ namespace MyopiaControl.Scripts
         public override void InitEvent()
         {
             base.InitEvent();
-            InnerNetBridge.Instance.Regist((int)NetProtocols.cmd_peoplelist_over, OnPeopelListOver);
+            InnerNetBridge.Instance.Regist(NetProtocols.cmd_peoplelist_over, OnPeopelListOver);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            InnerNetBridge.Instance.Remove((int)NetProtocols.cmd_peoplelist_over, OnPeopelListOver);
+            InnerNetBridge.Instance.Remove(NetProtocols.cmd_peoplelist_over, OnPeopelListOver);
         }
 
         private void OnPeopelListOver(Resp resp)

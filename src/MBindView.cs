@@ -192,7 +192,7 @@ namespace MyopiaControl.Scripts
             // panel for this user instead.
             if(player.TraiNnum <= 0)
             {
-                TipPanelParam param = (TipPanelParam)TipPanelParam.Get().Init("提示", "训练次数不足，请先添加训练次数！！", "确认", () =>
+                TipPanelParam param = TipPanelParam.Get().Init("提示", "训练次数不足，请先添加训练次数！！", "确认", () =>
                 {
                     PanelEventsCenter.sNotifier.DispatchCmd("PANEL_RECHARGENUM_OPEN", player);
                 });
@@ -237,7 +237,7 @@ namespace MyopiaControl.Scripts
             // sent, but the page bar rebuild flag has already been set.
             if(mFilter == "" || string.IsNullOrWhiteSpace(mFilter))
             {
-                TipPanelParam param = (TipPanelParam)TipPanelParam.Get().Init("提示", "搜索内容不能为空！！", "确认", () =>{});
+                TipPanelParam param = TipPanelParam.Get().Init("提示", "搜索内容不能为空！！", "确认", () => { });
                 PanelEventsCenter.sNotifier.DispatchCmd("PANEL_TIP_OPEN", param);
                 return;
             }

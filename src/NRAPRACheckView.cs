@@ -102,7 +102,7 @@ namespace MyopiaControl.Scripts
             GameObjectTool.SetActiveSelf(mEndBtn.gameObject, true);
             GameObjectTool.SetActiveSelf(eSignImg.gameObject, true);
             CurESignDir = mSysData.CurESignDir;
-            eSignImg.sprite = mCurSpriteSizeList[(int)data.eyeSize];
+            eSignImg.sprite = mCurSpriteSizeList[data.eyeSize];
             ChangeESign();
         }
 

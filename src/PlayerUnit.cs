@@ -452,7 +452,7 @@ namespace MyopiaControl.Scripts
         public bool AddChangeTrainPlan(TrainParamUnit it)
         {
             // Returns true when the type is added and false when it replaces an existing entry.
-            uint key = (uint)it.TrainType;
+            uint key = it.TrainType;
 
             if (TrainPlan == null)
             {

@@ -105,8 +105,8 @@ namespace MyopiaControl.Scripts {
             traintype = item.traintype;
             // Times are stored in seconds and printed in minutes with at most two decimals: 90
             // prints "1.5".
-            traintime = ((float)item.traintime*1f/60f).ToString("0.##");
-            sumtime = ((float)item.sumtime*1f/60f).ToString("0.##");
+            traintime = (item.traintime * 1f/60f).ToString("0.##");
+            sumtime = (item.sumtime * 1f/60f).ToString("0.##");
             eyeNMT = item.eyeNMT;
             picsize = item.picsize;
             picsize_n = item.NPicSize;

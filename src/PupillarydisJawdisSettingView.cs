@@ -248,7 +248,7 @@ namespace MyopiaControl.Scripts
                 // millimetres above 52 and Jawdis counts half-millimetre steps above 84. For
                 // example, Pupillarydis 10 shows 62 mm and Jawdis 7 shows 87.5 mm.
                 this.SyncEyeDistance((int) this.mPlayer.Pupillarydis + 52);
-                this.SyncJawDistance((float) this.mPlayer.Jawdis * 0.5f + 84f);
+                this.SyncJawDistance(mPlayer.Jawdis * 0.5f + 84f);
             }
 
             // 发送数据

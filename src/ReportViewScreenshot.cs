@@ -1136,14 +1136,14 @@ namespace MyopiaControl.Scripts
                     for (int i = 0; i <= 1; i++)
                     {
                         mAdjustLine.AddXAxisData(Tool.GetDateStr(mAdjustData[0].createtime, "yyyy/MM/dd\nHH:mm:ss"), 0);
-                        mAdjustLine.AddData(0, (float)mAdjustData[0].exam_period, null);
+                        mAdjustLine.AddData(0, mAdjustData[0].exam_period, null);
                     }
                     return;
                 }
                 for (int i = 0; i < mAdjustData.Count; i++)
                 {
                     mAdjustLine.AddXAxisData(Tool.GetDateStr(mAdjustData[i].createtime, "yyyy/MM/dd\nHH:mm:ss"), 0);
-                    mAdjustLine.AddData(0, (float)mAdjustData[i].exam_period, null);
+                    mAdjustLine.AddData(0, mAdjustData[i].exam_period, null);
                 }
                 return;
             }
@@ -1174,16 +1174,16 @@ namespace MyopiaControl.Scripts
                         mRongheLine.AddXAxisData(Tool.GetDateStr(mRongheData[0].createtime, "yyyy/MM/dd\nHH:mm:ss"), 0);
                         // Fusion is plotted positive and divide negative, so the two series sit
                         // above and below zero. 999 (no value) is plotted as 0.
-                        mRongheLine.AddData(0, (float)(mRongheData[0].exam_rh_fucou == 999 ? 0 : mRongheData[0].exam_rh_fucou), null);
-                        mRongheLine.AddData(1, (float)(mRongheData[0].exam_rh_divide == 999 ? 0 : mRongheData[0].exam_rh_divide * -1), null);
+                        mRongheLine.AddData(0, mRongheData[0].exam_rh_fucou == 999 ? 0 : mRongheData[0].exam_rh_fucou, null);
+                        mRongheLine.AddData(1, mRongheData[0].exam_rh_divide == 999 ? 0 : mRongheData[0].exam_rh_divide * -1, null);
                     }
                     return;
                 }
                 for (int i = 0; i < mRongheData.Count; i++)
                 {
                     mRongheLine.AddXAxisData(Tool.GetDateStr(mRongheData[i].createtime, "yyyy/MM/dd\nHH:mm:ss"), 0);
-                    mRongheLine.AddData(0, (float)(mRongheData[i].exam_rh_fucou == 999 ? 0 : mRongheData[i].exam_rh_fucou), null);
-                    mRongheLine.AddData(1, (float)(mRongheData[i].exam_rh_divide == 999 ? 0 : mRongheData[i].exam_rh_divide * -1), null);
+                    mRongheLine.AddData(0, mRongheData[i].exam_rh_fucou == 999 ? 0 : mRongheData[i].exam_rh_fucou, null);
+                    mRongheLine.AddData(1, mRongheData[i].exam_rh_divide == 999 ? 0 : mRongheData[i].exam_rh_divide * -1, null);
                 }
                 return;
             }
@@ -1211,14 +1211,14 @@ namespace MyopiaControl.Scripts
                         m3DEyeLine.AddXAxisData(Tool.GetDateStr(mLitiData[0].createtime, "yyyy/MM/dd\nHH:mm:ss"), 0);
                         // A missing stereo value (999) is plotted as 1200, which the index
                         // mappings place at the lowest point, 1.
-                        m3DEyeLine.AddData(0, (float)(mLitiData[0].exam_stere == 999 ? 1200 : mLitiData[0].exam_stere), null);
+                        m3DEyeLine.AddData(0, mLitiData[0].exam_stere == 999 ? 1200 : mLitiData[0].exam_stere, null);
                     }
                     return;
                 }
                 for (int i = 0; i < mLitiData.Count; i++)
                 {
                     m3DEyeLine.AddXAxisData(Tool.GetDateStr(mLitiData[i].createtime, "yyyy/MM/dd\nHH:mm:ss"), 0);
-                    m3DEyeLine.AddData(0, (float)(mLitiData[i].exam_stere == 999 ? 1200 : mLitiData[i].exam_stere), null);
+                    m3DEyeLine.AddData(0, mLitiData[i].exam_stere == 999 ? 1200 : mLitiData[i].exam_stere, null);
                 }
                 return;
             }

@@ -121,7 +121,7 @@ namespace MyopiaControl.Scripts
             SetImg(isLeft ? 0 : 1);
 
             ChangeESign();
-            UpdateYSY((float)mSysData.Dominanteye * 0.01f);
+            UpdateYSY(mSysData.Dominanteye * 0.01f);
             Logger.Log($"FlickerBgTf:{FlickerBgTf.gameObject.activeSelf}");
         }
 

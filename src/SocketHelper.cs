@@ -132,7 +132,7 @@ namespace MyopiaControl.Scripts
 				req.AddEndBytes(ds);
 				byte[] dsBytes = ds.ToByteArray();
 				DataStream headerDs = new DataStream(new byte[dsBytes.Length + 4], true);
-				headerDs.WriteInt32((uint)((int)dsBytes.Length + 4));
+				headerDs.WriteInt32((uint)(dsBytes.Length + 4));
 				headerDs.WriteRaw(dsBytes);
 				byte[] totalBytes = headerDs.ToByteArray();
 				Request.REQ_TYPE reqType = req.GetReqType();

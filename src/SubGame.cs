@@ -839,7 +839,7 @@ namespace MyopiaControl.Scripts
                                 adjustData.RightEyeNegative
                                 , adjustData.PPicSize, adjustData.NPicSize, adjustData.EyeNMT,
                                 adjustData.SightingMarkType, adjustData.ResponseTime
-                                , adjustData.LockSightingMarkSize, adjustData.LockGlass, adjustData.StepSpan, (ushort)0, adjustData.PicsizeType)
+                                , adjustData.LockSightingMarkSize, adjustData.LockGlass, adjustData.StepSpan, 0, adjustData.PicsizeType)
                             , games);
                         break;
                     case 1:
@@ -850,7 +850,7 @@ namespace MyopiaControl.Scripts
                                     UserManager.Keyboardcontrol, UserManager.Voicecontrol
                                     , simData.LevelPos, simData.VerticalPos, simData.EyeNMT,
                                     simData.StimulateBackground, simData.AlternateFlashingTime, simData.PicSize,
-                                    player.Dominanteye, simData.IsFlash,(ushort)0), games
+                                    player.Dominanteye, simData.IsFlash, 0), games
                         );
                         break;
                     case 2:
@@ -861,7 +861,7 @@ namespace MyopiaControl.Scripts
                                 UserManager.Keyboardcontrol, UserManager.Voicecontrol
                                 , rongHeData.LevelPos, rongHeData.VerticalPos, rongHeData.FuCou, rongHeData.Divide,
                                 rongHeData.EyeNMT, rongHeData.PicSize, rongHeData.FusionType,
-                                rongHeData.SightingMarkType, (ushort)0,rongHeData.Speed,rongHeData.FusionTrainType), games
+                                rongHeData.SightingMarkType, 0, rongHeData.Speed,rongHeData.FusionTrainType), games
                         );
                         break;
                     case 3:
@@ -870,7 +870,7 @@ namespace MyopiaControl.Scripts
                             new SubGameStereoTrainingParam(player.Pid, (ushort) trainType, (ushort) liTiData.EyeNMT,
                                 (ushort) liTiData.SumTime, player.Pupillarydis, player.Jawdis,
                                 UserManager.Keyboardcontrol, UserManager.Voicecontrol, liTiData.Stere,
-                                liTiData.EyeNMT, liTiData.SightingMarkType,(ushort)0), games
+                                liTiData.EyeNMT, liTiData.SightingMarkType, 0), games
                         );
                         break;
                 }

@@ -20,7 +20,7 @@ namespace MyopiaControl.Scripts {
             this.Index = reader.ReadInt16();
             // The signed value is cast to uint, so a negative raw value wraps to a large
             // timestamp.
-            this.Timestamp = (uint)reader.ReadInt32();
+            this.Timestamp = reader.ReadInt32();
             this.Code = reader.ReadInt16();
             Logger.Log(
                 $"protocol:{GetProtocol()},index:{Index},Server timestamp:{Timestamp},Curt:{GameTool.GetCurrentTimestamp()},Diff:{GameTool.GetCurrentTimestamp() - Timestamp},code:{Code}");

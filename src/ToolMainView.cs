@@ -136,8 +136,8 @@ namespace MyopiaControl.Scripts
         private void RefreshList()
         {
             // Page 2 covers indices 6 to 11; slots beyond the list's end hide their row.
-            int min = (int)((curPageNum - 1)*6);
-            int max = (int)(curPageNum*6-1);
+            int min = (curPageNum - 1) * 6;
+            int max = curPageNum * 6 - 1;
             int allCount = ShowList.Count;
             int count = 0;
             for (int i = min; i <= max; i++)
@@ -195,14 +195,14 @@ namespace MyopiaControl.Scripts
         private void OnChangeNameClick(int idx)
         {
             // The row's slot index is turned into a list index: slot 2 on page 3 is item 14.
-            int realIdx = (int)((curPageNum - 1)*6) + idx;
+            int realIdx = (curPageNum - 1) * 6 + idx;
             BluetoothDeviceSelfNameData bcdd = ShowList[realIdx].Value;
             PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_TOOLCHANGENAME_OPEN,bcdd);
         }
 
         private void OnDelClick(int idx)
         {
-            int realIdx = (int)((curPageNum - 1)*6) + idx;
+            int realIdx = (curPageNum - 1) * 6 + idx;
             BluetoothDeviceSelfNameData bd = ShowList[realIdx].Value;
             BLUETOOTH_DEVICE_STATE s = GetBluetoothState(bd);
             // Only disconnected devices can be deleted; for the others the click does nothing.

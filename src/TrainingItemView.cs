@@ -76,7 +76,7 @@ namespace MyopiaControl.Scripts
 		{
 			// Fill ratio of played time to total time; for example, 600 s played out of 1200 s
 			// gives 0.5, a bar 125 units wide.
-			var vfillAmount = (float)mData.playtime / (float)mData.sumtime;
+			var vfillAmount = mData.playtime / (float)mData.sumtime;
 			mFill.sizeDelta = new Vector2(vfillAmount * MAX_SLIDER_WITH, mFill.sizeDelta.y);
 
 			// Times are in seconds and shown as whole minutes through integer division: a sumtime

@@ -129,7 +129,7 @@ namespace MyopiaControl.Scripts
 
 			// Total played over total planned, capped at 1: for example, 900 of 1800 seconds gives
 			// 0.5.
-			var vSliderAmount = (float)vTimingTime / (float)vSumTm;
+			var vSliderAmount = vTimingTime / (float)vSumTm;
 			vSliderAmount = vSliderAmount > 1 ? 1 : vSliderAmount;
 			mTrainTmSliderImg.fillAmount = vSliderAmount;
 

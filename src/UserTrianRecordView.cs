@@ -202,7 +202,7 @@ namespace MyopiaControl.Scripts
             GameObjectTool.SetText<Text>(mNameTx, mPlayerUnit.Name);
             // Age is a plain difference of calendar years, ignoring month and day; a result of 0
             // is shown as 1.
-            int year = System.DateTime.Today.Year - Tool.GetDateTime((long) mPlayerUnit.Birthday).Year;
+            int year = System.DateTime.Today.Year - Tool.GetDateTime(mPlayerUnit.Birthday).Year;
             if (year == 0)
             {
                 year = 1;
@@ -607,7 +607,7 @@ namespace MyopiaControl.Scripts
         private void SendSearch(int page)
         {
             // Stores the page so print and save later ask for the same page number.
-            curPageNum = (int) page;
+            curPageNum = page;
             uint kind = (uint) mKindDp.value;
             uint start = Tool.GetSecondByDateTime(mStartTime.DateTime);
             uint end = Tool.GetSecondByDateTime(mEndTime.DateTime) + 86400 - 1;
