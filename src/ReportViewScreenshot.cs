@@ -769,19 +769,19 @@ namespace MyopiaControl.Scripts
             
             // Each call splits one string in the order of the Text array. For example, "a;b;c;d"
             // fills DSC, DCC, NSC and NCC in that order.
-            io(mParam.hirschbengarg,new Text[]{tx_JMYGF_DSC,tx_JMYGF_DCC,tx_JMYGF_NSC,tx_JMYGF_NCC});
-            io(mParam.covertestarg, new Text[]{tx_ZGSY_DACT,tx_ZGSY_DUCT,tx_ZGSY_NACT,tx_ZGSY_NUCT});
-            io(mParam.dlparg, new Text[]{tx_YJSPYXS_PACT,tx_YJSPYXS_vonGraefe});
-            io(mParam.nlparg, new Text[]{tx_JJSPYXS_PACT,tx_JJSPYXS_vonGraefe});
-            io(mParam.acaarg, new Text[]{tx_ACA,tx_Z100D,tx_F100D});
+            SetContentToText(mParam.hirschbengarg,new Text[]{tx_JMYGF_DSC,tx_JMYGF_DCC,tx_JMYGF_NSC,tx_JMYGF_NCC});
+            SetContentToText(mParam.covertestarg, new Text[]{tx_ZGSY_DACT,tx_ZGSY_DUCT,tx_ZGSY_NACT,tx_ZGSY_NUCT});
+            SetContentToText(mParam.dlparg, new Text[]{tx_YJSPYXS_PACT,tx_YJSPYXS_vonGraefe});
+            SetContentToText(mParam.nlparg, new Text[]{tx_JJSPYXS_PACT,tx_JJSPYXS_vonGraefe});
+            SetContentToText(mParam.acaarg, new Text[]{tx_ACA,tx_Z100D,tx_F100D});
             GameObjectTool.SetText(tx_BBC, mParam.bccarg);
-            io(mParam.nrapraarg, new Text[]{tx_NPA,tx_PRA});
-            io(mParam.amparg, new Text[]{tx_AMP_OD,tx_AMP_OS,tx_AMP_OU});
-            io(mParam.senadjustmentarg, new Text[]{tx_TJLMD_OD,tx_TJLMD_OS,tx_TJLMD_OU});
+            SetContentToText(mParam.nrapraarg, new Text[]{tx_NPA,tx_PRA});
+            SetContentToText(mParam.amparg, new Text[]{tx_AMP_OD,tx_AMP_OS,tx_AMP_OU});
+            SetContentToText(mParam.senadjustmentarg, new Text[]{tx_TJLMD_OD,tx_TJLMD_OS,tx_TJLMD_OU});
             GameObjectTool.SetText(tx_NPC, mParam.npcarg);
-            io(mParam.rifrarg, new Text[]{tx_YJRXFW_BL_1,tx_YJRXFW_BL_2,tx_YJRXFW_BL_3,tx_YJRXFW_BO_1,tx_YJRXFW_BO_2,tx_YJRXFW_BO_3});
-            io(mParam.crfrarg, new Text[]{tx_JJRXFW_BL_1,tx_JJRXFW_BL_2,tx_JJRXFW_BL_3,tx_JJRXFW_BO_1,tx_JJRXFW_BO_2,tx_JJRXFW_BO_3});
-            io(mParam.worth4arg, new Text[]{tx_WORTH_33CM,tx_WORTH_1M,tx_WORTH_2M,tx_WORTH_3M,tx_WORTH_4M,tx_WORTH_5M});
+            SetContentToText(mParam.rifrarg, new Text[]{tx_YJRXFW_BL_1,tx_YJRXFW_BL_2,tx_YJRXFW_BL_3,tx_YJRXFW_BO_1,tx_YJRXFW_BO_2,tx_YJRXFW_BO_3});
+            SetContentToText(mParam.crfrarg, new Text[]{tx_JJRXFW_BL_1,tx_JJRXFW_BL_2,tx_JJRXFW_BL_3,tx_JJRXFW_BO_1,tx_JJRXFW_BO_2,tx_JJRXFW_BO_3});
+            SetContentToText(mParam.worth4arg, new Text[]{tx_WORTH_33CM,tx_WORTH_1M,tx_WORTH_2M,tx_WORTH_3M,tx_WORTH_4M,tx_WORTH_5M});
 
 
             GameObjectTool.SetActiveSelf(mCheckSelfInfo.gameObject, true);
@@ -1329,7 +1329,7 @@ namespace MyopiaControl.Scripts
         /// ignored. If there are fewer parts than texts, every text is cleared and an error is logged.
         /// Null or blank content clears every text.
         /// </summary>
-        internal static void io(string content, Text[] args)
+        internal static void SetContentToText(string content, Text[] args)
         {
             if (string.IsNullOrWhiteSpace(content))
             {   

@@ -378,28 +378,28 @@ namespace MyopiaControl.Scripts
                 ///<summary>
                 /// 监听棱镜度输入值 处理特殊值 lt
                 ///</summary>
-                mYJPACTInput_f.onEndEdit.AddListener((c) => { mYJPACTInput_f.text = lt(c); });
-                mYJvonGraefeInput_f.onEndEdit.AddListener((c) => { mYJvonGraefeInput_f.text = lt(c); });
-                mJJPACTInput_f.onEndEdit.AddListener((c) => { mJJPACTInput_f.text = lt(c); });
-                mJJvonGraefeInput_f.onEndEdit.AddListener((c) => { mJJvonGraefeInput_f.text = lt(c); });
+                mYJPACTInput_f.onEndEdit.AddListener((c) => { mYJPACTInput_f.text = AppendPrismUnit(c); });
+                mYJvonGraefeInput_f.onEndEdit.AddListener((c) => { mYJvonGraefeInput_f.text = AppendPrismUnit(c); });
+                mJJPACTInput_f.onEndEdit.AddListener((c) => { mJJPACTInput_f.text = AppendPrismUnit(c); });
+                mJJvonGraefeInput_f.onEndEdit.AddListener((c) => { mJJvonGraefeInput_f.text = AppendPrismUnit(c); });
 
-                m5MBI01Input_f.onEndEdit.AddListener((c) => { m5MBI01Input_f.text = lt(c); });
-                m5MBI02Input_f.onEndEdit.AddListener((c) => { m5MBI02Input_f.text = lt(c); });
-                m5MBI03Input_f.onEndEdit.AddListener((c) => { m5MBI03Input_f.text = lt(c); });
-                m5MBO01Input_f.onEndEdit.AddListener((c) => { m5MBO01Input_f.text = lt(c); });
-                m5MBO02Input_f.onEndEdit.AddListener((c) => { m5MBO02Input_f.text = lt(c); });
-                m5MBO03Input_f.onEndEdit.AddListener((c) => { m5MBO03Input_f.text = lt(c); });
-                m50CMBI01Input_f.onEndEdit.AddListener((c) => { m50CMBI01Input_f.text = lt(c); });
-                m50CMBI03Input_f.onEndEdit.AddListener((c) => { m50CMBI03Input_f.text = lt(c); });
-                m50CMBO01Input_f.onEndEdit.AddListener((c) => { m50CMBO01Input_f.text = lt(c); });
-                m50CMBO03Input_f.onEndEdit.AddListener((c) => { m50CMBO03Input_f.text = lt(c); });
+                m5MBI01Input_f.onEndEdit.AddListener((c) => { m5MBI01Input_f.text = AppendPrismUnit(c); });
+                m5MBI02Input_f.onEndEdit.AddListener((c) => { m5MBI02Input_f.text = AppendPrismUnit(c); });
+                m5MBI03Input_f.onEndEdit.AddListener((c) => { m5MBI03Input_f.text = AppendPrismUnit(c); });
+                m5MBO01Input_f.onEndEdit.AddListener((c) => { m5MBO01Input_f.text = AppendPrismUnit(c); });
+                m5MBO02Input_f.onEndEdit.AddListener((c) => { m5MBO02Input_f.text = AppendPrismUnit(c); });
+                m5MBO03Input_f.onEndEdit.AddListener((c) => { m5MBO03Input_f.text = AppendPrismUnit(c); });
+                m50CMBI01Input_f.onEndEdit.AddListener((c) => { m50CMBI01Input_f.text = AppendPrismUnit(c); });
+                m50CMBI03Input_f.onEndEdit.AddListener((c) => { m50CMBI03Input_f.text = AppendPrismUnit(c); });
+                m50CMBO01Input_f.onEndEdit.AddListener((c) => { m50CMBO01Input_f.text = AppendPrismUnit(c); });
+                m50CMBO03Input_f.onEndEdit.AddListener((c) => { m50CMBO03Input_f.text = AppendPrismUnit(c); });
                 // Accommodative-facility fields only reject negative numbers; the text is kept
                 // otherwise.
-                mTJLMDODInput_f.onEndEdit.AddListener((c) => { lm(c, mTJLMDODInput_f); });
+                mTJLMDODInput_f.onEndEdit.AddListener((c) => { ClearIfNegative(c, mTJLMDODInput_f); });
 
-                mTJLMDOSInput_f.onEndEdit.AddListener((c) => { lm(c, mTJLMDOSInput_f); });
+                mTJLMDOSInput_f.onEndEdit.AddListener((c) => { ClearIfNegative(c, mTJLMDOSInput_f); });
 
-                mTJLMDOUInput_f.onEndEdit.AddListener((c) => { lm(c, mTJLMDOUInput_f); });
+                mTJLMDOUInput_f.onEndEdit.AddListener((c) => { ClearIfNegative(c, mTJLMDOUInput_f); });
 
                 m50CMBI02Input_f.onEndEdit.AddListener((c) =>
                 {
@@ -412,7 +412,7 @@ namespace MyopiaControl.Scripts
                         ;
                         m50CMBI02Input_f.text = "";
                     }
-                    else m50CMBI02Input_f.text = lt(c);
+                    else m50CMBI02Input_f.text = AppendPrismUnit(c);
                 });
 
                 m50CMBO02Input_f.onEndEdit.AddListener((c) =>
@@ -426,7 +426,7 @@ namespace MyopiaControl.Scripts
                         ;
                         m50CMBO02Input_f.text = "";
                     }
-                    else m50CMBO02Input_f.text = lt(c);
+                    else m50CMBO02Input_f.text = AppendPrismUnit(c);
                 });
 
                 mWorth33CMInput_f.onEndEdit.AddListener((c) =>
@@ -1291,8 +1291,8 @@ namespace MyopiaControl.Scripts
             new REQ_cmd_peoplesome_req(phoneNum, name).Send();
         }
 
-        //  内部方法 处理特殊值  lt
-        internal static void lm(string c, InputField input)
+        //  内部方法 处理特殊值
+        internal static void ClearIfNegative(string c, InputField input)
         {
 
             decimal value;
@@ -1306,7 +1306,7 @@ namespace MyopiaControl.Scripts
         /// <summary>
         /// Blank input gives ""; anything else gets "Δ" appended unless it already ends with it.
         /// </summary>
-        internal static string lt(string c)
+        internal static string AppendPrismUnit(string c)
         {
             if (string.IsNullOrWhiteSpace(c)) return "";
             else
