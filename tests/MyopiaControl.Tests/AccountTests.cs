@@ -3,7 +3,7 @@ using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
-/// <summary>Issue 4: the update check at start, log in and out, register, reset a password, reconnect.</summary>
+/// <summary>The update check at start, log in and out, register, reset a password, reconnect.</summary>
 public class AccountTests
 {
     private const string Register = "Canvas/RegisterPanel(Clone)/RegisterGO";

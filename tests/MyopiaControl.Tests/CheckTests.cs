@@ -6,7 +6,7 @@ using static MyopiaControl.Tests.Jobs;
 namespace MyopiaControl.Tests;
 
 /// <summary>
-/// Issue 10: vision checks on a headset (stubs/Headset, in this process): configuring and starting
+/// Vision checks on a headset (stubs/Headset, in this process): configuring and starting
 /// a check, its steps on the check views, the end and the record, ending a check early, a headset
 /// that reconnects mid-check, and the patient list's check rules.
 /// </summary>

@@ -6,7 +6,7 @@ using static MyopiaControl.Tests.Jobs;
 namespace MyopiaControl.Tests;
 
 /// <summary>
-/// Issue 8: headsets (stubs/Headset, in this process) reach the app through its Android Bluetooth
+/// Headsets (stubs/Headset, in this process) reach the app through its Android Bluetooth
 /// stand-in; the control tab's rows, the instrument tab, the headset app update and device errors.
 /// </summary>
 public class HeadsetTests

@@ -4,7 +4,7 @@ using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
-/// <summary>Issue 6: the patient tab (list, search, add, import, edit, delete, manual exam data, add sessions).</summary>
+/// <summary>The patient tab (list, search, add, import, edit, delete, manual exam data, add sessions).</summary>
 public class PatientTests
 {
     private const string Tab = PatientTab + "/WhiteBgImg";

@@ -4,7 +4,7 @@ using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
-/// <summary>Issue 11: the personal centre (profile, nickname, avatar, password, phone, interaction control, copyright, log upload) and the hospital centre.</summary>
+/// <summary>The personal centre (profile, nickname, avatar, password, phone, interaction control, copyright, log upload) and the hospital centre.</summary>
 public class PersonalTests
 {
     private const string Hospital = "Canvas/HospitalMianPanel(Clone)/WhiteBgImg";

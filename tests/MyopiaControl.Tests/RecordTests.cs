@@ -6,7 +6,7 @@ using static MyopiaControl.Tests.Jobs;
 
 namespace MyopiaControl.Tests;
 
-/// <summary>Issue 7: a patient's records, check details, trend charts, recharge history, printing and report images.</summary>
+/// <summary>A patient's records, check details, trend charts, recharge history, printing and report images.</summary>
 public class RecordTests
 {
     private const string Tabs = "Canvas/RecordPanel(Clone)/toggleGroup";

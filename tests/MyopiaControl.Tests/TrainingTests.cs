@@ -6,7 +6,7 @@ using static MyopiaControl.Tests.Jobs;
 namespace MyopiaControl.Tests;
 
 /// <summary>
-/// Issue 9: a patient's training on a headset (stubs/Headset, in this process): plan items, binding,
+/// A patient's training on a headset (stubs/Headset, in this process): plan items, binding,
 /// starting, the live views and the control bar, pause, pupil distance / jaw rest and sound,
 /// training-time progress, the end of a session and a headset's help request.
 /// </summary>

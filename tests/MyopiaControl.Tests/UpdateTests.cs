@@ -4,7 +4,7 @@ using Xunit;
 namespace MyopiaControl.Tests;
 
 /// <summary>
-/// Issue 5: the app's own update (VersionCtr, UpdatePanelView). On this platform (WindowsPlayer)
+/// The app's own update (VersionCtr, UpdatePanelView). On this platform (WindowsPlayer)
 /// the install calls are compiled out (#elif UNITY_ANDROID), so the tests stop at the download,
 /// its Crc check and the saved config.
 /// </summary>
