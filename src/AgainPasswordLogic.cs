@@ -24,12 +24,12 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // Handler for the 20031 reply. It is removed in RemoveEvent with the same delegate, so
             // the pair must stay matched.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20031, OnChangePassword);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_changepwd_suc, OnChangePassword);
         }
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(20031, OnChangePassword);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_changepwd_suc, OnChangePassword);
         }
         private void OnChangePassword(Resp obj) 
         {

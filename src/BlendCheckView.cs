@@ -140,20 +140,20 @@ namespace MyopiaControl.Scripts
             mModeSelectionDropdown.onValueChanged.AddListener(OnModeSelectionChanged);
             mPictureDropdown.onValueChanged.AddListener(OnPictureSelectionChanged);
             mJSLMDSlider.onValueChanged.AddListener(OnJSLMDChanged);
-            SQSingleton<InnerNetBridge>.Instance.Regist(15016, OnBlendConfirm);
-            SQSingleton<InnerNetBridge>.Instance.Regist(15020, OnBResponseTrainingParam);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_blend_confirm, OnBlendConfirm);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_response_training_param, OnBResponseTrainingParam);
             E_GameEvent.sNotifier.Regist(E_GameEvent.EVENT_SYS_BLEND_CURRENT_PARAMS, OnInitParam);
-            SQSingleton<InnerNetBridge>.Instance.Regist(15023, OnMoveSelfProcess);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_blend_move_self_process, OnMoveSelfProcess);
 		}
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
             Logger.Log("BlendCheckView RemoveEvent");
-            SQSingleton<InnerNetBridge>.Instance.Remove(15016, OnBlendConfirm);
-            SQSingleton<InnerNetBridge>.Instance.Remove(15020, OnBResponseTrainingParam);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_blend_confirm, OnBlendConfirm);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_response_training_param, OnBResponseTrainingParam);
             E_GameEvent.sNotifier.Remove(E_GameEvent.EVENT_SYS_BLEND_CURRENT_PARAMS, OnInitParam);
-            SQSingleton<InnerNetBridge>.Instance.Remove(15023, OnMoveSelfProcess);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_blend_move_self_process, OnMoveSelfProcess);
         }
 
         /// <summary>

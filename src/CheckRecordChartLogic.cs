@@ -53,22 +53,22 @@ namespace MyopiaControl.Scripts
 
             // Each response code is routed to the view's Refresh method for its model type. 20362
             // is registered, but its handler does nothing.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20362, OnPeopleAdjustListOver);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20366, OnPeopleAdjustEyeListOver);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20172, OnPeopleRongheOver);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20364, OnPeopleEyeListOver);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20182, OnPeopleLitishiOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleadjustlist_over, OnPeopleAdjustListOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleadjusteyelist_over, OnPeopleAdjustEyeListOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleronghelist_over, OnPeopleRongheOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleeyelist_over, OnPeopleEyeListOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplelitishilist_over, OnPeopleLitishiOver);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
 
-            SQSingleton<InnerNetBridge>.Instance.Remove(20362, OnPeopleAdjustListOver);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20366, OnPeopleAdjustEyeListOver);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20172, OnPeopleRongheOver);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20182, OnPeopleLitishiOver);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20364, OnPeopleEyeListOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleadjustlist_over, OnPeopleAdjustListOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleadjusteyelist_over, OnPeopleAdjustEyeListOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleronghelist_over, OnPeopleRongheOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplelitishilist_over, OnPeopleLitishiOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleeyelist_over, OnPeopleEyeListOver);
         }
 
         private void OnPeopleAdjustListOver(Resp resp)

@@ -42,12 +42,12 @@ namespace MyopiaControl.Scripts
         public override void InitEvent()
         {
             base.InitEvent();
-            SQSingleton<InnerNetBridge>.Instance.Regist(20362, new Action<Resp>(this.OnPeopleAdjustListOver));
-            SQSingleton<InnerNetBridge>.Instance.Regist(20366, new Action<Resp>(this.OnPeopleAdjustEyeListOver));
-            SQSingleton<InnerNetBridge>.Instance.Regist(20172, new Action<Resp>(this.OnPeopleRongheOver));
-            SQSingleton<InnerNetBridge>.Instance.Regist(20182, new Action<Resp>(this.OnPeopleLitishiOver));
-            SQSingleton<InnerNetBridge>.Instance.Regist(20364, new Action<Resp>(this.OnPeopleEyeListOver));
-            SQSingleton<InnerNetBridge>.Instance.Regist(20355, new Action<Resp>(this.OnPeopleCheckIdSuc));
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleadjustlist_over, new Action<Resp>(this.OnPeopleAdjustListOver));
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleadjusteyelist_over, new Action<Resp>(this.OnPeopleAdjustEyeListOver));
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleronghelist_over, new Action<Resp>(this.OnPeopleRongheOver));
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplelitishilist_over, new Action<Resp>(this.OnPeopleLitishiOver));
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleeyelist_over, new Action<Resp>(this.OnPeopleEyeListOver));
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplecheckid_suc, new Action<Resp>(this.OnPeopleCheckIdSuc));
         }
 
         private void OnClose(ref EventArguments e)
@@ -141,12 +141,12 @@ namespace MyopiaControl.Scripts
             base.RemoveEvent();
             // Each message id and handler here must match the pair in InitEvent, or that handler
             // stays registered after removal.
-            SQSingleton<InnerNetBridge>.Instance.Remove(20362, new Action<Resp>(this.OnPeopleAdjustListOver));
-            SQSingleton<InnerNetBridge>.Instance.Remove(20366, new Action<Resp>(this.OnPeopleAdjustEyeListOver));
-            SQSingleton<InnerNetBridge>.Instance.Remove(20172, new Action<Resp>(this.OnPeopleRongheOver));
-            SQSingleton<InnerNetBridge>.Instance.Remove(20182, new Action<Resp>(this.OnPeopleLitishiOver));
-            SQSingleton<InnerNetBridge>.Instance.Remove(20364, new Action<Resp>(this.OnPeopleEyeListOver));
-            SQSingleton<InnerNetBridge>.Instance.Remove(20355, new Action<Resp>(this.OnPeopleCheckIdSuc));
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleadjustlist_over, new Action<Resp>(this.OnPeopleAdjustListOver));
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleadjusteyelist_over, new Action<Resp>(this.OnPeopleAdjustEyeListOver));
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleronghelist_over, new Action<Resp>(this.OnPeopleRongheOver));
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplelitishilist_over, new Action<Resp>(this.OnPeopleLitishiOver));
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleeyelist_over, new Action<Resp>(this.OnPeopleEyeListOver));
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplecheckid_suc, new Action<Resp>(this.OnPeopleCheckIdSuc));
         }
     }
 }

@@ -51,13 +51,13 @@ namespace MyopiaControl.Scripts
         {
             base.InitEvent();
             // Response handler for the record-detail request sent in OnOpen.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20421, OnGetManualentryt);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_manualentryt_idsuc, OnGetManualentryt);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(20421, OnGetManualentryt);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_manualentryt_idsuc, OnGetManualentryt);
         }
         
         /// <summary>

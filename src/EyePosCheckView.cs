@@ -50,13 +50,13 @@ namespace MyopiaControl.Scripts
             mSureBt.onClick.AddListener(OnSure);
             // Message 15024 carries eye-position updates; it is removed again in RemoveEvent,
             // which OnHide calls, so a hidden view stops reacting.
-            SQSingleton<InnerNetBridge>.Instance.Regist(15024, OnEyePosSync);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_eye_pos, OnEyePosSync);
         }
         public override void RemoveEvent()
         {
             base.RemoveEvent();
             Logger.Log("EyePosCheckView RemoveEvent");
-            SQSingleton<InnerNetBridge>.Instance.Remove(15024, OnEyePosSync);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_eye_pos, OnEyePosSync);
         }
 
         public override void OnShow()

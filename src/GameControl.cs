@@ -97,7 +97,7 @@ namespace MyopiaControl.Scripts
         {
             // 20003 is the message id this handler answers. Its model is expected to be
             // Model_cmd_msg_sent, so any other model makes modelData null.
-            InnerNetBridge.Instance.Regist(20003, OnServerMsg);
+            InnerNetBridge.Instance.Regist(NetProtocols.cmd_msg_sent, OnServerMsg);
         }
 
         void OnServerMsg(Resp resp)

@@ -40,14 +40,14 @@ namespace MyopiaControl.Scripts
         public override void InitEvent()
         {
             base.InitEvent();
-            SQSingleton<InnerNetBridge>.Instance.Regist(20021, OnTelphoneCodeSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20081, OnChangeTelPhone);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_telphonecode_suc, OnTelphoneCodeSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_updateusertel_suc, OnChangeTelPhone);
         }
 
         public override void RemoveEvent()
         {
-            SQSingleton<InnerNetBridge>.Instance.Remove(20021, OnTelphoneCodeSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20081, OnChangeTelPhone);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_telphonecode_suc, OnTelphoneCodeSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_updateusertel_suc, OnChangeTelPhone);
         }
 
         public override void Remove()

@@ -50,15 +50,15 @@ namespace MyopiaControl.Scripts
         public override void InitEvent()
         {
             base.InitEvent();
-            SQSingleton<InnerNetBridge>.Instance.Regist(20061, OnUpdateuserpwdSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20062, OnUpdateuserpwdFailed);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_updateuserpwd_suc, OnUpdateuserpwdSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_updateuserpwd_err, OnUpdateuserpwdFailed);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(20061, OnUpdateuserpwdSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20062, OnUpdateuserpwdFailed);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_updateuserpwd_suc, OnUpdateuserpwdSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_updateuserpwd_err, OnUpdateuserpwdFailed);
         }
 
         public override void Remove()

@@ -39,13 +39,13 @@ public class PasswordLogic : BasePanelLogic
     {
         base.InitEvent();
 
-        SQSingleton<InnerNetBridge>.Instance.Regist(20021, OnTelphoneCodeSuc);
+        SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_telphonecode_suc, OnTelphoneCodeSuc);
     }
     public override void RemoveEvent()
     {
         base.RemoveEvent();
 
-        SQSingleton<InnerNetBridge>.Instance.Remove(20021, OnTelphoneCodeSuc);
+        SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_telphonecode_suc, OnTelphoneCodeSuc);
     }
 
 

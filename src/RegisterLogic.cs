@@ -35,16 +35,16 @@ public class RegisterLogic : BasePanelLogic
     }
     public override void InitEvent()
     {
-        SQSingleton<InnerNetBridge>.Instance.Regist(20022, OnTelphoneCodeSuc);
-        SQSingleton<InnerNetBridge>.Instance.Regist(20011, OnRegisterScuess);
-        SQSingleton<InnerNetBridge>.Instance.Regist(20012, OnRegisterFailed);
+        SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_newtelphonecode_suc, OnTelphoneCodeSuc);
+        SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_register_suc, OnRegisterScuess);
+        SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_register_err, OnRegisterFailed);
     }
 
     public override void RemoveEvent()
     {
-        SQSingleton<InnerNetBridge>.Instance.Remove(20022, OnTelphoneCodeSuc);
-        SQSingleton<InnerNetBridge>.Instance.Remove(20011, OnRegisterScuess);
-        SQSingleton<InnerNetBridge>.Instance.Remove(20012, OnRegisterFailed);
+        SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_newtelphonecode_suc, OnTelphoneCodeSuc);
+        SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_register_suc, OnRegisterScuess);
+        SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_register_err, OnRegisterFailed);
     }
     public override void Remove()
     {

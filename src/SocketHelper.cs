@@ -22,9 +22,9 @@ namespace MyopiaControl.Scripts
             GlobalFunction.GTimer.AddUpdateHandler(Update);
             TSingleton<ProtoManager>.Instance.Init();
             RegisterResp.RegisterAll();
-            SQSingleton<InnerNetBridge>.Instance.Regist(20002, this.OnLogonScuess);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20005, this.OnLogonFailed);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20001, this.OnLogonSqueeze);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_login_scuess, this.OnLogonScuess);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_login_fialed, this.OnLogonFailed);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_logoned_squeeze, this.OnLogonSqueeze);
         }
 
         /// <summary>

@@ -42,8 +42,8 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // 15022 delivers the device's current sound settings, and 15021 delivers the result of
             // a change.
-            SQSingleton<InnerNetBridge>.Instance.Regist(15022, this.OnGetSoundComplete);
-            SQSingleton<InnerNetBridge>.Instance.Regist(15021, this.OnChangeSoundComplete);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_get_sound_complete, this.OnGetSoundComplete);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_change_sound_complete, this.OnChangeSoundComplete);
         }
 
         public override void Remove()
@@ -56,8 +56,8 @@ namespace MyopiaControl.Scripts
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(15022, this.OnGetSoundComplete);
-            SQSingleton<InnerNetBridge>.Instance.Remove(15021, this.OnChangeSoundComplete);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_get_sound_complete, this.OnGetSoundComplete);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_change_sound_complete, this.OnChangeSoundComplete);
         }
 
         private void OnChangeSoundComplete(Resp resp)

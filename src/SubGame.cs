@@ -22,35 +22,35 @@ namespace MyopiaControl.Scripts
             SQSingleton<SubGameCheckDataManager>.Instance.Init();
             GameID = GAME_TYPE_ENUM.NONE;
             var netBridge = SQSingleton<InnerNetBridge>.Instance;
-            netBridge.Regist(15001, OnAfterSetTrainingParam); //参数下发后的响应后开始训练;
-            netBridge.Regist(15002, OnTrainingBeginConfirmed); //B端确认开始训练;
-            netBridge.Regist(15003, OnEOrientation); //手柄方向
-            netBridge.Regist(15005, OnBtTrainResults); //B端返回训练结束信息
-            netBridge.Regist(20221, OnPeopleTrainUpSuc); //训练单次数据上传成功
-            netBridge.Regist(20241, OnPeopleEndTrainSuc); //训练结束成功
-            netBridge.Regist(20345, OnPeopleEndCheckSuc); //检查训练结束
-            netBridge.Regist(20231, OnPeopleStartTrainSuc); //用户开始训练
-            netBridge.Regist(20242, OnPeopleStartTrainErr); //用户训练错误
-            netBridge.Regist(15006, OnBtRunStateChange); //B端状态发生的变化
-            netBridge.Regist(20331, OnTCPGetCheckParamSuc); //用户开始检查
-            netBridge.Regist(20332, OnTCPGetCheckParamErr); //错误
-            netBridge.Regist(20335, OnTCPGetCheckingParamSuc); //无屏情况下，用户正在检查；
-            netBridge.Regist(20341, OnTCPUpCheckSuc); //检查项目结束，上传结束数据。
-            netBridge.Regist(15013, OnBtSysCheckResult); //B端返回检查结果
-            netBridge.Regist(15014, OnBtSysCheckLastResult); //B端返回最后的检查结果
-            netBridge.Regist(15015, OnBtSysBlendInitParam); //B端返回融像检查初始化参数
-            netBridge.Regist(15016, OnBlendConfirm); //B端返回融像检查可信度
-            netBridge.Regist(15017, OnBtSysCurParam); //B端返回进入游戏配置参数
-            netBridge.Regist(15018, OnBtSysLoading); //B端游戏加载变换状态通知
-            netBridge.Regist(20121, OnPeopelInfoSuc);
-            netBridge.Regist(20142, OnPeopleTrainInfoOver); //获取训练计划
-            netBridge.Regist(20146, OnPeopleTrainOldInfoOver); //获取之前训练计划
-            netBridge.Regist(20371, OnPeopleChangeJPSucc); //改变瞳距成功
-            netBridge.Regist(15019, OnBtChangeJPComplete); //B端调节瞳距完成
-            netBridge.Regist(20381, OnChangeDomeye);
-            netBridge.Regist(20391, OnChangeControlSuc); //改变键盘语音控制成功
-            netBridge.Regist(15025, OnChangeCheckIndex); //用户手柄进入下一步检查
-            netBridge.Regist(20432, OnGetGameTypeGameInfoOver);
+            netBridge.Regist(NetProtocols.cmd_resp_bt_after_setparams_serial, OnAfterSetTrainingParam); //参数下发后的响应后开始训练;
+            netBridge.Regist(NetProtocols.cmd_resp_bt_begin_training_confirmed, OnTrainingBeginConfirmed); //B端确认开始训练;
+            netBridge.Regist(NetProtocols.cmd_resp_bt_e_orientation, OnEOrientation); //手柄方向
+            netBridge.Regist(NetProtocols.cmd_resp_bt_training_results, OnBtTrainResults); //B端返回训练结束信息
+            netBridge.Regist(NetProtocols.cmd_peopletrainup_suc, OnPeopleTrainUpSuc); //训练单次数据上传成功
+            netBridge.Regist(NetProtocols.cmd_peopleendtrain_suc, OnPeopleEndTrainSuc); //训练结束成功
+            netBridge.Regist(NetProtocols.cmd_peoplecheckend_suc, OnPeopleEndCheckSuc); //检查训练结束
+            netBridge.Regist(NetProtocols.cmd_peoplestarttrain_suc, OnPeopleStartTrainSuc); //用户开始训练
+            netBridge.Regist(NetProtocols.cmd_peoplestarttrain_err, OnPeopleStartTrainErr); //用户训练错误
+            netBridge.Regist(NetProtocols.cmd_resp_bt_running_state, OnBtRunStateChange); //B端状态发生的变化
+            netBridge.Regist(NetProtocols.cmd_peoplecheck_suc, OnTCPGetCheckParamSuc); //用户开始检查
+            netBridge.Regist(NetProtocols.cmd_peoplecheck_err, OnTCPGetCheckParamErr); //错误
+            netBridge.Regist(NetProtocols.cmd_peoplechecking_suc, OnTCPGetCheckingParamSuc); //无屏情况下，用户正在检查；
+            netBridge.Regist(NetProtocols.cmd_peoplecheck_upsuc, OnTCPUpCheckSuc); //检查项目结束，上传结束数据。
+            netBridge.Regist(NetProtocols.cmd_resp_bt_sys_check_result, OnBtSysCheckResult); //B端返回检查结果
+            netBridge.Regist(NetProtocols.cmd_resp_bt_sys_check_last_result, OnBtSysCheckLastResult); //B端返回最后的检查结果
+            netBridge.Regist(NetProtocols.cmd_resp_bt_sys_blend_init_param, OnBtSysBlendInitParam); //B端返回融像检查初始化参数
+            netBridge.Regist(NetProtocols.cmd_resp_bt_blend_confirm, OnBlendConfirm); //B端返回融像检查可信度
+            netBridge.Regist(NetProtocols.cmd_resp_bt_sys_cur_param, OnBtSysCurParam); //B端返回进入游戏配置参数
+            netBridge.Regist(NetProtocols.cmd_resp_bt_sys_loading_state, OnBtSysLoading); //B端游戏加载变换状态通知
+            netBridge.Regist(NetProtocols.cmd_peopleinfo_suc, OnPeopelInfoSuc);
+            netBridge.Regist(NetProtocols.cmd_peopletraininfo_over, OnPeopleTrainInfoOver); //获取训练计划
+            netBridge.Regist(NetProtocols.cmd_peopletrainoldinfo_over, OnPeopleTrainOldInfoOver); //获取之前训练计划
+            netBridge.Regist(NetProtocols.cmd_peoplechangejp_suc, OnPeopleChangeJPSucc); //改变瞳距成功
+            netBridge.Regist(NetProtocols.cmd_resp_bt_change_jp_complete, OnBtChangeJPComplete); //B端调节瞳距完成
+            netBridge.Regist(NetProtocols.cmd_peoplechangedomeye_suc, OnChangeDomeye);
+            netBridge.Regist(NetProtocols.cmd_peoplechangecontrol_suc, OnChangeControlSuc); //改变键盘语音控制成功
+            netBridge.Regist(NetProtocols.cmd_resp_bt_step_to_check, OnChangeCheckIndex); //用户手柄进入下一步检查
+            netBridge.Regist(NetProtocols.cmd_gameinfo_over, OnGetGameTypeGameInfoOver);
         }
 
         private void OnPeopelInfoSuc(Resp resp)

@@ -49,14 +49,14 @@ namespace MyopiaControl.Scripts
             // close handlers registered in Init.
             PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_TOOLMAIN_REFRESH, OnRefresh);
             // 15007 is the rename push; it must be removed under the same id in RemoveEvent.
-            SQSingleton<InnerNetBridge>.Instance.Regist(15007, OnBtNameChanged);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_change_devicename, OnBtNameChanged);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
             PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_TOOLMAIN_REFRESH, OnRefresh);
-            SQSingleton<InnerNetBridge>.Instance.Remove(15007, OnBtNameChanged);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_change_devicename, OnBtNameChanged);
         }
 
         private void OnOpen(ref EventArguments e)

@@ -47,7 +47,7 @@ namespace MyopiaControl.Scripts
             PanelEventsCenter.sNotifier.Regist(PanelEvents.CHANGE_GAME_SYS_INFO, OnSysGameInfo);
             // 15004 carries speech-recognition results and must be removed under the same id in
             // RemoveEvent.
-            SQSingleton<InnerNetBridge>.Instance.Regist(15004, OnEIdentifyResults);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_e_identify_results, OnEIdentifyResults);
             Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_CONNECTEDME, OnReConnectedMe);
             Bluetooth_Event.sNotifier.Regist(Bluetooth_Event.BLUETOOTH_RECEIVE_B_OTHER_INFO, OnReceiveBOtherInfo);
             PanelEventsCenter.sNotifier.Regist(PanelEvents.PANEL_YSY_VALUE_CHANGE, OnSysYSY);
@@ -58,7 +58,7 @@ namespace MyopiaControl.Scripts
         {
             base.RemoveEvent();
             PanelEventsCenter.sNotifier.Remove(PanelEvents.CHANGE_GAME_SYS_INFO, OnSysGameInfo);
-            SQSingleton<InnerNetBridge>.Instance.Remove(15004, OnEIdentifyResults);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_e_identify_results, OnEIdentifyResults);
             Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_CONNECTEDME, OnReConnectedMe);
             Bluetooth_Event.sNotifier.Remove(Bluetooth_Event.BLUETOOTH_RECEIVE_B_OTHER_INFO, OnReceiveBOtherInfo);
             PanelEventsCenter.sNotifier.Remove(PanelEvents.PANEL_YSY_VALUE_CHANGE, OnSysYSY);

@@ -53,9 +53,9 @@ namespace MyopiaControl.Scripts
 			base.InitEvent();
 
 			//注册网络收消息的回调
-			SQSingleton<InnerNetBridge>.Instance.Regist(20452, OnPeopleTrainingInfoOver); //总训练信息
+			SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopletraininginfo_over, OnPeopleTrainingInfoOver); //总训练信息
 
-			SQSingleton<InnerNetBridge>.Instance.Regist(15006, OnBtRunStateChange);//运行状态
+			SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_resp_bt_running_state, OnBtRunStateChange);//运行状态
 		}
 
 		public override void RemoveEvent()
@@ -63,8 +63,8 @@ namespace MyopiaControl.Scripts
 			base.RemoveEvent();
 
 			// Handlers are removed with the same ids and delegates used when they were registered.
-			SQSingleton<InnerNetBridge>.Instance.Remove(20452, OnPeopleTrainingInfoOver);
-			SQSingleton<InnerNetBridge>.Instance.Remove(15006, OnBtRunStateChange);
+			SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopletraininginfo_over, OnPeopleTrainingInfoOver);
+			SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_resp_bt_running_state, OnBtRunStateChange);
 		}
 
 		private void OnPeopleTrainingInfoOver(Resp resp)

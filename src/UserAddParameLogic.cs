@@ -41,16 +41,16 @@ namespace MyopiaControl.Scripts
         public override void InitEvent()
         {
             base.InitEvent();
-            SQSingleton<InnerNetBridge>.Instance.Regist(20301, OnPeoplesomeSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20302, OnPeoplesomeErr);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20101, OnNewPeopleSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20102, OnNewPeopleErr);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplesome_suc, OnPeoplesomeSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplesome_err, OnPeoplesomeErr);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_newpeople_suc, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_newpeople_err, OnNewPeopleErr);
             // The success handler is shared by add, update, delete and exam-entry replies, and it
             // tells them apart by protocol number.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20111, OnNewPeopleSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20112, OnUpPeopleErr);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20321, OnNewPeopleSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20401, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleupdate_suc, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleupdate_err, OnUpPeopleErr);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopledel_suc, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_manualentryt_suc, OnNewPeopleSuc);
 
         }
         public override void RemoveEvent()
@@ -58,14 +58,14 @@ namespace MyopiaControl.Scripts
             base.RemoveEvent();
             // Every handler registered in InitEvent is removed here, so any new protocol must be
             // added in both places.
-            SQSingleton<InnerNetBridge>.Instance.Remove(20301, OnPeoplesomeSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20302, OnPeoplesomeErr);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20101, OnNewPeopleSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20102, OnNewPeopleErr);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20111, OnNewPeopleSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20112, OnUpPeopleErr);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20321, OnNewPeopleSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20401, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplesome_suc, OnPeoplesomeSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplesome_err, OnPeoplesomeErr);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_newpeople_suc, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_newpeople_err, OnNewPeopleErr);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleupdate_suc, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleupdate_err, OnUpPeopleErr);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopledel_suc, OnNewPeopleSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_manualentryt_suc, OnNewPeopleSuc);
         }
 
 

@@ -41,13 +41,13 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // 20131 is the server reply for a training project change; it is registered here and
             // removed in RemoveEvent so the handler is never attached twice.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20131, OnPeopleTrainChangeSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopletrainchange_suc, OnPeopleTrainChangeSuc);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(20131, OnPeopleTrainChangeSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopletrainchange_suc, OnPeopleTrainChangeSuc);
         }
 
         private void OnPeopleTrainChangeSuc(Resp resp)

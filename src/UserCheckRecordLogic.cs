@@ -46,18 +46,18 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
 
             //检查
-            SQSingleton<InnerNetBridge>.Instance.Regist(20352, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplechecklist_over, OnPeopelChargeList);
             // Both replies go to the same view; which list is shown depends on which reply arrived
             // last, not on the dropdown.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20412, OnPeopelChargeSelfList);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_manualentryt_listover, OnPeopelChargeSelfList);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
 
-            SQSingleton<InnerNetBridge>.Instance.Remove(20352, OnPeopelChargeList);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20412, OnPeopelChargeSelfList);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplechecklist_over, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_manualentryt_listover, OnPeopelChargeSelfList);
         }
 
         //检查信息

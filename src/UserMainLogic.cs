@@ -42,9 +42,9 @@ namespace MyopiaControl.Scripts
 
             PanelEventsCenter.sNotifier.Regist("PANEL_USERMAIN_REFRESH", OnRefresh);
 
-            SQSingleton<InnerNetBridge>.Instance.Regist(20121, OnPeopelInfoSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20092, OnPeopelListOver);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20142, OnPeopleTrainInfoOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopleinfo_suc, OnPeopelInfoSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplelist_over, OnPeopelListOver);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopletraininfo_over, OnPeopleTrainInfoOver);
         }
 
         public override void RemoveEvent()
@@ -53,9 +53,9 @@ namespace MyopiaControl.Scripts
 
             PanelEventsCenter.sNotifier.Remove("PANEL_USERMAIN_REFRESH", OnRefresh);
 
-            SQSingleton<InnerNetBridge>.Instance.Remove(20121, OnPeopelInfoSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20092, OnPeopelListOver);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20142, OnPeopleTrainInfoOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopleinfo_suc, OnPeopelInfoSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplelist_over, OnPeopelListOver);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopletraininfo_over, OnPeopleTrainInfoOver);
         }
 
 

@@ -41,15 +41,15 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // Bind replies are handled here, not in the view, so their tips still show and the
             // view can be hidden from within the tip callback.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20311, OnPeoplesomeBindSuc);
-            SQSingleton<InnerNetBridge>.Instance.Regist(20312, OnPeoplesomeBindErr);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplesomebind_suc, OnPeoplesomeBindSuc);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplesomebind_err, OnPeoplesomeBindErr);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(20311, OnPeoplesomeBindSuc);
-            SQSingleton<InnerNetBridge>.Instance.Remove(20312, OnPeoplesomeBindErr);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplesomebind_suc, OnPeoplesomeBindSuc);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplesomebind_err, OnPeoplesomeBindErr);
         }
 
 

@@ -48,13 +48,13 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // Network handlers follow InitEvent/RemoveEvent, a lifecycle separate from the panel
             // open/close events.
-            SQSingleton<InnerNetBridge>.Instance.Regist(20192, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopletrainlist_over, OnPeopelChargeList);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(20192, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopletrainlist_over, OnPeopelChargeList);
         }
 
         private void OnPeopelChargeList(Resp obj)
