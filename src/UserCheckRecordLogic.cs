@@ -46,7 +46,7 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
 
             //检查
-            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplechecklist_over, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplechecklist_over, OnPeopleCheckList);
             // Both replies go to the same view; which list is shown depends on which reply arrived
             // last, not on the dropdown.
             SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_manualentryt_listover, OnPeopelChargeSelfList);
@@ -56,18 +56,18 @@ namespace MyopiaControl.Scripts
         {
             base.RemoveEvent();
 
-            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplechecklist_over, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplechecklist_over, OnPeopleCheckList);
             SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_manualentryt_listover, OnPeopelChargeSelfList);
         }
 
         //检查信息
-        private void OnPeopelChargeList(Resp obj)
+        private void OnPeopleCheckList(Resp obj)
         {
             var model = obj.model as Model_cmd_peoplechecklist_over;
 
             if (model == null)
             {
-                Logger.LogError("OnPeopelChargeList model==null");
+                Logger.LogError("OnPeopleCheckList model==null");
                 return;
             }
 

@@ -48,16 +48,16 @@ namespace MyopiaControl.Scripts
             base.InitEvent();
             // Network handlers follow InitEvent/RemoveEvent, a lifecycle separate from the panel
             // open/close events.
-            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopletrainlist_over, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peopletrainlist_over, OnPeopleTrainList);
         }
 
         public override void RemoveEvent()
         {
             base.RemoveEvent();
-            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopletrainlist_over, OnPeopelChargeList);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peopletrainlist_over, OnPeopleTrainList);
         }
 
-        private void OnPeopelChargeList(Resp obj)
+        private void OnPeopleTrainList(Resp obj)
         {
             // The list reply serves three requests that share message 20192; the view's
             // isPrint/isSave flags decide whether it goes to printing, saving or the on-screen
