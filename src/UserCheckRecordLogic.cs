@@ -49,7 +49,7 @@ namespace MyopiaControl.Scripts
             SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_peoplechecklist_over, OnPeopleCheckList);
             // Both replies go to the same view; which list is shown depends on which reply arrived
             // last, not on the dropdown.
-            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_manualentryt_listover, OnPeopelChargeSelfList);
+            SQSingleton<InnerNetBridge>.Instance.Regist(NetProtocols.cmd_manualentryt_listover, OnPeopleCheckSelfList);
         }
 
         public override void RemoveEvent()
@@ -57,7 +57,7 @@ namespace MyopiaControl.Scripts
             base.RemoveEvent();
 
             SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_peoplechecklist_over, OnPeopleCheckList);
-            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_manualentryt_listover, OnPeopelChargeSelfList);
+            SQSingleton<InnerNetBridge>.Instance.Remove(NetProtocols.cmd_manualentryt_listover, OnPeopleCheckSelfList);
         }
 
         //检查信息
@@ -82,13 +82,13 @@ namespace MyopiaControl.Scripts
 
 
         //自检信息
-        private void OnPeopelChargeSelfList(Resp resp)
+        private void OnPeopleCheckSelfList(Resp resp)
         {
             var model = resp.model as Model_cmd_manualentryt_listover;
 
             if (model == null)
             {
-                Logger.LogError("OnPeopelChargeSelfList model==null");
+                Logger.LogError("OnPeopleCheckSelfList model==null");
                 return;
             }
 
