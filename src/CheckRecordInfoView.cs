@@ -787,14 +787,12 @@ namespace MyopiaControl.Scripts
         public void RefreshAdjust(Model_cmd_peopleadjustlist_over mod)
         {
             mAdjustData = mod.itemList;
-            int num = (int)mod.totalnum;
             RefreshAdjust();
         }
 
         public void RefreshAdjust(Model_cmd_peopleadjusteyelist_over mod)
         {
             mAdjustData = mod.itemList;
-            int num = (int)mod.totalnum;
             RefreshAdjust();
         }
 
@@ -891,7 +889,6 @@ namespace MyopiaControl.Scripts
         public void RefreshMixEye(Model_cmd_peopleronghelist_over mod)
         {
             mRongheData = mod.itemList;
-            int num = (int)mod.totalnum;
             RefreshMixEye();
         }
 
@@ -942,7 +939,6 @@ namespace MyopiaControl.Scripts
         public void Refresh3DEye(Model_cmd_peoplelitishilist_over mod)
         {
             mLitiData = mod.itemList;
-            int num = (int)mod.totalnum;
             Refresh3DEye();
         }
 

@@ -44,8 +44,6 @@ namespace MyopiaControl.Scripts
 
         private void OnUpdateUserName(Resp obj)
         {
-            Model_Role result = obj.model as Model_Role;
-
             UserManager.ChangeUserName(mPChangeDataView.UserNameInput.text);
             PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.UPDATENAME_PERSON);
             UIPanelManager.HidePanel(mView);

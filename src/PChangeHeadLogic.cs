@@ -47,8 +47,6 @@ namespace MyopiaControl.Scripts
 
         private void OnChangeFace(Resp obj)
         {
-            Model_Role result = obj.model as Model_Role;
-
             UserManager.ChangeFace(mPChangeHeadView.HeadNum - 1);
             PanelEventsCenter.sNotifier.DispatchCmd(PanelEvents.PANEL_PERSONMIAN_OPEN);
             PanelEventsCenter.sNotifier.DispatchCmdInt(PanelEvents.CHANGE_HEAD, (int)mPChangeHeadView.HeadNum-1);

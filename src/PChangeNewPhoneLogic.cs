@@ -59,7 +59,6 @@ namespace MyopiaControl.Scripts
 
         private void OnChangeTelPhone(Resp obj)
         {
-            Model_cmd_updateuserpwd_suc model = obj.model as Model_cmd_updateuserpwd_suc;
             UserManager.ChangeTelPhone(mPChangePhoneView.TelephoneInput.text);
             UIPanelManager.HidePanel(mView);
             PanelEventsCenter.sNotifier.DispatchCmd("PANEL_PSUCCSEPHONE_OPEN", null);

@@ -369,7 +369,6 @@ namespace MyopiaControl.Scripts
             {
                 return;
             }
-            uint totalnum = mod.totalnum;
             if(TrainPlan == null)
             {
                 TrainPlan = new Dictionary<uint, TrainParamUnit>();
@@ -531,7 +530,6 @@ namespace MyopiaControl.Scripts
             {
                 return;
             }
-            uint totalnum = mod.totalnum;
             if (TrainingPlan == null)
             {
                 TrainingPlan = new Dictionary<uint, TrainParamUnit>();
