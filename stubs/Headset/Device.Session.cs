@@ -1,4 +1,4 @@
-// Stand-in for a headset: what it does with each tablet request (protocols.md 4.4, 4.5 and 4.7).
+// Stand-in for a headset: what it does with each tablet request.
 // State numbers are the app's: BLUETOOTH_DEVICE_STATE (src/BLUETOOTH_DEVICE_STATE.cs) in 15006,
 // RUNNING_STATE (src/RUNNING_STATE.cs) in 25006, GAME_TYPE_ENUM (src/GAME_TYPE_ENUM.cs) as game
 // types, E_SIGN_DIR (src/E_SIGN_DIR.cs, 1 left, 2 right, 3 up, 4 down) as directions. JSON

@@ -1,5 +1,5 @@
 // Stand-in for a headset (the training device the app calls the "B machine"): its Bluetooth link
-// to the tablet and the messages it exchanges (protocols.md section 4). Used by the console
+// to the tablet and the messages it exchanges. Used by the console
 // program (Program.cs) and, in-process, by tests. Device.Session.cs holds what it does with each
 // request.
 //
