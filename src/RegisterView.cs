@@ -10,6 +10,8 @@ namespace MyopiaControl.Scripts
         public static string PanelName { get { return "PANEL_REGISTER_VIEW"; } }
         float mFindCodeCd = 0;
         string Code;
+        //获取验证码的手机号
+        string mCodePhone;
         public RegisterView()
         {
 
@@ -165,7 +167,7 @@ namespace MyopiaControl.Scripts
                 return;
             }
 
-            if (CodeStr != Code)
+            if (CodeStr != Code || telephonestr != mCodePhone)
             {
                 TipPanelParam tipPanelParam0 = TipPanelParam.Get().Init("提示", "请输正确的验证码", "确认", delegate ()
                 {
@@ -200,6 +202,7 @@ namespace MyopiaControl.Scripts
                 return;
             }
             mFindCodeCd = 60;
+            mCodePhone = TelephoneInput.text;
             new REQ_cmd_newtelphonecode_req(TelephoneInput.text).Send();
 
         }

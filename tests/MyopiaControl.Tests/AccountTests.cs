@@ -146,9 +146,21 @@ public class AccountTests
         app.Run($"type {Register}/CodeInput {app.SmsCode(server, "13800000001")}");
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("手机号码已注册");
+        // The code was sent to 13800000001: another number is not taken with it.
         FillRegister(app, "doctor01", "王护士", "abc123", "13900000009");
         app.Run($"click {Register}/RegisterBt");
-        app.ConfirmTip("已存在该用户名");
+        app.ConfirmTip("请输正确的验证码");
+
+        // A second tablet, as this one waits a minute before it sends another code.
+        using var other = new App(server.Host);
+        other.Expect(App.Unmasked);
+        other.Dispatch("PANEL_REGISTER_VIEW_OPEN");
+        other.WaitFor(Register + "/RegisterBt");
+        FillRegister(other, "doctor01", "王护士", "abc123", "13900000009");
+        other.Run($"click {Register}/FindCodeBt");
+        other.Run($"type {Register}/CodeInput {other.SmsCode(server, "13900000009")}");
+        other.Run($"click {Register}/RegisterBt");
+        other.ConfirmTip("已存在该用户名");
     }
 
     private static void FillRegister(App app, string account, string name, string password, string phone)
