@@ -914,9 +914,9 @@ namespace MyopiaControl.Scripts
         /// </summary>
         void OnJSLMDChanged(float arg0)
         {
-            // Rounds the slider value to the nearest 0.001 before the value is written back. Writing back
-            // the rounded value fires this handler again. For example, 0.26667 becomes 0.267 and
-            // is shown as 0.80.
+            // Rounds the slider value to the nearest 0.001 before the value is written back. Writing
+            // back the rounded value fires this handler again. For example, 0.26667 becomes 0.267
+            // and is shown as 0.80.
             float val = Mathf.RoundToInt(arg0 * 1000) * 0.001f;
             mJSLMDSlider.value = val;
             GameObjectTool.SetText(mJSLMDText, (val * 3).ToString("f2"));

@@ -172,10 +172,11 @@ namespace MyopiaControl.Scripts
             //remove
             list.ForEach(k =>
             {
-                int times;
-                mReqCacheRepeatSendTimesDict.TryGetValue(k, out times);
+                // The count outlives the re-sent request until it passes 3, so the limit holds across
+                // reconnects.
+                int times = mReqCacheRepeatSendTimesDict[k];
                 RemoveReqDelayTm(k);
-                if (times > 0 && times <= 3)
+                if (times <= 3)
                 {
                     mReqCacheRepeatSendTimesDict[k] = times;
                 }

@@ -8,11 +8,9 @@ namespace MyopiaControl.Scripts
     public class REQ_cmd_peoplechecking_req : TcpUserRequest
     {
         /// <summary>
-        /// This is static, so all instances share one value. Building a new request replaces this value,
-        /// but each request serializes the id it was built with.
+        /// Each request keeps and serializes the id it was built with.
         /// </summary>
-        public static uint PeopleId { get; private set; } = 0;
-        private readonly uint mPeopleId;
+        public uint PeopleId { get; private set; }
         public override ushort GetProtocol()
         {
             return 10335;
@@ -21,13 +19,12 @@ namespace MyopiaControl.Scripts
         public REQ_cmd_peoplechecking_req(uint peopleId)
         {
             PeopleId = peopleId;
-            mPeopleId = peopleId;
         }
 
         public override void Serialize(DataStream writer)
         {
             base.Serialize(writer);
-            writer.WriteInt32(mPeopleId);
+            writer.WriteInt32(PeopleId);
         }
     }
 }

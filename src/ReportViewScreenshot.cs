@@ -1326,7 +1326,8 @@ namespace MyopiaControl.Scripts
 
         /// <summary>
         /// Splits content on ';' and writes the parts to the texts in order. Extra parts are
-        /// ignored. If there are fewer parts than texts, every text is cleared and an error is logged.
+        /// ignored. If there are fewer parts than texts, every text is cleared and an error is
+        /// logged.
         /// Null or blank content clears every text.
         /// </summary>
         internal static void SetContentToText(string content, Text[] args)
