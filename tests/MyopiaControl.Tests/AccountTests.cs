@@ -112,12 +112,9 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.Expect(App.Unmasked);
-        app.Dispatch("PANEL_REGISTER_VIEW_OPEN");
-        app.WaitFor(Register + "/RegisterBt");
+        OpenRegister(app);
         FillRegister(app, "nurse001", "王护士", "abc123", "13900000009");
-        app.Run($"click {Register}/FindCodeBt");
-        app.Run($"type {Register}/CodeInput {app.SmsCode(server, "13900000009")}");
+        TakeCode(app, server, "13900000009");
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("注册成功！！");
         app.LogIn("nurse001", "abc123");
@@ -129,9 +126,7 @@ public class AccountTests
     {
         using var server = new TestServer();
         using var app = new App(server.Host);
-        app.Expect(App.Unmasked);
-        app.Dispatch("PANEL_REGISTER_VIEW_OPEN");
-        app.WaitFor(Register + "/RegisterBt");
+        OpenRegister(app);
         FillRegister(app, "", "王护士", "abc123", "13800000001");
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("请输入账户名");
@@ -142,8 +137,7 @@ public class AccountTests
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("请输正确的验证码");
 
-        app.Run($"click {Register}/FindCodeBt");
-        app.Run($"type {Register}/CodeInput {app.SmsCode(server, "13800000001")}");
+        TakeCode(app, server, "13800000001");
         app.Run($"click {Register}/RegisterBt");
         app.ConfirmTip("手机号码已注册");
         // The code was sent to 13800000001: another number is not taken with it.
@@ -153,14 +147,26 @@ public class AccountTests
 
         // A second tablet, as this one waits a minute before it sends another code.
         using var other = new App(server.Host);
-        other.Expect(App.Unmasked);
-        other.Dispatch("PANEL_REGISTER_VIEW_OPEN");
-        other.WaitFor(Register + "/RegisterBt");
+        OpenRegister(other);
         FillRegister(other, "doctor01", "王护士", "abc123", "13900000009");
-        other.Run($"click {Register}/FindCodeBt");
-        other.Run($"type {Register}/CodeInput {other.SmsCode(server, "13900000009")}");
+        TakeCode(other, server, "13900000009");
         other.Run($"click {Register}/RegisterBt");
         other.ConfirmTip("已存在该用户名");
+    }
+
+    /// <summary>Waits for the login panel, then opens the register panel by its event (its button is hidden).</summary>
+    private static void OpenRegister(App app)
+    {
+        app.Expect(App.Unmasked);
+        app.Dispatch("PANEL_REGISTER_VIEW_OPEN");
+        app.WaitFor(Register + "/RegisterBt");
+    }
+
+    /// <summary>Asks for a code for the phone typed, then types the code the server sent.</summary>
+    private static void TakeCode(App app, TestServer server, string phone)
+    {
+        app.Run($"click {Register}/FindCodeBt");
+        app.Run($"type {Register}/CodeInput {app.SmsCode(server, phone)}");
     }
 
     private static void FillRegister(App app, string account, string name, string password, string phone)
