@@ -265,7 +265,7 @@ namespace MyopiaControl.Scripts
             CheckDays = checkdays;         
         }
 
-        public void Reset(uint id, string name, string tel, uint traiNnum, uint comtimees, uint svrTrainState, uint checkState, uint checkDays,uint exam_tongshishi, uint exam_rh_fucou,uint exam_rh_divide,uint exam_stere,uint lasttraintime,uint nraPraPicsize)
+        public void Reset(uint id, string name, string tel, uint traiNnum, uint comtimees, uint svrTrainState, uint checkState, uint checkDays,uint exam_tongshishi, uint exam_rh_fucou,uint exam_rh_divide,uint exam_stere,uint lasttraintime,uint intervalbreaktime,uint nraPraPicsize)
         {
             Pid = id;
             Name = name;
@@ -280,6 +280,7 @@ namespace MyopiaControl.Scripts
             Divide = exam_rh_divide;
             Stere = exam_stere;
             Lasttraintime = lasttraintime;
+            Intervalbreaktime = intervalbreaktime;
             NraPraPicsize = nraPraPicsize;
             // The server reports training (1) but nothing remains locally. Profile, default plan
             // (only if empty) and old progress are requested, and the state is set to running

@@ -263,7 +263,7 @@ namespace MyopiaControl.Scripts
 
             PlayerDic[p.Pid].Reset(p.Pid, p.Name, p.Telphone, p.TraiNnum,
              p.Comtimees, p.SvrTrainState, p.SvrCheckState, p.CheckDays,
-             p.TongShiShi, p.Fucou, p.Divide, p.Stere, p.Lasttraintime, p.NraPraPicsize);
+             p.TongShiShi, p.Fucou, p.Divide, p.Stere, p.Lasttraintime, p.Intervalbreaktime, p.NraPraPicsize);
         }
         public static PlayerUnit GetPlayerUnit(uint pid)
         {

@@ -154,7 +154,10 @@ public class PatientTests
     {
         using var server = new TestServer();
         var p = Seed(server, "doctor01 13900000001 张三");
+        (p.Lasttraintime, p.Intervalbreaktime) = (Store.Now - 30, 1800);
         using var app = LoggedIn(server, discoverable: true);
+        app.Run($"click {Rows}/StartTrainBt");
+        app.ConfirmTip("训练间隔时间剩余29分钟。如需调整，请在用户信息中修改训练间隔时间。");
         app.Run($"click {Rows}/MessageChangeBt");
         var shown = app.Expect(Form + "/TitleImg/title \"信息修改\"");
         Assert.Contains(Fields + "/NameGo/Input [InputField \"张三\"]", shown);
@@ -162,12 +165,16 @@ public class PatientTests
         Assert.Contains(Fields + "/EyeDistance/Input [InputField \"60\"]", shown);
         app.Run($"type {Fields}/NameGo/Input 张三丰");
         app.Run($"type {Fields}/PhoneGo/Input 13900000009");
+        app.Run($"type {Fields}/TrainTime/Input 1");
         app.Run($"click {Form}/SureBt");
         app.ConfirmTip("用户信息修改成功");
 
         shown = app.Expect(Rows + "/nameTx \"张三丰\"");
         Assert.Contains(Rows + "/PhoneTx \"13900000009\"", shown);
-        Assert.Equal(("张三丰", "13900000009", 8u), (p.Realname, p.Telphone, p.Pupillarydis));
+        Assert.Equal(("张三丰", "13900000009", 8u, 60u), (p.Realname, p.Telphone, p.Pupillarydis, p.Intervalbreaktime));
+        // The list's reply carries the shorter rest, so the old wait is over and the start goes on.
+        app.Run($"click {Rows}/StartTrainBt");
+        app.Expect($"{App.Tip}/ContentText \"请先配置训练方案！！\"");
     }
 
     [Fact]
