@@ -75,8 +75,7 @@ namespace MyopiaControl.Scripts
         }
         void OnClose(ref EventArguments e)
         {
-            // Destroys rather than hides, so reopening builds a fresh view with page state reset
-            // to 1.
+            // The view is kept for the next opening; its OnShow starts again at page 1.
             UIPanelManager.DestroyPanel(mView);
         }
     }

@@ -151,9 +151,9 @@ namespace MyopiaControl.Scripts
             base.OnShow();
             mPlayerUnit = m_params as PlayerUnit;
             mIsNeedRefPageView = true;
-            // Opening always starts at page 1, but curPageNum is not reset here, so a kept-alive
-            // view would still page from its old value.
-            new REQ_cmd_peoplerechargelist_req(mPlayerUnit.Pid, 1, 6).Send();
+            // Opening always starts at page 1.
+            curPageNum = 1;
+            new REQ_cmd_peoplerechargelist_req(mPlayerUnit.Pid, (uint)curPageNum, 6).Send();
         }
         public override void OnHide()
         {

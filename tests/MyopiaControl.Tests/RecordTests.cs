@@ -15,6 +15,7 @@ public class RecordTests
     private const string SelfInfo = "Canvas/CheckSelfRecordInfoPanel(Clone)";
     private const string Chart = "Canvas/CheckRecordChartPanel(Clone)/WhiteBgImg";
     private const string Recharges = "Canvas/RechargeRecordPanel(Clone)/grid";
+    private const string RechargePager = "Canvas/RechargeRecordPanel(Clone)/PageSet(Clone)/Container/Item";
     private const string PrinterPanel = "Canvas/PrinterConnectPanel(Clone)";
     private const string Saved = "报告保存成功，请去SQ相册中查看！！";
 
@@ -258,6 +259,29 @@ public class RecordTests
         app.ConfirmTip("添加训练次数成功！");
         shown = app.Expect(Recharges + "/ContentCell(Clone)[0]/chargeNumTx \"3\"");
         Assert.Contains(Recharges + "/ContentCell(Clone)[1]/chargeNumTx \"5\"", shown);
+    }
+
+    [Fact]
+    public void RechargeHistoryReopensOnPageOne()
+    {
+        using var server = new TestServer();
+        var p = Seed(server, records: 0);
+        for (uint n = 1; n <= 13; n++)
+            server.Host.Store.Recharge(p.Peopleid, n);
+        using var app = LoggedIn(server, discoverable: true);
+        OpenRecords(server, app);
+        Tab(app, "RechargeToggle");
+        app.Expect(RechargePager + "/TwoBt \"2\" [Button]");
+        app.Run($"click {RechargePager}/TwoBt");
+        app.Expect(Recharges + "/ContentCell(Clone)[0]/chargeNumTx \"7\"");
+
+        Tab(app, "CheckToggle");
+        app.Expect(Checks + "/Top/SearchBt");
+        Tab(app, "RechargeToggle");
+        var shown = app.Expect(Recharges + "/ContentCell(Clone)[0]/chargeNumTx \"13\"");
+        Assert.Contains(RechargePager + "/FrontPageBt [Button disabled]", shown);
+        app.Run($"click {RechargePager}/NextPageBt");
+        app.Expect(Recharges + "/ContentCell(Clone)[0]/chargeNumTx \"7\"");
     }
 
     [Fact]
