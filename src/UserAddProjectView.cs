@@ -131,6 +131,7 @@ namespace MyopiaControl.Scripts
             GameObjectTool.SetText(TitleTx, "添加训练项目");
             KindDropdown.SetValueWithoutNotify(0);
             OnKindChanged(0);
+            PicSizeTypeDropdown.SetValueWithoutNotify(0);
             OnPicSizeTypeChanged(0);
             TimeInput.text = "";
             foreach (var input in new[] { AdjustMarkTypeInput, ResponseTimeInput, LockSizeInput, LockGlassInput, StepSpanInput, BackgroundInput,

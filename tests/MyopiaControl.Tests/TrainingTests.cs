@@ -62,9 +62,15 @@ public class TrainingTests
         using var headset = new Device("HS-01", Mac) { SessionSeconds = 60 };
         using var app = Bound(server, headset);
 
+        // A 20/20 choice left unsaved: the editor opens again at the first type and its sizes.
         app.Run($"click {Row}/StateingGo/PlayChangeBt");
         app.ConfirmTip("该用户暂无训练项目，请前往添加");
-        app.Expect(Editor + "/TitleTx \"添加训练项目\"");
+        app.Run($"select {Editor}/AdjustGo/PicSizeTypeDropdown 1");
+        app.Run($"click {Editor}/CloseBt");
+        app.Run($"click {Row}/StateingGo/PlayChangeBt");
+        app.ConfirmTip("该用户暂无训练项目，请前往添加");
+        var shown = app.Expect(Editor + "/TitleTx \"添加训练项目\"");
+        Assert.Contains(Editor + "/AdjustGo/PicSizeTypeDropdown [Dropdown 0: *小数视力 | 20/20]", shown);
         app.Run($"select {Editor}/KindDropdown 3");
         app.Expect(Editor + "/StereoGo/StereInput");
         app.Run($"select {Editor}/EyeDropdown 1");
