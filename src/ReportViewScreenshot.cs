@@ -254,7 +254,10 @@ namespace MyopiaControl.Scripts
             if (it.traintype / 10 == 1) {//调节
                 string[] eyeTxt = new string[] { "左眼", "右眼", "双眼" };
                 GameObjectTool.SetText(rg.eyeTx, eyeTxt [it.eyeNMT]);
-                string[] picsizeTxt = { "20/50", "20/40", "20/30", "20/20" };
+                // PicsizeType 0 uses the decimal acuity table, any other value the 20/x table.
+                string[] picsizeTxt = it.PicsizeType == 0
+                    ? new[] { "0.1", "0.12", "0.15", "0.2", "0.25", "0.3", "0.4", "0.5", "0.6", "0.7", "0.8", "0.9", "1.0", "1.2", "1.5" }
+                    : new[] { "20/50", "20/40", "20/30", "20/20" };
                 GameObjectTool.SetText(rg.tx_kssb_p, picsizeTxt [it.POriPicSize]);
                 GameObjectTool.SetText(rg.tx_kssb_n, picsizeTxt [it.NOriPicSize]);
                 GameObjectTool.SetText(rg.tx_jssb_p, picsizeTxt [it.picsize]);

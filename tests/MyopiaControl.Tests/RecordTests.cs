@@ -368,6 +368,8 @@ public class RecordTests
         using var server = new TestServer();
         var p = Seed(server);
         server.Host.Store.AddManualEntry(p.Peopleid, new ManualEntry());
+        // Decimal sizes past the 20/x table's four: "0.6" and "1.0".
+        server.Host.Store.AddTrainRecord(p.Peopleid, new TrainRecord { Traintype = 11, Sumtime = 600, POriPicSize = 8, NOriPicSize = 8, Picsize = 12, NPicSize = 12 });
         using var app = LoggedIn(server, discoverable: true);
         try
         {
