@@ -273,6 +273,7 @@ namespace MyopiaControl.Scripts
             // Birthday is shown in year-month-day form with Chinese unit characters.
             GameObjectTool.SetText(mtx_birthday, Tool.GetDateStr(mModel.birthday,"yyyy年MM月dd日"));
             GameObjectTool.SetText(mtx_phone,mModel.telphone);
+            GameObjectTool.SetText(mtx_creatTime, Tool.GetDateStr(mModel.createtime, "yyyy年MM月dd日"));
             //视力状态
             GameObjectTool.SetText(mtx_nude_right,mModel.lrighteye);
             GameObjectTool.SetText(mtx_nude_left,mModel.llefteye);

@@ -138,9 +138,8 @@ namespace MyopiaControl.Scripts {
         public PrinterCheckSelfData SetData(Model_cmd_manualentryt_idsuc item) {
             PrintType = 3;
             PrintDate = Tool.GetDateTime();
-            // The title uses the hospital name when UserType is 1, and the user name for any other
-            // type.
-            title = $"{(UserManager.UserType==1?UserManager.HospitalName:UserManager.UserName)}检查结果记录表";
+            // The title uses the hospital name for a hospital account, and the user name otherwise.
+            title = $"{(UserManager.IsHospitalAccount()?UserManager.HospitalName:UserManager.UserName)}检查结果记录表";
             createtime = Tool.GetDateStr(item.createtime, "yyyy年MM月dd日 HH:mm:ss");
             realname = item.realname;
             sex = item.sex;

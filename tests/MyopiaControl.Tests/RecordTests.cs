@@ -215,6 +215,7 @@ public class RecordTests
         shown = app.Expect(SelfInfo + "/ScrollView/Viewport/Content/info/tx_JMYGF_DSC \"-1.25\"");
         Assert.Contains(SelfInfo + "/ScrollView/Viewport/Content/info/tx_WORTH_33CM \"4\"", shown);
         Assert.Contains(SelfInfo + "/ScrollView/Viewport/Content/info/tx_birthday \"2015年06月01日\"", shown);
+        Assert.Contains($"{SelfInfo}/tx_creatTime \"{DateTime.Today:yyyy年MM月dd日}\"", shown);
     }
 
     [Fact]
@@ -359,6 +360,7 @@ public class RecordTests
         app.Run($"click {SelfInfo}/PrintBt");
         var self = Job(app, 3);
         Assert.Equal(3, self.GetProperty("type").GetInt32());
+        Assert.Equal("示例眼科医院检查结果记录表", self.GetProperty("content").GetProperty("title").GetString());
         Assert.Equal("+0.50;", self.GetProperty("content").GetProperty("bccarg").GetString());
     }
 
