@@ -239,9 +239,8 @@ namespace MyopiaControl.Scripts
             TrainStateDp = GameObjectTool.GetChildUIScript<Dropdown>(Root, "ScrollView/Viewport/Content/TrainCheckState/TrainStateDown");
             CheckStateDp = GameObjectTool.GetChildUIScript<Dropdown>(Root, "ScrollView/Viewport/Content/TrainCheckState/CheckStateDown");
 
-            // The exam-entry fields are only looked up when this condition holds; otherwise they
-            // stay null. Any code that touches them must sit behind the same check.
-            if (UserManager.HasSelfLuRu == 1 && !mIsAddUserParamView)
+            // The exam-entry fields are looked up on the first show whatever the account; OnShow
+            // and SendNetReq decide on each opening whether the section is used.
             {
                 //近视验光数据
                 mDSCInput_f = GameObjectTool.GetChildUIScript<InputField>(Root, "ScrollView/Viewport/Content/LuRuPanel_f/JMYGFGo/DSCInput_f");
@@ -371,9 +370,7 @@ namespace MyopiaControl.Scripts
 
             mSelfLuRuToggle_f.onValueChanged.AddListener(OnSelfLuRuToogleChanged);
 
-            // Same condition as in Init, so listeners are only attached to exam fields that were
-            // actually found.
-            if (UserManager.HasSelfLuRu == 1 && !mIsAddUserParamView)
+            // Attached to every exam field, as Init looks them all up.
             {
                 ///<summary>
                 /// 监听棱镜度输入值 处理特殊值 lt

@@ -318,11 +318,28 @@ public class PatientTests
     {
         using var server = new TestServer();
         Seed(server, "doctor02 13900000008 郑十");
+        var p = Seed(server, "doctor01 13900000001 张三");
         using var app = LoggedIn(server, discoverable: true, account: "doctor02", password: "abc456");
         app.Run($"click {Rows}/MessageChangeBt");
         var shown = app.Expect(Form + "/TitleImg/title \"信息修改\"");
         Assert.Contains(Fields + "/SelfLuRuToggle_f (hidden)", shown);
         Assert.Contains(Fields + "/LuRuPanel_f (hidden)", shown);
+
+        // The form, first built for doctor02, serves doctor01's section after a new login.
+        app.Run($"click {Form}/TitleImg/BackBt");
+        OpenTab(app, "PersonManagerBt", Person + "/BackBt");
+        app.Run($"click {Person}/BackBt");
+        app.ConfirmTip("是否确认退出？");
+        app.Expect(App.Unmasked);
+        LogInToPatients(app);
+        app.Run($"click {Rows}/MessageChangeBt");
+        app.Expect(Fields + "/NameGo/Input [InputField \"张三\"]");
+        app.Run($"toggle {Fields}/SelfLuRuToggle_f on");
+        app.Run($"type {Exam}/BCCGo/BCCInput_f +0.50");
+        app.Run($"click {Form}/SureBt");
+        app.ConfirmTip("录入检查数据修改成功");
+        Assert.Equal("+0.50;", Assert.Single(p.ManualEntries).Bccarg);
+        Assert.DoesNotContain("NullReferenceException", app.Log());
     }
 
     [Fact]
