@@ -245,9 +245,6 @@ namespace MyopiaControl.Scripts
                 {
                     mBeginButton.gameObject.SetActive(true);
                     startJihe = false;
-                    // A_BStartJihe is set to 2 here but is zeroed again on reset. ChangeState
-                    // takes its own A_BStartJihe parameter, so this field is not what OnBegin
-                    // sends.
                     A_BStartJihe = 2;
 
                 }
@@ -774,7 +771,7 @@ namespace MyopiaControl.Scripts
             if (ConnectedDeviceData.State == BLUETOOTH_DEVICE_STATE.GAME_PAUSE)
                 return;
 
-            ChangeState(1);
+            ChangeState(1, (ushort)A_BStartJihe);
         }
 
         /// <summary>

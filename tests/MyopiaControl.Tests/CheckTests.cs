@@ -133,6 +133,7 @@ public class CheckTests
         Assert.NotNull(Received(headset, 25015, m => (ushort)m["State"] == 0));
         app.Run($"select {Blend}/Down/DownRight/ModeSelection/Dropdown 1");
         app.Run($"click {Blend}/Down/BeginButton");
+        Assert.NotNull(Received(headset, 25015, m => (ushort)m["State"] == 1 && (int)m["A_BStartJihe"] == 0));
         app.Expect($"{Blend}/Down/SignButton/Text \"标记破裂点\"");
         for (int step = 1; step <= 2; step++)
         {
@@ -143,6 +144,11 @@ public class CheckTests
         Assert.Equal(new[] { -12f, -24f }, headset.Received.Where(m => m.Protocol == 25022).Select(m => (float)m["RedEndX"]));
         app.Run($"click {Blend}/Down/SignButton");
         app.Expect($"{Blend}/SignTitalText/fenlie \"破裂 -2.31Δ\"");
+        // The start button is back once the recovery has played (10 s); its press starts the
+        // convergence and tells the headset so.
+        app.Expect($"{Blend}/Down/BeginButton [Button]");
+        app.Run($"click {Blend}/Down/BeginButton");
+        Assert.NotNull(Received(headset, 25015, m => (ushort)m["State"] == 1 && (int)m["A_BStartJihe"] == 2));
         // Left and opened again, the view asks the headset where its targets are (25016); the
         // convergence sweeps by itself until marked.
         app.Run($"click {Blend}/spreadBt");
