@@ -77,9 +77,7 @@ public class AccountTests
         app.Run($"toggle {App.Login}/RememberPasswordTg on");
         app.LogIn("doctor01", "abc123");
         app.WaitFor(PatientTab);
-        OpenTab(app, "PersonManagerBt", Person + "/BackBt");
-        app.Run($"click {Person}/BackBt");
-        app.ConfirmTip("是否确认退出？");
+        LogOut(app);
         var shown = app.WaitFor(App.Login + "/LoginBt");
         Assert.Contains(App.Unmasked, shown);
         Assert.DoesNotContain(Frame, shown);

@@ -104,6 +104,14 @@ public static class Jobs
         return app.Expect(shows);
     }
 
+    /// <summary>Logs out from the personal centre's back button, confirming its question.</summary>
+    public static void LogOut(App app)
+    {
+        OpenTab(app, "PersonManagerBt", Person + "/BackBt");
+        app.Run($"click {Person}/BackBt");
+        app.ConfirmTip("是否确认退出？");
+    }
+
     /// <summary>Opens the control tab and waits for the (first) headset's row to wait for a training.</summary>
     public static void OpenControl(App app) => OpenTab(app, "ControlUIBt", $"{Row}/WorkStateingTx {Choosing}");
 

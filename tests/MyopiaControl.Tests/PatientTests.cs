@@ -327,9 +327,7 @@ public class PatientTests
 
         // The form, first built for doctor02, serves doctor01's section after a new login.
         app.Run($"click {Form}/TitleImg/BackBt");
-        OpenTab(app, "PersonManagerBt", Person + "/BackBt");
-        app.Run($"click {Person}/BackBt");
-        app.ConfirmTip("是否确认退出？");
+        LogOut(app);
         app.Expect(App.Unmasked);
         LogInToPatients(app);
         app.Run($"click {Rows}/MessageChangeBt");
