@@ -299,14 +299,14 @@ namespace MyopiaControl.Scripts
                 return;
             }
             // Records are split on ';' and fields on ','. The trailing ';' leaves an empty piece,
-            // which is skipped. Each record needs at least three fields.
+            // which is skipped. Each record needs at least three fields; the names are unescaped.
             string[] list = str.Split(';');
             foreach (string str1 in list)
             {
                 if (!string.IsNullOrWhiteSpace(str1))
                 {
                     string[] strdata = str1.Split(',');
-                    BluetoothDeviceSelfNameData data = new BluetoothDeviceSelfNameData(strdata[0] , strdata[1] , strdata[2]);
+                    BluetoothDeviceSelfNameData data = new BluetoothDeviceSelfNameData(strdata[0] , UnescapeCacheField(strdata[1]) , UnescapeCacheField(strdata[2]));
                     AddPairedDevice(data);
                 }
             }
@@ -324,12 +324,26 @@ namespace MyopiaControl.Scripts
                 BluetoothDeviceSelfNameData data = con.Value;
                 b.Append(data.Mac);
                 b.Append(",");
-                b.Append(data.Name);
+                b.Append(EscapeCacheField(data.Name));
                 b.Append(",");
-                b.Append(data.SelfName);
+                b.Append(EscapeCacheField(data.SelfName));
                 b.Append(";");
             }
             CacheUtil.PairedCache = b.ToString();
+        }
+
+        /// <summary>
+        /// A name may hold the separators, so '%', ',' and ';' are written as %25, %2C and %3B and
+        /// each record still splits into its three fields.
+        /// </summary>
+        private static string EscapeCacheField(string field)
+        {
+            return field?.Replace("%", "%25").Replace(",", "%2C").Replace(";", "%3B");
+        }
+
+        private static string UnescapeCacheField(string field)
+        {
+            return field.Replace("%3B", ";").Replace("%2C", ",").Replace("%25", "%");
         }
 
         #endregion

@@ -90,23 +90,32 @@ public class HeadsetTests
     public void RenameAnInstrument()
     {
         using var server = new TestServer();
-        using var app = LoggedIn(server);
-        using var headset = Connected(app);
-        OpenTab(app, "ToolManagerBt", ToolRow + "/ChangeNameBt");
-        app.Run($"click {ToolRow}/ChangeNameBt");
-        app.WaitFor(ChangeName + "/Bg/ConfirmBt");
-        app.Run($"click {ChangeName}/Bg/ConfirmBt");
-        app.ConfirmTip("名字不能为空");
+        string folder;
+        using (var app = LoggedIn(server))
+        {
+            folder = app.Folder;
+            using var headset = Connected(app);
+            OpenTab(app, "ToolManagerBt", ToolRow + "/ChangeNameBt");
+            app.Run($"click {ToolRow}/ChangeNameBt");
+            app.WaitFor(ChangeName + "/Bg/ConfirmBt");
+            app.Run($"click {ChangeName}/Bg/ConfirmBt");
+            app.ConfirmTip("名字不能为空");
 
-        app.Run($"type {ChangeName}/NameInput 一号机");
-        app.Run($"click {ChangeName}/Bg/ConfirmBt");
-        Assert.Equal("一号机", headset.WaitForReceived(25007)?["Name"]);
-        // The headset's 15007 changes the Bluetooth name; the own name carries "LX".
-        var shown = app.Expect($"{ToolRow}/IpnameTx \"一号机\"");
-        Assert.Contains($"{ToolRow}/ToolnameTx \"LX一号机\"", shown);
-        Assert.DoesNotContain(ChangeName, shown);
-        OpenTab(app, "ControlUIBt", Row + "/ToolNameTx");
-        Assert.Contains($"{Row}/ToolNameTx \"LX一号机\"", app.Show());
+            // The paired list's separators may be part of a name.
+            app.Run($"type {ChangeName}/NameInput 一号机;2,3");
+            app.Run($"click {ChangeName}/Bg/ConfirmBt");
+            Assert.Equal("一号机;2,3", headset.WaitForReceived(25007)?["Name"]);
+            // The headset's 15007 changes the Bluetooth name; the own name carries "LX".
+            var shown = app.Expect($"{ToolRow}/IpnameTx \"一号机;2,3\"");
+            Assert.Contains($"{ToolRow}/ToolnameTx \"LX一号机;2,3\"", shown);
+            Assert.DoesNotContain(ChangeName, shown);
+            OpenTab(app, "ControlUIBt", Row + "/ToolNameTx");
+            Assert.Contains($"{Row}/ToolNameTx \"LX一号机;2,3\"", app.Show());
+        }
+        // After a restart the paired list still holds both names.
+        using var again = LoggedIn(server, folder);
+        var listed = OpenTab(again, "ToolManagerBt", $"{ToolRow}/ToolnameTx \"LX一号机;2,3\"");
+        Assert.Contains($"{ToolRow}/IpnameTx \"一号机;2,3\"", listed);
     }
 
     [Fact]
