@@ -39,7 +39,6 @@ namespace MyopiaControl.Scripts
                                                    //使用mac为键的TimeoutInfo存储字典，解决在TimeoutInfo未结束时会替换的问题
         private XDictionary<string, TimeoutInfo> mMacWithTimeoutInfoDict = new XDictionary<string, TimeoutInfo>();
 
-        private Coroutine mSendAPKOverIEnumerator;
         XDictionary<string, Coroutine> mCoroutineDict = new XDictionary<string, Coroutine>();
 
         public void Init()
@@ -80,14 +79,16 @@ namespace MyopiaControl.Scripts
             //执行主线程中线程添加委托
             if (mIsHadAction && mActionList.Count > 0)
             {
-                // The action is removed only after it runs. If it throws, it stays at the front
-                // and runs again on the next frame.
-                mActionList[0].Invoke();
+                // The action is taken off the list under the lock before it runs, so one that
+                // throws does not run again and does not hold up the ones queued after it.
+                Action action;
                 lock (mActionList)
                 {
+                    action = mActionList[0];
                     mActionList.RemoveAt(0);
                     mIsHadAction = mActionList.Count > 0;
                 }
+                action.Invoke();
 
                 Logger.Log(string.Format("mIsHadAction:{0}", mIsHadAction));
             }
@@ -153,9 +154,8 @@ namespace MyopiaControl.Scripts
 
         public void SendFileOver(string mac)
         {
-            // Only one end timer is tracked. Calling this for a second MAC before the first fires
-            // overwrites the handle, so the earlier coroutine can no longer be stopped here.
-            mSendAPKOverIEnumerator = StartCoroutine(DelayEndSendAPK(mac));
+            // One end timer per MAC, so each device's own end stops only its own timer.
+            UIStartCoroutine(mac, DelayEndSendAPK(mac));
         }
 
         /// <summary>
@@ -196,11 +196,7 @@ namespace MyopiaControl.Scripts
 
             new REQ_cmd_req_bt_update_apk_end(mac, bpackAPKCRC32).Send();
 
-            if (mSendAPKOverIEnumerator != null)
-            {
-                StopCoroutine(mSendAPKOverIEnumerator);
-                mSendAPKOverIEnumerator = null;
-            }
+            UIStopCoroutine(mac);
         }
 
         void AddToMacWithTimeoutInfoDict(string mac, string crc32)
