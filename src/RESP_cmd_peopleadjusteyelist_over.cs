@@ -3,7 +3,7 @@ using System.Net.Sockets;
 namespace MyopiaControl.Scripts
 {
     /// <summary>
-    /// End-of-list reply for request 10365. The eye-list end reply 20364 uses the same request.
+    /// End-of-list reply for request 10365.
     /// </summary>
     public class RESP_cmd_peopleadjusteyelist_over : TcpResp
     {
