@@ -928,8 +928,8 @@ namespace MyopiaControl.Scripts
         private void OnAfterSetTrainingParam(Resp resp)
         {
             var mod = resp.model as Model_cmd_resp_bt_after_setparams_serial;
-            // State 2 is the device's acknowledgement that the parameters arrived. Only then is
-            // the game-info request sent; the loading panel closes on any state.
+            // On state 2 the game info is fetched and the parameters are sent (BeginTraining), as
+            // when a training starts. The loading panel closes on any state.
             if (mod.State == 2)
             {
                 BeginTraining(mod.Mac);
