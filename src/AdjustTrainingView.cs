@@ -142,10 +142,10 @@ namespace MyopiaControl.Scripts
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/17_17", "png")));
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/12_12", "png")));
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/9_9", "png")));
+                        spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/8_8", "png")));
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/7_7", "png")));
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/6_7", "png")));
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/5_5", "png")));
-                        spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/5_5", "png")));
                         spritesE.Add(ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/4_5", "png")));
                     }
                 }

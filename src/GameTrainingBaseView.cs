@@ -100,8 +100,8 @@ namespace MyopiaControl.Scripts
                     }
                     else
                     {
-                        // The mixed list swaps in C sprites for three of the small sizes and keeps
-                        // the E sprite at index 9.
+                        // The same sizes as the E list: C sprites for the four smallest, as in the
+                        // other layout, and E sprites for the larger ones.
                         mESpriteList = new List<Sprite>();
                         mESpriteList.Add(
                             ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/26_26", "png")));
@@ -116,13 +116,13 @@ namespace MyopiaControl.Scripts
                         mESpriteList.Add(
                             ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/9_9", "png")));
                         mESpriteList.Add(
+                            ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/8_8", "png")));
+                        mESpriteList.Add(
                             ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/7_7", "png")));
                         mESpriteList.Add(
                             ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/6_7", "png")));
                         mESpriteList.Add(
                             ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/5_5", "png")));
-                        mESpriteList.Add(
-                            ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/E/5_5", "png")));
                         mESpriteList.Add(
                             ResTool.LoadNoInstantiate<Sprite>(ResTool.GetResPath("Texture/adjust/C/4_5", "png")));
                     }
