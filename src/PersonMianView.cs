@@ -104,7 +104,8 @@ namespace MyopiaControl.Scripts
                  }
                  catch (Exception e)
                  {
-
+                     // The log was closed for the upload; a failed upload opens it again.
+                     LoggerTool.Open();
                  }
              }, () =>
              {

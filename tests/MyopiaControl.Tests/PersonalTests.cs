@@ -241,6 +241,20 @@ public class PersonalTests
         // A second upload soon after is asked about differently.
         app.Run($"click {Person}/VersionBt");
         Assert.Contains("系统检测到您近期提交了日志，是否继续提交日志文件？", app.WaitFor("近期提交"));
+
+        // An upload that fails (nothing listens on the port) leaves the app's log going.
+        string port = Environment.GetEnvironmentVariable("MYOPIA_SFTP_PORT");
+        Environment.SetEnvironmentVariable("MYOPIA_SFTP_PORT", "1");
+        try
+        {
+            app.ConfirmTip("系统检测到您近期提交了日志，是否继续提交日志文件？");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("MYOPIA_SFTP_PORT", port);
+        }
+        app.Run($"click {Person}/GrayBGimg/ChangeNameBt");
+        Assert.True(TestServer.Until(() => app.Log().Contains("LogicName:PChangeDataLogic,Active")));
     }
 
     [Fact]
